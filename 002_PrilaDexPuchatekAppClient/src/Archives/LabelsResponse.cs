@@ -1,0 +1,7 @@
+namespace PrilaDex.Puchatek.AppClient.Archives
+{
+    public class LabelsResponse
+    {
+        public LabelItem[] Labels { get; set; }
+    }
+}

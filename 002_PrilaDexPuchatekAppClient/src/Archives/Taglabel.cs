@@ -1,0 +1,8 @@
+namespace PrilaDex.Puchatek.AppClient.Archives
+{
+    public class Taglabel
+    {
+        public int Id { get; set; }
+        public string Name { get; set; }
+    }
+}

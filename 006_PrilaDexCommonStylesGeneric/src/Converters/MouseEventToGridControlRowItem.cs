@@ -1,0 +1,35 @@
+using DevExpress.Mvvm.UI;
+using DevExpress.Xpf.Grid;
+using System.Windows.Input;
+
+namespace PrilaDex.Common.Styles.Generic.Converters
+{
+    /// <summary>
+    /// Turns a mouse event on a GridControl into the current item, or null when the pointer is on
+    /// no data row.
+    /// </summary>
+    public class MouseEventToGridControlRowItem : EventArgsConverterBase<MouseEventArgs>
+    {
+        protected override object Convert(object sender, MouseEventArgs args)
+        {
+            // The sender must be a GridControl, or the cast throws.
+            GridControl grid = (GridControl)sender;
+
+            int val = grid.View.GetRowHandleByMouseEventArgs(args);
+            if(val == GridControl.InvalidRowHandle)
+            {
+                return null;
+            }
+
+            // Group rows have no single data item, so they give null.
+            if (grid.IsGroupRowHandle(val))
+            {
+                return null;
+            }
+
+            // Returns the focused item, not the row under the pointer, so the two may differ
+            // unless the click has already focused that row.
+            return grid.CurrentItem;
+        }
+    }
+}

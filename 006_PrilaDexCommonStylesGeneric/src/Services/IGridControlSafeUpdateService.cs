@@ -1,0 +1,23 @@
+using DevExpress.Xpf.Grid;
+
+namespace PrilaDex.Common.Styles.Generic.Services
+{
+    /// <summary>
+    /// Lets a view model pause and resume grid redraws while changing the bound data from a
+    /// background thread.
+    /// </summary>
+    public interface IGridControlSafeUpdateService
+    {
+        GridControl GridControl { get; set; }
+
+        /// <summary>
+        ///     Locks an underlying data to protect from asynchronous updating.
+        /// </summary>
+        void BeginUpdate();
+
+        /// <summary>
+        ///     Releases an underlying data that was locked by the BeginUpdate method.
+        /// </summary>
+        void EndUpdate();
+    }
+}

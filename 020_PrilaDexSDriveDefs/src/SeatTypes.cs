@@ -1,0 +1,34 @@
+using System.ComponentModel;
+
+namespace PrilaDex.SDrive.Defs
+{
+	/// <summary>
+	/// Seat types.
+	/// </summary>
+	public enum SeatTypes
+	{
+		/// <summary>
+		/// HM => SDriveModuleId = 401
+		/// </summary>
+		[Description("Faktura / Handel")]
+		HM = 401,
+
+		/// <summary>
+		/// FK => SDriveModuleId = 402
+		/// </summary>
+		[Description("Księgowośc")]
+		FK = 402,
+
+		/// <summary>
+		/// RAP => SDriveModuleId = 403
+		/// </summary>
+		[Description("Raporty")]
+		RAP = 403,
+
+		/// <summary>
+		/// Unknwon = 0.
+		/// </summary>
+		[Description("Nieznane")]
+		Unknown = 0
+	}
+}
