@@ -1,0 +1,28 @@
+#!/usr/bin/env bash
+# Starts the host example (the accounting program's part) with a verb: ./run.sh VERB [ARGS]
+# Builds when needed, starts the stand-in servers the verb needs, runs the host under Mono
+# (inside xvfb-run when DISPLAY is unset) and stops the servers after.
+set -uo pipefail
+root=$(cd "$(dirname "$0")" && pwd)
+cd "$root"
+. ./scripts/setup.sh
+exe=host/PrilaDexHost/bin/Debug/net48/PrilaDexHost.exe
+if [ ! -f "$exe" ] || [ -n "$(find . -path ./.git -prune -o \( -name '*.cs' -o -name '*.csproj' -o -name '*.resx' -o -name '*.xaml' -o -name '*.config' -o -name '*.props' -o -name '*.c' \) -newer "$exe" -print -quit)" ]; then
+  dotnet build PrilaDex.sln -nologo -v q >/dev/null || { echo "build failed"; exit 1; }
+fi
+
+pids=()
+stop_servers() { for p in "${pids[@]}"; do kill "$p" 2>/dev/null; done; }
+trap stop_servers EXIT
+
+case "${1:-}" in
+  *) ;;
+esac
+
+export MONO_IOMAP=all
+cd "$(dirname "$exe")"
+if [ -z "${DISPLAY:-}" ]; then
+  xvfb-run -a mono PrilaDexHost.exe "$@"
+else
+  mono PrilaDexHost.exe "$@"
+fi

@@ -1,0 +1,20 @@
+#!/usr/bin/env bash
+# Installs what the machine lacks, builds the solution and runs the tests under Mono.
+# Prints one line "N passed, N failed, N skipped"; exits non-zero when the build or a test fails.
+set -uo pipefail
+cd "$(dirname "$0")"
+. ./scripts/setup.sh
+
+dotnet build PrilaDex.sln -nologo -v q || { echo "build failed"; exit 1; }
+
+log=$(mktemp)
+MONO_IOMAP=all xvfb-run -a dotnet test tests/PrilaDex.Tests/PrilaDex.Tests.csproj --no-build -nologo "$@" 2>&1 | tee "$log"
+rc=${PIPESTATUS[0]}
+line=$(grep -E '(Passed|Failed)! +- +Failed: +[0-9]+, Passed: +[0-9]+, Skipped: +[0-9]+' "$log" | tail -n 1)
+rm -f "$log"
+if [ -z "$line" ]; then echo "0 passed, 0 failed, 0 skipped (the test run did not finish)"; exit 1; fi
+failed=$(sed -E 's/.*Failed: +([0-9]+).*/\1/' <<<"$line")
+passed=$(sed -E 's/.*Passed: +([0-9]+).*/\1/' <<<"$line")
+skipped=$(sed -E 's/.*Skipped: +([0-9]+).*/\1/' <<<"$line")
+echo "$passed passed, $failed failed, $skipped skipped"
+[ "$rc" -eq 0 ] && [ "$failed" -eq 0 ]
