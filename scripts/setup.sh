@@ -8,3 +8,13 @@ if [ ${#need[@]} -gt 0 ]; then
   echo "installing: ${need[*]}"
   apt-get update -qq && DEBIAN_FRONTEND=noninteractive apt-get install -y -qq "${need[@]}" >/dev/null || { echo "apt-get install failed"; exit 1; }
 fi
+
+# stubs/kernel32: build the native stand-in and map kernel32 to it for Mono.
+k32=stubs/kernel32
+if ls $k32/*.c >/dev/null 2>&1; then
+  if [ ! -f $k32/bin/libkernel32.so ] || [ -n "$(find $k32 -name '*.c' -newer $k32/bin/libkernel32.so)" ]; then
+    mkdir -p $k32/bin && gcc -shared -fPIC -O2 -o $k32/bin/libkernel32.so $k32/*.c -ldl || { echo "kernel32 stand-in: gcc failed"; exit 1; }
+  fi
+  export MONO_CONFIG="$PWD/$k32/bin/mono.config"
+  sed "s#</configuration>#  <dllmap dll=\"kernel32\" target=\"$PWD/$k32/bin/libkernel32.so\"/>\n  <dllmap dll=\"kernel32.dll\" target=\"$PWD/$k32/bin/libkernel32.so\"/>\n  <dllmap dll=\"KERNEL32.DLL\" target=\"$PWD/$k32/bin/libkernel32.so\"/>\n</configuration>#" /etc/mono/config > "$MONO_CONFIG"
+fi
