@@ -27,7 +27,7 @@ namespace PrilaDex.EDK.Activation
         /// <summary>
         /// Metoda wywoływana podczas zamykania warstwy. Używana w celu deinicjalizacji elementó logiki zabezpieczeń.
         /// </summary>
-        public void Dnitialize()
+        public void Deinitialize()
         {
             eDeklaracjeActivation.Deinitialize();
         }

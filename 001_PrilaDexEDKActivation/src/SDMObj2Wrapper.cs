@@ -15,6 +15,12 @@ namespace PrilaDex.EDK.Activation
   {
     private SDMObj2 sydaVia2;
 
+    public SDMObj2Wrapper()
+    {
+      sydaVia2 = new SDMObj2Class();
+      sydaVia2.OnCommand += sydaVia2_OnCommand;
+    }
+
     #region event support
 
     public event EventHandler<AcGetOwnerFirmNameEventArgs> AcGetOwnerFirmName;
@@ -115,7 +121,7 @@ namespace PrilaDex.EDK.Activation
 
     public void SetFirmName(string value)
     {
-      SetString("GetFirmName", value);
+      SetString("SetFirmName", value);
     }
 
     public string GetNIP()
@@ -272,7 +278,7 @@ namespace PrilaDex.EDK.Activation
     {
       // The result of Cmd4 is returned as is. A false return here gives false and never throws.
       object par1 = null, par2 = null, par3 = null, par4 = null, par5 = null, par6 = null, par7 = null, par8 = null;
-      return sydaVia2.Cmd4("ExistLocal", ref par1, ref par2, ref par3, ref par4, ref par5, ref par6, ref par7, ref par8);
+      return Convert.ToBoolean(sydaVia2.Cmd4("ExistLocal", ref par1, ref par2, ref par3, ref par4, ref par5, ref par6, ref par7, ref par8));
     }
 
     /// <summary>
@@ -284,7 +290,7 @@ namespace PrilaDex.EDK.Activation
       object par1 = null, par2 = null;
       object par3 = null;
       object par4 = null, par5 = null, par6 = null, par7 = null, par8 = null;
-      if (!sydaVia2.Cmd4("ExistSecurLocal", ref par1, ref par2, ref par3, ref par4, ref par5, ref par6, ref par7, ref par8))
+      if (!Convert.ToBoolean(sydaVia2.Cmd4("ExistSecurLocal", ref par1, ref par2, ref par3, ref par4, ref par5, ref par6, ref par7, ref par8)))
       {
         throw new SecurException(this);
       }
@@ -447,7 +453,7 @@ namespace PrilaDex.EDK.Activation
 
     public void SetDaysLimit(int value)
     {
-      SetInt("GetDaysLimit", value);
+      SetInt("SetDaysLimit", value);
     }
 
     public int GetFlag1()
@@ -492,7 +498,7 @@ namespace PrilaDex.EDK.Activation
     public bool IsDemo()
     {
       object par1 = null, par2 = null, par3 = null, par4 = null, par5 = null, par6 = null, par7 = null, par8 = null;
-      if (!sydaVia2.Cmd4("IsDemo", ref par1, ref par2, ref par3, ref par4, ref par5, ref par6, ref par7, ref par8))
+      if (!Convert.ToBoolean(sydaVia2.Cmd4("IsDemo", ref par1, ref par2, ref par3, ref par4, ref par5, ref par6, ref par7, ref par8)))
       {
         throw new SecurException(this);
       }
@@ -502,7 +508,7 @@ namespace PrilaDex.EDK.Activation
     public bool IsEduk()
     {
       object par1 = null, par2 = null, par3 = null, par4 = null, par5 = null, par6 = null, par7 = null, par8 = null;
-      if (!sydaVia2.Cmd4("IsEduk", ref par1, ref par2, ref par3, ref par4, ref par5, ref par6, ref par7, ref par8))
+      if (!Convert.ToBoolean(sydaVia2.Cmd4("IsEduk", ref par1, ref par2, ref par3, ref par4, ref par5, ref par6, ref par7, ref par8)))
       {
         throw new SecurException(this);
       }
@@ -512,7 +518,7 @@ namespace PrilaDex.EDK.Activation
     public bool IsBeta()
     {
       object par1 = null, par2 = null, par3 = null, par4 = null, par5 = null, par6 = null, par7 = null, par8 = null;
-      if (!sydaVia2.Cmd4("IsBeta", ref par1, ref par2, ref par3, ref par4, ref par5, ref par6, ref par7, ref par8))
+      if (!Convert.ToBoolean(sydaVia2.Cmd4("IsBeta", ref par1, ref par2, ref par3, ref par4, ref par5, ref par6, ref par7, ref par8)))
       {
         throw new SecurException(this);
       }
@@ -522,7 +528,7 @@ namespace PrilaDex.EDK.Activation
     public bool IsDevelop()
     {
       object par1 = null, par2 = null, par3 = null, par4 = null, par5 = null, par6 = null, par7 = null, par8 = null;
-      if (!sydaVia2.Cmd4("IsDevelop", ref par1, ref par2, ref par3, ref par4, ref par5, ref par6, ref par7, ref par8))
+      if (!Convert.ToBoolean(sydaVia2.Cmd4("IsDevelop", ref par1, ref par2, ref par3, ref par4, ref par5, ref par6, ref par7, ref par8)))
       {
         throw new SecurException(this);
       }
@@ -532,7 +538,7 @@ namespace PrilaDex.EDK.Activation
     public bool IsFull()
     {
       object par1 = null, par2 = null, par3 = null, par4 = null, par5 = null, par6 = null, par7 = null, par8 = null;
-      if (!sydaVia2.Cmd4("IsFull", ref par1, ref par2, ref par3, ref par4, ref par5, ref par6, ref par7, ref par8))
+      if (!Convert.ToBoolean(sydaVia2.Cmd4("IsFull", ref par1, ref par2, ref par3, ref par4, ref par5, ref par6, ref par7, ref par8)))
       {
         throw new SecurException(this);
       }
@@ -542,7 +548,7 @@ namespace PrilaDex.EDK.Activation
     public bool IsInitialized()
     {
       object par1 = null, par2 = null, par3 = null, par4 = null, par5 = null, par6 = null, par7 = null, par8 = null;
-      if (!sydaVia2.Cmd4("IsInitialized", ref par1, ref par2, ref par3, ref par4, ref par5, ref par6, ref par7, ref par8))
+      if (!Convert.ToBoolean(sydaVia2.Cmd4("IsInitialized", ref par1, ref par2, ref par3, ref par4, ref par5, ref par6, ref par7, ref par8)))
       {
         throw new SecurException(this);
       }
@@ -555,7 +561,7 @@ namespace PrilaDex.EDK.Activation
     public bool IsAuthorized()
     {
       object par1 = null, par2 = null, par3 = null, par4 = null, par5 = null, par6 = null, par7 = null, par8 = null;
-      if (!sydaVia2.Cmd4("IsAutorized", ref par1, ref par2, ref par3, ref par4, ref par5, ref par6, ref par7, ref par8))
+      if (!Convert.ToBoolean(sydaVia2.Cmd4("IsAutorized", ref par1, ref par2, ref par3, ref par4, ref par5, ref par6, ref par7, ref par8)))
       {
         throw new SecurException(this);
       }
@@ -565,7 +571,7 @@ namespace PrilaDex.EDK.Activation
     public bool IsActivated()
     {
       object par1 = null, par2 = null, par3 = null, par4 = null, par5 = null, par6 = null, par7 = null, par8 = null;
-      if (!sydaVia2.Cmd4("IsActivated", ref par1, ref par2, ref par3, ref par4, ref par5, ref par6, ref par7, ref par8))
+      if (!Convert.ToBoolean(sydaVia2.Cmd4("IsActivated", ref par1, ref par2, ref par3, ref par4, ref par5, ref par6, ref par7, ref par8)))
       {
         throw new SecurException(this);
       }
@@ -575,7 +581,7 @@ namespace PrilaDex.EDK.Activation
     public bool IsExpired()
     {
       object par1 = null, par2 = null, par3 = null, par4 = null, par5 = null, par6 = null, par7 = null, par8 = null;
-      if (!sydaVia2.Cmd4("IsExpired", ref par1, ref par2, ref par3, ref par4, ref par5, ref par6, ref par7, ref par8))
+      if (!Convert.ToBoolean(sydaVia2.Cmd4("IsExpired", ref par1, ref par2, ref par3, ref par4, ref par5, ref par6, ref par7, ref par8)))
       {
         throw new SecurException(this);
       }
@@ -585,7 +591,7 @@ namespace PrilaDex.EDK.Activation
     public bool IsHardKey()
     {
       object par1 = null, par2 = null, par3 = null, par4 = null, par5 = null, par6 = null, par7 = null, par8 = null;
-      if (!sydaVia2.Cmd4("IsHardKey", ref par1, ref par2, ref par3, ref par4, ref par5, ref par6, ref par7, ref par8))
+      if (!Convert.ToBoolean(sydaVia2.Cmd4("IsHardKey", ref par1, ref par2, ref par3, ref par4, ref par5, ref par6, ref par7, ref par8)))
       {
         throw new SecurException(this);
       }
@@ -595,7 +601,7 @@ namespace PrilaDex.EDK.Activation
     public bool IsLocalHardKey()
     {
       object par1 = null, par2 = null, par3 = null, par4 = null, par5 = null, par6 = null, par7 = null, par8 = null;
-      if (!sydaVia2.Cmd4("IsLocalHardKey", ref par1, ref par2, ref par3, ref par4, ref par5, ref par6, ref par7, ref par8))
+      if (!Convert.ToBoolean(sydaVia2.Cmd4("IsLocalHardKey", ref par1, ref par2, ref par3, ref par4, ref par5, ref par6, ref par7, ref par8)))
       {
         throw new SecurException(this);
       }
@@ -616,7 +622,7 @@ namespace PrilaDex.EDK.Activation
       // par4_ and par9 are named by the slot they hold, not by their order of declaration.
       object par2 = serialNumber, par3 = activationCode, par4_ = appPrefix, par9 = null;
 
-      if (!sydaVia2.Cmd4("SerialVerify", ref par2, ref par3, ref par4_, ref par9, ref par5, ref par6, ref par7, ref par8))
+      if (!Convert.ToBoolean(sydaVia2.Cmd4("SerialVerify", ref par2, ref par3, ref par4_, ref par9, ref par5, ref par6, ref par7, ref par8)))
       {
         throw new SecurException(this);
       }
@@ -659,7 +665,7 @@ namespace PrilaDex.EDK.Activation
       // A single placeholder object fills slots four to eight. Those slots are never read.
       object par4 = new object();
 
-      if (!sydaVia2.Cmd4("GetSecurVer", ref par1, ref par2, ref par3, ref par4, ref par4, ref par4, ref par4, ref par4))
+      if (!Convert.ToBoolean(sydaVia2.Cmd4("GetSecurVer", ref par1, ref par2, ref par3, ref par4, ref par4, ref par4, ref par4, ref par4)))
       {
         throw new SecurException(this);
       }
@@ -749,7 +755,7 @@ namespace PrilaDex.EDK.Activation
 
       object par2 = null, par3 = null, par4 = null, par5 = null, par6 = null, par7 = null, par8 = null, par9 = null;
 
-      if (!sydaVia2.Cmd4(index, ref par9, ref par2, ref par3, ref par4, ref par5, ref par6, ref par7, ref par8))
+      if (!Convert.ToBoolean(sydaVia2.Cmd4(index, ref par9, ref par2, ref par3, ref par4, ref par5, ref par6, ref par7, ref par8)))
       {
         throw new SecurException(this);
       }
@@ -772,7 +778,7 @@ namespace PrilaDex.EDK.Activation
       object par2 = null, par4 = null, par5 = null, par6 = null, par7 = null, par8 = null, par9 = null;
 
       object par3 = value;
-      if (!sydaVia2.Cmd4(index, ref par3, ref par2, ref par4, ref par5, ref par6, ref par7, ref par8, ref par9))
+      if (!Convert.ToBoolean(sydaVia2.Cmd4(index, ref par3, ref par2, ref par4, ref par5, ref par6, ref par7, ref par8, ref par9)))
       {
         throw new SecurException(this);
       }
@@ -786,7 +792,7 @@ namespace PrilaDex.EDK.Activation
     {
       object par3 = null, par4 = null, par5 = null, par6 = null, par7 = null, par8 = null;
 
-      if (!sydaVia2.Cmd4(index, ref par3, ref par4, ref par5, ref par6, ref par7, ref par8, ref par3, ref par4))
+      if (!Convert.ToBoolean(sydaVia2.Cmd4(index, ref par3, ref par4, ref par5, ref par6, ref par7, ref par8, ref par3, ref par4)))
       {
         throw new SecurException(this);
       }

@@ -102,7 +102,7 @@ namespace PrilaDex.EDK.Activation {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Błąd pliku konfiguracyjnego (%s, Plik: %s).
+        ///   Looks up a localized string similar to Błąd pliku konfiguracyjnego ({0}, Plik: install.ini).
         /// </summary>
         internal static string ReadConfigurationError {
             get {
@@ -111,7 +111,7 @@ namespace PrilaDex.EDK.Activation {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Błąd podczas inicjalizacji obiektów zabezpieczeń (errcode = %d)..
+        ///   Looks up a localized string similar to Błąd podczas inicjalizacji obiektów zabezpieczeń (errcode = {0})..
         /// </summary>
         internal static string SecureObjectInitializationError {
             get {

@@ -12,6 +12,7 @@ namespace Interop.SydaVia{
   [ComSourceInterfaces("Interop.SydaVia._ISDMObj4Events\0\0")]
   [ComImport]
   public class SDMObj4Class : ISDMObj4, SDMObj4, _ISDMObj4Events_Event{// 4E72BFE1-F137-4D66-A2D7-34C60A5EDBDF
+    public virtual extern event _ISDMObj4Events_OnCommandEventHandler OnCommand;
     /// <summary>
     /// ComSourceInterfaces names _ISDMObj4Events, with a doubled null as the list terminator.
     /// Attaching a handler through _ISDMObj4Events_Event makes the runtime connect a sink to the
