@@ -115,7 +115,7 @@ namespace PrilaDex.PWF.ApplicationLayer
             //usuwanie dubli
             var result = from f in drive.GetFiles(fromDate: filter.RecordFrom.FileCreationDate,
                                                   toDate: filter.RecordTo.FileCreationDate,
-                                                  sdVisffiableTag: fInterpreter.MostValuableTagValue).OrderByDescending(f => f.Version)
+                                                  label: fInterpreter.MostValuableTagValue).OrderByDescending(f => f.Version)
                          group f by f.OriginalName
                              into n
                              select n.FirstOrDefault();
@@ -330,12 +330,12 @@ namespace PrilaDex.PWF.ApplicationLayer
                 // Only a Synchronization task that is in progress, started within the last 6 hours
                 // and updated within the last 90 seconds blocks the download. An in-progress
                 // record last updated 2 minutes ago no longer blocks it.
-                if (pwTaskRepository.ExistsRecordByType(CompanyId, (short)TypeTask.Synchronization, (short)TaskState.InProgress))
+                if (pwTaskRepository.ExistsRecordByType(CompanyId, (short)TypeTask.Synchronize, (short)TaskState.InProgress))
                 {
                     var iList = pwTaskRepository.GetRecordsStartedAfterDate(CompanyId, DateTime.Now - TimeSpan.FromHours(6));
                     if (iList != null)
                     {
-                        if (iList.Any(x => x.TypeTask == (short)TypeTask.Synchronization
+                        if (iList.Any(x => x.TypeTask == (short)TypeTask.Synchronize
                                            && x.State == (short)TaskState.InProgress 
                                            && (DateTime.Now - x.UpdateDate).TotalSeconds < 90 ))
                         {
@@ -458,14 +458,14 @@ namespace PrilaDex.PWF.ApplicationLayer
                         // loop.
                         if (taskList.Count > 100) //nie co zatykać systemu więcej niż 100 elementów na raz
                         {
-                            tasksManager.RegisterTasks(TypeTask.DocumentsDownload, taskList.ToArray());
+                            tasksManager.RegisterTasks(TypeTask.GetFile, taskList.ToArray());
                             taskList.Clear();
                         }
                     }
                 }
                 if (taskList.Count > 0)
                 {
-                    tasksManager.RegisterTasks(TypeTask.DocumentsDownload, taskList.ToArray());
+                    tasksManager.RegisterTasks(TypeTask.GetFile, taskList.ToArray());
                 }
                 
             }
@@ -544,7 +544,7 @@ namespace PrilaDex.PWF.ApplicationLayer
                 return;
             }
             var r = sdFileRepository.GetRecord(CompanyId, fileName);
-            tasksManager.RegisterTask(TypeTask.DocumentsDownload, new SdFileTaskAction(r, InternalState.Imported, DownloadAndUnzipFiles, ChangeInternalState), new SdFileTaskAdequacy(sdFileRepository, r));
+            tasksManager.RegisterTask(TypeTask.GetFile, new SdFileTaskAction(r, InternalState.Imported, DownloadAndUnzipFiles, ChangeInternalState), new SdFileTaskAdequacy(sdFileRepository, r));
         }
 
         public void ExportFile(string fileName)
@@ -554,7 +554,7 @@ namespace PrilaDex.PWF.ApplicationLayer
                 return;
             }
             var r = sdFileRepository.GetRecord(CompanyId, fileName);
-            tasksManager.RegisterTask(TypeTask.DocumentsSend, new SdFileTaskAction(r, InternalState.Sent, ExportFileToSD, ChangeInternalState), new SdFileTaskAdequacy(sdFileRepository, r));
+            tasksManager.RegisterTask(TypeTask.UploadFile, new SdFileTaskAction(r, InternalState.Uploaded, ExportFileToSD, ChangeInternalState), new SdFileTaskAdequacy(sdFileRepository, r));
         }
 
         /// <summary>
@@ -603,7 +603,7 @@ namespace PrilaDex.PWF.ApplicationLayer
                 }
             }
 
-            tasksManager.RegisterTask(TypeTask.DocumentsSend, new SdFileTaskAction(r, InternalState.Sent, ExportFileToSD, ChangeInternalState), new SdFileTaskAdequacy(sdFileRepository, r));
+            tasksManager.RegisterTask(TypeTask.UploadFile, new SdFileTaskAction(r, InternalState.Uploaded, ExportFileToSD, ChangeInternalState), new SdFileTaskAdequacy(sdFileRepository, r));
         }
 
         /// <summary>
@@ -615,7 +615,7 @@ namespace PrilaDex.PWF.ApplicationLayer
             {
                 return;
             }
-            tasksManager.RegisterTask(TypeTask.DocumentsDelete, new UniqueTaskAction(fileName, n => {drive.DeleteFile(fileName);}), null);
+            tasksManager.RegisterTask(TypeTask.DeleteFile, new UniqueTaskAction(fileName, n => {drive.DeleteFile(fileName);}), null);
         }
 
         public void DeleteFile(IFile iFile)
@@ -624,7 +624,7 @@ namespace PrilaDex.PWF.ApplicationLayer
             {
                 return;
             }
-            tasksManager.RegisterTask(TypeTask.DocumentsDelete, new UniqueTaskAction(iFile.FileName, n => { drive.DeleteFile(iFile); }), null);
+            tasksManager.RegisterTask(TypeTask.DeleteFile, new UniqueTaskAction(iFile.FileName, n => { drive.DeleteFile(iFile); }), null);
         }
 
         public void ChangeFileStateOnDrive(string fileName)
@@ -668,13 +668,13 @@ namespace PrilaDex.PWF.ApplicationLayer
             {
                 return;
             }
-            // The task's target state is Sent when the accepted version equals the current one,
+            // The task's target state is Uploaded when the accepted version equals the current one,
             // otherwise Downloading. For example, Version 3 with AcceptedVersion 2 gives
             // Downloading, and ChangeInternalState then queues a fresh download.
             var internalState = fileRecord.AcceptedVersion == fileRecord.Version
-                                    ? InternalState.Sent
+                                    ? InternalState.Uploaded
                                     : InternalState.Downloading;
-            tasksManager.RegisterTask(TypeTask.DocumentsSend,
+            tasksManager.RegisterTask(TypeTask.UploadFile,
                                       new SdFileTaskAction(fileRecord, internalState,
                                                            UpdateAcceptedVersionOnDrive, ChangeInternalState),
                                       new SdFileTaskAdequacy(sdFileRepository, fileRecord));
@@ -691,9 +691,9 @@ namespace PrilaDex.PWF.ApplicationLayer
                 return;
             }
             var internalState = fileRecord.AcceptedVersion == fileRecord.Version
-                                    ? InternalState.Sent
+                                    ? InternalState.Uploaded
                                     : InternalState.Downloading;
-            tasksManager.RegisterTask(TypeTask.DocumentsSend,
+            tasksManager.RegisterTask(TypeTask.UploadFile,
                                       new SdFileIFileTaskAction(fileRecord, iFile, internalState,
                                                            UpdateAcceptedVersionOnDriveEx, ChangeInternalState),
                                       new SdFileTaskAdequacy(sdFileRepository, fileRecord));
@@ -708,7 +708,7 @@ namespace PrilaDex.PWF.ApplicationLayer
             {
                 return;
             }
-            tasksManager.RegisterTask(TypeTask.FileUpdate,
+            tasksManager.RegisterTask(TypeTask.UpdateLabel,
                                       new SdFileTaskAction(fileRecord, UpdateEvidenceNoOnDrive),
                                       new SdFileTaskAdequacy(sdFileRepository, fileRecord));
         }
@@ -813,7 +813,7 @@ namespace PrilaDex.PWF.ApplicationLayer
                 return;
             }
             var fileRecord = sdFileRepository.GetRecord(CompanyId, fileName);
-            tasksManager.RegisterTask(TypeTask.EDSDocumentsImport, new SdFileTaskAction(fileRecord, InternalState.EDSDocumentImported, (f, c) => this.ImportElectronicForm(fileRecord.RealName, contractorId), ChangeInternalState), new SdFileTaskAdequacy(sdFileRepository, fileRecord));
+            tasksManager.RegisterTask(TypeTask.ImportElectronicForm, new SdFileTaskAction(fileRecord, InternalState.EDSDocumentImported, (f, c) => this.ImportElectronicForm(fileRecord.RealName, contractorId), ChangeInternalState), new SdFileTaskAdequacy(sdFileRepository, fileRecord));
         }
 
         public void DeleteLocalFiles(string fileName)

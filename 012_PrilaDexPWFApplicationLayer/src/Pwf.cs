@@ -158,22 +158,22 @@ namespace PrilaDex.PWF.ApplicationLayer
             // Set SageDrive seat type basing on session seat kind
             if (string.IsNullOrEmpty(SessionParameters.ModuleName))
             {
-                seatTypeForSession = SeatTypes.NotSet;
+                seatTypeForSession = SeatTypes.Unknown;
             }
             else
             {
                 var moduleMarker = SessionParameters.ModuleName.ToUpper();
                 // Markers are checked on the upper-cased module name. The receiver test runs
                 // second, so a name that holds markers of both kinds becomes a receiver; a name
-                // with none stays NotSet.
+                // with none stays Unknown.
                 if (moduleMarker.Contains(ModuleMarkers.HM) || moduleMarker.Contains(ModuleMarkers.FA))
                 {
-                    seatTypeForSession = SeatTypes.Sender;
+                    seatTypeForSession = SeatTypes.HM;
                 }
 
                 if (moduleMarker.Contains(ModuleMarkers.FK) || moduleMarker.Contains(ModuleMarkers.MK))
                 {
-                    seatTypeForSession = SeatTypes.Receiver;
+                    seatTypeForSession = SeatTypes.FK;
                 }
             }
 
@@ -327,7 +327,7 @@ namespace PrilaDex.PWF.ApplicationLayer
 
         /// <summary>
         /// Besides the company, a sender needs sender login and password and a receiver needs
-        /// receiver ones; for NotSet the basic checks are enough.
+        /// receiver ones; for Unknown the basic checks are enough.
         /// </summary>
         private bool IsConfigValid
         {
@@ -336,11 +336,11 @@ namespace PrilaDex.PWF.ApplicationLayer
                 var res = ConfigurationInfo != null && ConfigurationInfo.SDriveConfig != null && ConfigurationInfo.SDriveConfig.Company != null;
                 if (res)
                 {
-                    if (SeatTypeFromSession == SeatTypes.Sender)
+                    if (SeatTypeFromSession == SeatTypes.HM)
                     {
                         return res && !string.IsNullOrEmpty(ConfigurationInfo.SDriveConfig.SmfSenderUser) && !string.IsNullOrEmpty(ConfigurationInfo.SDriveConfig.SmfSenderPassword);
                     }
-                    else if (SeatTypeFromSession == SeatTypes.Receiver)
+                    else if (SeatTypeFromSession == SeatTypes.FK)
                     {
                         return res && !string.IsNullOrEmpty(ConfigurationInfo.SDriveConfig.SmfReceiverUser) && !string.IsNullOrEmpty(ConfigurationInfo.SDriveConfig.SmfReceiverPassword);
                     }
@@ -400,12 +400,12 @@ namespace PrilaDex.PWF.ApplicationLayer
                 // The drive client is created once and reused; later calls only adjust suspension.
                 if (drive == null)
                 {
-                    // Any seat other than Sender, NotSet included, uses the receiver credentials.
-                    var login = this.SeatTypeFromSession == SeatTypes.Sender
+                    // Any seat other than HM, Unknown included, uses the receiver credentials.
+                    var login = this.SeatTypeFromSession == SeatTypes.HM
                         ? ConfigurationInfo.SDriveConfig.SmfSenderUser
                         : ConfigurationInfo.SDriveConfig.SmfReceiverUser;
 
-                    var password = this.SeatTypeFromSession == SeatTypes.Sender
+                    var password = this.SeatTypeFromSession == SeatTypes.HM
                         ? ConfigurationInfo.SDriveConfig.SmfSenderPassword
                         : ConfigurationInfo.SDriveConfig.SmfReceiverPassword;
 
@@ -476,11 +476,11 @@ namespace PrilaDex.PWF.ApplicationLayer
         {
             try
             {
-                if (SeatTypeFromSession == SeatTypes.Receiver)
+                if (SeatTypeFromSession == SeatTypes.FK)
                 {
                     SynchronizeDataFromSdToFk();
                 }
-                if (SeatTypeFromSession == SeatTypes.Sender)
+                if (SeatTypeFromSession == SeatTypes.HM)
                 {
                     SynchronizeDataFromSdToHm();
                 }
@@ -512,7 +512,7 @@ namespace PrilaDex.PWF.ApplicationLayer
                 if (isNetworkAvailable)
                 {
                     // A failed connection check suspends communication; the finally block then
-                    // reports ConnectionError.
+                    // reports NotConnected.
                     if (!drive.CheckConnection().Success)
                     {
                         drive.CommunicationSuspended = true;
@@ -539,7 +539,7 @@ namespace PrilaDex.PWF.ApplicationLayer
                 {
                     // The archive check runs only when the security service is not yet
                     // initialised; an unavailable company shows a message box and sets
-                    // ConnectionError.
+                    // NotConnected.
                     if (!this.SecurityService.IsSdInitialised())
                     {
                         if (!drive.ArchiveIsEnabled(ConfigurationInfo.SDriveConfig.Company.CompanyId))
@@ -547,7 +547,7 @@ namespace PrilaDex.PWF.ApplicationLayer
                             System.Windows.MessageBox.Show("Firma wskazana w konfiguracji nie jest dostępna dla zalogowanego użytkownika.",
                                 "Błąd konfiguracji", MessageBoxButton.OK, MessageBoxImage.Hand);
 
-                            driverStateChanged(StateSdConnection.ConnectionError);
+                            driverStateChanged(StateSdConnection.NotConnected);
                         }
                         else
                         {
@@ -561,7 +561,7 @@ namespace PrilaDex.PWF.ApplicationLayer
                 }
                 else
                 {
-                    driverStateChanged(StateSdConnection.ConnectionError);
+                    driverStateChanged(StateSdConnection.NotConnected);
                 }
             }
         }
@@ -572,7 +572,7 @@ namespace PrilaDex.PWF.ApplicationLayer
         }
 
         /// <summary>
-        /// An empty or null user name means not logged in and maps to ConnectionError; any other
+        /// An empty or null user name means not logged in and maps to NotConnected; any other
         /// value means Connected.
         /// </summary>
         private void Drive_AuthorizationChanged(string obj, bool forceEvent)
@@ -580,7 +580,7 @@ namespace PrilaDex.PWF.ApplicationLayer
             ConfigurationInfo.SDriveConfig.LoggedUser = obj;
             ConfigurationInfo.SDriveConfig.IsUserLogged = !string.IsNullOrEmpty(obj);
 
-            driverStateChanged(!string.IsNullOrEmpty(obj) ? StateSdConnection.Connected : StateSdConnection.ConnectionError, forceEvent);
+            driverStateChanged(!string.IsNullOrEmpty(obj) ? StateSdConnection.Connected : StateSdConnection.NotConnected, forceEvent);
 
             // The refresh event is raised after the state change, with the same user name.
             if (this.AuthorizationChangedConfigRefresh != null)
@@ -747,12 +747,12 @@ namespace PrilaDex.PWF.ApplicationLayer
                 synchronizationTimer.Interval = ConfigurationInfo.SDriveConfig.SynchronizationTotalMillisecondsInterval;
                 // On a receiver, every file the document service reports missing is put back into
                 // the download state before synchronization starts.
-                if (this.DocumentService != null && SeatTypeFromSession == SeatTypes.Receiver)
+                if (this.DocumentService != null && SeatTypeFromSession == SeatTypes.FK)
                 {
                     var missingFiles = this.DocumentService.GetMissingFiles();
                     foreach (var f in missingFiles)
                     {
-                        this.FileRepository.UpdateInternalState(f.Id, (short)InternalState.Download);
+                        this.FileRepository.UpdateInternalState(f.Id, (short)InternalState.Downloading);
                     }
                 }
                 // Synchronization and cleanup start only when communication is not suspended;
@@ -773,12 +773,12 @@ namespace PrilaDex.PWF.ApplicationLayer
         {
             if (ConfigurationInfo.SDriveConfig.AutomaticSynchronization)
             {
-                if (SeatTypeFromSession == SeatTypes.Receiver)
+                if (SeatTypeFromSession == SeatTypes.FK)
                 {
                     SynchronizeDataFromSdToFk();
                 }
 
-                if (SeatTypeFromSession == SeatTypes.Sender)
+                if (SeatTypeFromSession == SeatTypes.HM)
                 {
                     SynchronizeDataFromSdToHm();
                 }
@@ -847,7 +847,7 @@ namespace PrilaDex.PWF.ApplicationLayer
         }
 
         /// <summary>
-        /// Network loss always reports ConnectionError; restored network reports Connected only
+        /// Network loss always reports NotConnected; restored network reports Connected only
         /// when the drive is still authorized, otherwise nothing changes.
         /// </summary>
         private void networkAvailabilityChanged(object sender, NetworkAvailabilityEventArgs e)
@@ -867,7 +867,7 @@ namespace PrilaDex.PWF.ApplicationLayer
             }
             else
             {
-                driverStateChanged(StateSdConnection.ConnectionError);
+                driverStateChanged(StateSdConnection.NotConnected);
             }
         }
 
@@ -916,31 +916,31 @@ namespace PrilaDex.PWF.ApplicationLayer
                 return;
             }
 
-            StateSdConnection result = StateSdConnection.None;
+            StateSdConnection result = StateSdConnection.NotAvailable;
             if (NetworkTools.CheckNetworkConnection(true))
             {
-                // For a NotSet seat the result stays None and only driverStateChanged is called.
-                if (SeatTypeFromSession != SeatTypes.NotSet)
+                // For an Unknown seat the result stays NotAvailable and only driverStateChanged is called.
+                if (SeatTypeFromSession != SeatTypes.Unknown)
                 {
-                    var login = this.SeatTypeFromSession == SeatTypes.Sender
+                    var login = this.SeatTypeFromSession == SeatTypes.HM
                         ? ConfigurationInfo.SDriveConfig.SmfSenderUser
                         : ConfigurationInfo.SDriveConfig.SmfReceiverUser;
 
-                    var password = this.SeatTypeFromSession == SeatTypes.Sender
+                    var password = this.SeatTypeFromSession == SeatTypes.HM
                         ? ConfigurationInfo.SDriveConfig.SmfSenderPassword
                         : ConfigurationInfo.SDriveConfig.SmfReceiverPassword;
 
                     result = drive.CheckConnection(login, password).Success
                             ? StateSdConnection.Connected
-                            : StateSdConnection.ConnectionError;
+                            : StateSdConnection.NotConnected;
                 }
             }
             else
             {
-                result = StateSdConnection.ConnectionError;
+                result = StateSdConnection.NotConnected;
             }
 
-            if (result == StateSdConnection.None)
+            if (result == StateSdConnection.NotAvailable)
             {
                 driverStateChanged(result, forceEventInvoke);
             }
@@ -988,7 +988,7 @@ namespace PrilaDex.PWF.ApplicationLayer
             {
                 TasksManager
                     .RegisterTask(
-                        TypeTask.CheckIfFilesArePresentOnDrive
+                        TypeTask.Synchronize
                         , new TaskAction(cancelTken =>
                         {
                             SynchronizeData(cancelTken, this.SynchronizeToFk);
@@ -1002,7 +1002,7 @@ namespace PrilaDex.PWF.ApplicationLayer
             {
                 TasksManager
                     .RegisterTask(
-                        TypeTask.CheckIfFilesArePresentOnDrive
+                        TypeTask.Synchronize
                         , new TaskAction(cancelTken =>
                         {
                             SynchronizeData(cancelTken, this.SynchronizeToHm);
@@ -1113,10 +1113,10 @@ namespace PrilaDex.PWF.ApplicationLayer
 
                 // Files accepted or sent on the drive start as ready to import; any other drive
                 // state means the content still has to be downloaded.
-                var internalState = InternalState.Download;
+                var internalState = InternalState.Downloading;
                 if (fileOnDrive.State == DocumentState.Accepted || fileOnDrive.State == DocumentState.Sended)
                 {
-                    internalState = InternalState.ReadyToImport;
+                    internalState = InternalState.Imported;
                 }
 
                 var fileInDB = this.fileRepository.GetRecord(SessionParameters.CompanyId, fileOnDrive.OriginalName);
@@ -1133,9 +1133,9 @@ namespace PrilaDex.PWF.ApplicationLayer
                     fileInDB.CopyFrom(fileOnDrive);
                     fileInDB.CompanyId = SessionParameters.CompanyId;
 
-                    if (internalState == InternalState.Download)
+                    if (internalState == InternalState.Downloading)
                     {
-                        fileInDB.State = (short)InternalState.Download;
+                        fileInDB.State = (short)InternalState.Downloading;
                     }
 
                     if (internalState == InternalState.WaitingForApproval)
@@ -1146,7 +1146,7 @@ namespace PrilaDex.PWF.ApplicationLayer
                     this.fileRepository.SaveRecord(fileInDB);
                     this.DocumentService.RunEventFileStateChange(fileInDB.FileName);
 
-                    if (internalState == InternalState.Download)
+                    if (internalState == InternalState.Downloading)
                     {
                         filesToDownload.Add(new Tuple<SdFileRecord, IFile>(fileInDB, fileOnDrive));
                     }
@@ -1183,9 +1183,9 @@ namespace PrilaDex.PWF.ApplicationLayer
                         // The State column is given InternalState values here and below, not only
                         // DocumentState values; later checks on State compare against
                         // InternalState for this reason.
-                        if (internalState == InternalState.Download)
+                        if (internalState == InternalState.Downloading)
                         {
-                            fileInDB.State = (short)InternalState.ReadyToImport;
+                            fileInDB.State = (short)InternalState.Imported;
                         }
 
                         // While waiting for approval the accepted version is set to the current
@@ -1198,7 +1198,7 @@ namespace PrilaDex.PWF.ApplicationLayer
                         this.fileRepository.SaveRecord(fileInDB);
                         this.DocumentService.RunEventFileStateChange(fileInDB.FileName);
 
-                        if (internalState == InternalState.Download)
+                        if (internalState == InternalState.Downloading)
                         {
                             filesToDownload.Add(new Tuple<SdFileRecord, IFile>(fileInDB, fileOnDrive));
                         }
@@ -1208,18 +1208,18 @@ namespace PrilaDex.PWF.ApplicationLayer
                         // With an unchanged version a record still marked for download is queued
                         // again, so an interrupted download is retried on the next
                         // synchronization.
-                        if (fileInDB.InternalState == (short)InternalState.Download) // This is registered for download, but could be 'waiting'
+                        if (fileInDB.InternalState == (short)InternalState.Downloading) // This is registered for download, but could be 'waiting'
                         {
                             filesToDownload.Add(new Tuple<SdFileRecord, IFile>(fileInDB, fileOnDrive));
                         }
 
                         // A record ready to import is downloaded again when its local .txt, or
                         // .edp for electronic forms, is missing from the local folder.
-                        if (fileInDB.InternalState == (short)InternalState.ReadyToImport)
+                        if (fileInDB.InternalState == (short)InternalState.Imported)
                         {
-                            if (fileInDB.State == (short)InternalState.Download || fileInDB.State == (short)InternalState.ReadyToImport)
+                            if (fileInDB.State == (short)InternalState.Downloading || fileInDB.State == (short)InternalState.Imported)
                             {
-                                if (!ExistsFileToImport(fileInDB, ConfigurationInfo.LocalFolder))
+                                if (!fileInDB.ExistsFileToImport(ConfigurationInfo.LocalFolder))
                                 {
                                     filesToDownload.Add(new Tuple<SdFileRecord, IFile>(fileInDB, fileOnDrive));
                                 }
@@ -1255,14 +1255,14 @@ namespace PrilaDex.PWF.ApplicationLayer
 
                     tasks.Add(
                         new Tuple<ITaskAction, ITaskAdequacy>(
-                            new SdFileIFileTaskAction(record.Item1, record.Item2, InternalState.ReadyToImport, this.DocumentService.DownloadAndUnzipFiles2, this.DocumentService.ChangeInternalState),
+                            new SdFileIFileTaskAction(record.Item1, record.Item2, InternalState.Imported, this.DocumentService.DownloadAndUnzipFiles2, this.DocumentService.ChangeInternalState),
                             new SdFileTaskAdequacy(fileRepository, record.Item1)));
 
                     // Downloads are handed over in batches of 201 tasks, with a two second pause
                     // after each full batch; with 450 files that gives batches of 201, 201 and 48.
                     if (tasks.Count > 200)
                     {
-                        TasksManager.RegisterTasks(TypeTask.DownloadAndExtractFile, tasks.ToArray());
+                        TasksManager.RegisterTasks(TypeTask.GetFile, tasks.ToArray());
                         tasks.Clear();
                         Thread.Sleep(2000);
                     }
@@ -1271,32 +1271,9 @@ namespace PrilaDex.PWF.ApplicationLayer
                 // The last, partial batch is registered without a pause.
                 if (tasks.Count > 0)
                 {
-                    TasksManager.RegisterTasks(TypeTask.DownloadAndExtractFile, tasks.ToArray());
+                    TasksManager.RegisterTasks(TypeTask.GetFile, tasks.ToArray());
                 }
             }
-        }
-
-        /// <summary>
-        /// Sprawdza czy istnieje kompletny zestaw plików do importu w lokalizacji ogólnej konfiguracji programu
-        /// </summary>
-        internal static bool ExistsFileToImport(SdFileRecord file, string folderPath)
-        {
-            var filePath = Path.Combine(folderPath, $"{file.RealName}.{file.Version}.txt");
-            if (!File.Exists(filePath))
-            {
-                return false;
-            }
-
-            if (file.HasElectronicForm)
-            {
-                filePath = Path.Combine(folderPath, $"{file.RealName}.{file.Version}.edp");
-                if (!File.Exists(filePath))
-                {
-                    return false;
-                }
-            }
-
-            return true;
         }
 
         private void ReduceExpiredData()
@@ -1314,7 +1291,7 @@ namespace PrilaDex.PWF.ApplicationLayer
                 SaveConfig();
                 TasksManager
                     .RegisterTask(
-                        TypeTask.DatabaseCleanup
+                        TypeTask.ReduceExpired
                         , new TaskAction((token) =>
                         {
                             this.ReduceData(token);
@@ -1358,14 +1335,14 @@ namespace PrilaDex.PWF.ApplicationLayer
             ConfigurationInfo.SDriveConfig.Company.CompanyVATNumber = config.SDriveConfig.Company.CompanyVATNumber;
 
             // The logged user follows the seat's login only when that seat's password is set.
-            if (SeatTypeFromSession == SeatTypes.Sender)
+            if (SeatTypeFromSession == SeatTypes.HM)
             {
                 if (!string.IsNullOrEmpty(ConfigurationInfo.SDriveConfig.SmfSenderPassword))
                 {
                     ConfigurationInfo.SDriveConfig.LoggedUser = ConfigurationInfo.SDriveConfig.SmfSenderUser;
                 }
             }
-            else if (SeatTypeFromSession == SeatTypes.Receiver)
+            else if (SeatTypeFromSession == SeatTypes.FK)
             {
                 if (!string.IsNullOrEmpty(ConfigurationInfo.SDriveConfig.SmfReceiverPassword))
                 {
@@ -1574,7 +1551,7 @@ namespace PrilaDex.PWF.ApplicationLayer
             out string invitedToSmfCompanyName,
             out string invitedToSmfCompanyNip)
         {
-            // True means a sender seat; receivers and NotSet give false.
+            // True means a sender seat; receivers and Unknown give false.
             invitedSenderOrReceiver = this.IsSenderOrReceiver();
             invitedToSmfCompanyName = "";
             invitedToSmfCompanyNip = "";
@@ -1611,10 +1588,10 @@ namespace PrilaDex.PWF.ApplicationLayer
             if (this.drive.IsAuthorized && !this.drive.CommunicationSuspended)
             {
                 if (TasksManager.CurrenSessionActiveTaskExists // poszczegolne loop task
-                    || CheckRunningTask(TypeTask.CheckIfFilesArePresentOnDrive, System.Threading.Tasks.TaskStatus.Running) // synchronizacja z Drive
-                    || CheckRunningTask(TypeTask.DocumentSending, System.Threading.Tasks.TaskStatus.Running) // wysyłka dokumentu
+                    || CheckRunningTask(TypeTask.Synchronize, System.Threading.Tasks.TaskStatus.Running) // synchronizacja z Drive
+                    || CheckRunningTask(TypeTask.UploadFile, System.Threading.Tasks.TaskStatus.Running) // wysyłka dokumentu
                     || CheckRunningTask(TypeTask.EdsRelease, System.Threading.Tasks.TaskStatus.Running) // zwalnianie EDS
-                    || CheckRunningTask(TypeTask.DownloadAndExtractFile, System.Threading.Tasks.TaskStatus.Running) // pobieranie pliku
+                    || CheckRunningTask(TypeTask.GetFile, System.Threading.Tasks.TaskStatus.Running) // pobieranie pliku
                     )
                 {
                     if (System.Windows.MessageBox.Show(
@@ -1672,7 +1649,7 @@ namespace PrilaDex.PWF.ApplicationLayer
 
         public bool IsSenderOrReceiver()
         {
-            return SeatTypeFromSession == SeatTypes.Sender;
+            return SeatTypeFromSession == SeatTypes.HM;
         }
 
         public void SynchronizeNow()
@@ -1681,12 +1658,12 @@ namespace PrilaDex.PWF.ApplicationLayer
         }
 
         /// <summary>
-        /// Without permission, or for a NotSet seat, the message stays set and is shown.
+        /// Without permission, or for a Unknown seat, the message stays set and is shown.
         /// </summary>
         private void SynchronizeOnDemand()
         {
             string message = "Brak uprawnień do synchronizacji danych";
-            if (SeatTypeFromSession == SeatTypes.Sender)
+            if (SeatTypeFromSession == SeatTypes.HM)
             {
                 if (this.SecurityService.CheckPermisions(false))
                 {
@@ -1694,7 +1671,7 @@ namespace PrilaDex.PWF.ApplicationLayer
                     SynchronizeDataFromSdToHm();
                 }
             }
-            else if (SeatTypeFromSession == SeatTypes.Receiver)
+            else if (SeatTypeFromSession == SeatTypes.FK)
             {
                 if (this.SecurityService.CheckPermisions(false))
                 {
@@ -1740,11 +1717,11 @@ namespace PrilaDex.PWF.ApplicationLayer
             {
                 case EnvironmentType.Uknown:
                     return "Połączenie z serwerem nieznanym.";
-                case EnvironmentType.Trial:
+                case EnvironmentType.PRE_PRODUCTION:
                     return "Połączenie z serwerem pre-produkcyjnym.";
-                case EnvironmentType.Production:
+                case EnvironmentType.PRODUCTION:
                     return string.Empty;
-                case EnvironmentType.Dev:
+                case EnvironmentType.DEV:
                     return "Połączenie z serwerem deweloperskim.";
                 default:
                     return string.Empty;
@@ -1803,12 +1780,12 @@ namespace PrilaDex.PWF.ApplicationLayer
                         }
                         catch
                         {
-                            configInfo.SynchroInterval = DefaultInterval.Sixty;
+                            configInfo.SynchroInterval = DefaultInterval.One_Hour;
                         }
                     }
                     else if (ConfigurationInfo.SDriveConfig.SynchronizationInterval == TimeSpan.Zero)
                     {
-                        configInfo.SynchroInterval = DefaultInterval.Sixty;
+                        configInfo.SynchroInterval = DefaultInterval.One_Hour;
                     }
                 }
 
@@ -1836,7 +1813,7 @@ namespace PrilaDex.PWF.ApplicationLayer
         /// </summary>
         private T DoActionWithConnectionValidation<T>(Func<T> action, bool forceAuthorization = false)
         {
-            StateSdConnection connection = StateSdConnection.ConnectionError;
+            StateSdConnection connection = StateSdConnection.NotConnected;
             if (NetworkTools.CheckNetworkConnection(true))
             {
                 if (forceAuthorization || (this.drive.IsAuthorized && !this.drive.CommunicationSuspended))
@@ -1866,7 +1843,7 @@ namespace PrilaDex.PWF.ApplicationLayer
 
         public void ShowAllFilesOnDrive()
         {
-            StateSdConnection connection = StateSdConnection.ConnectionError;
+            StateSdConnection connection = StateSdConnection.NotConnected;
             // Must check current state of the network connection because Timer may be not up to date
             if (NetworkTools.CheckNetworkConnection(true))
             {
@@ -1918,7 +1895,7 @@ namespace PrilaDex.PWF.ApplicationLayer
 
         public void TestConnection()
         {
-            StateSdConnection connection = StateSdConnection.ConnectionError;
+            StateSdConnection connection = StateSdConnection.NotConnected;
 
             if (NetworkTools.CheckNetworkConnection(true))
             {
@@ -1928,7 +1905,7 @@ namespace PrilaDex.PWF.ApplicationLayer
                 {
                     if (this.drive.CheckConnectionToSmf().Success)
                     {
-                        connection = StateSdConnection.None;
+                        connection = StateSdConnection.NotAvailable;
                         System.Windows.MessageBox.Show("Serwer Connect jest dostępny.\r\nAby rozpocząć wymianę danych, skonfiguruj aplikację do pracy z Connect.",
                             "Test połączenia",
                             MessageBoxButton.OK,
@@ -1964,7 +1941,7 @@ namespace PrilaDex.PWF.ApplicationLayer
                             // to the general configuration message.
                             if (result.ErrorCode == "401")
                             {
-                                connection = StateSdConnection.ConnectionError;
+                                connection = StateSdConnection.NotConnected;
                                 System.Windows.MessageBox.Show($"Nieprawidłowy adres email lub hasło.",
                                     "Test połączenia",
                                     MessageBoxButton.OK,
@@ -2010,15 +1987,15 @@ namespace PrilaDex.PWF.ApplicationLayer
                 // Sprawdzenie, czy w bazie są dokumenty powiązane z firmą odczytaną z konfiguracji SageDrive
                 if (this.DocumentService.FilesReadyToImportCount() > 0)
                 {
-                    if (CheckRunningTask(TypeTask.CheckIfFilesArePresentOnDrive, System.Threading.Tasks.TaskStatus.Running))
+                    if (CheckRunningTask(TypeTask.Synchronize, System.Threading.Tasks.TaskStatus.Running))
                     {
                         throw new SmfException("Trwa synchronizacja danych. Nie można usunąć konfiguracji do momentu zakończenia.");
                     }
 
                     if (TasksManager.CurrenSessionActiveTaskExists // poszczegolne loop task
-                        || CheckRunningTask(TypeTask.DocumentSending, System.Threading.Tasks.TaskStatus.Running) // wysyłka dokumentu
+                        || CheckRunningTask(TypeTask.UploadFile, System.Threading.Tasks.TaskStatus.Running) // wysyłka dokumentu
                         || CheckRunningTask(TypeTask.EdsRelease, System.Threading.Tasks.TaskStatus.Running) // zwalnianie EDS
-                        || CheckRunningTask(TypeTask.DownloadAndExtractFile, System.Threading.Tasks.TaskStatus.Running) // pobieranie pliku
+                        || CheckRunningTask(TypeTask.GetFile, System.Threading.Tasks.TaskStatus.Running) // pobieranie pliku
                         )
                     {
                         throw new SmfException(

@@ -91,7 +91,11 @@ namespace PrilaDex.PWF.Defs
                 XmlSerializer serializer = new XmlSerializer(typeof(ConfigInfo));
                 using (StringReader textWriter = new StringReader(configuration))
                 {
-                    return serializer.Deserialize(textWriter) as ConfigInfo;
+                    var info = serializer.Deserialize(textWriter) as ConfigInfo;
+                    // The serializer goes through the parameterless constructors, which know no
+                    // seat, so the session's seat is set on the configuration read.
+                    info.SeatTypeForSession = info.SDriveConfig.SeatTypeForSession = seatType;
+                    return info;
                 }
             }
 

@@ -1,4 +1,3 @@
-using PrilaDex.PWF.Common;
 using System.Security;
 using System.Xml.Serialization;
 

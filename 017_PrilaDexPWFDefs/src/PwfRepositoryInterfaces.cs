@@ -114,7 +114,7 @@ namespace PrilaDex.PWF.Defs
         /// <param name="TypeTask">Type of task</param>
         /// <param name="States">Array of possible states</param>
         /// <returns></returns>
-        bool ExistsRecordByType(int CompanyId, Int16 TypeTask, Int16[] States);
+        bool ExistsRecordByType(int CompanyId, Int16 TypeTask, params Int16[] States);
 
         /// <summary>
         /// Checks if the record for the given type of task with passed state already exists

@@ -76,6 +76,12 @@ namespace PrilaDex.PWF.Defs
         /// The task of changing the label of a file
         /// </summary>
         [Description("Zmiana etykiety")]
-        UpdateLabel = 7
+        UpdateLabel = 7,
+
+        /// <summary>
+        /// The task of releasing the e-documents system
+        /// </summary>
+        [Description("Zwalnianie EDS")]
+        EdsRelease = 8
     }
 }

@@ -1,4 +1,3 @@
-using PrilaDex.PWF.Common;
 using PrilaDex.SDrive.Defs;
 using System;
 using System.Linq;
@@ -23,9 +22,9 @@ namespace PrilaDex.PWF.Defs
         {
             get
             {
-                if (this.SeatTypeForSession == SeatTypes.Receiver)
+                if (this.SeatTypeForSession == SeatTypes.FK)
                     return this.SmfReceiverPassword;
-                if (this.SeatTypeForSession == SeatTypes.Sender)
+                if (this.SeatTypeForSession == SeatTypes.HM)
                     return this.SmfSenderPassword;
                 return new string[] { this.SmfSenderPassword, this.SmfReceiverPassword }.FirstOrDefault<string>((Func<string, bool>)(x => !string.IsNullOrEmpty(x)));
             }
@@ -72,7 +71,7 @@ namespace PrilaDex.PWF.Defs
         [XmlElement]
         public int FilesExpirationPeriod{ get; set; }
 
-        public SDriveConfiguration() : this(SeatTypes.NoSeat) { }
+        public SDriveConfiguration() : this(SeatTypes.Unknown) { }
 
         public SDriveConfiguration(SeatTypes seatTypeForSession)
         {
@@ -147,6 +146,6 @@ namespace PrilaDex.PWF.Defs
         public string senderPassword { get; set; }
 
         [XmlIgnore]
-        public SeatTypes SeatTypeForSession { get; private set; }
+        public SeatTypes SeatTypeForSession { get; internal set; }
     }
 }

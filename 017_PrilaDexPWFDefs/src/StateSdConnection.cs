@@ -7,6 +7,7 @@ namespace PrilaDex.PWF.Defs
     { 
         NotAvailable = 0,
         Connected = 1,
-        NotConnected = 2
+        NotConnected = 2,
+        NoConfig = 3
     }
 }

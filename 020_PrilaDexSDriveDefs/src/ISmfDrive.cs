@@ -48,7 +48,7 @@ namespace PrilaDex.SDrive.Defs
 		/// Checks the connection.
 		/// </summary>
 		/// <returns>Operation result</returns>
-		OperationResult CheckConnection();
+		DefaultOperationResult CheckConnection();
 
 		/// <summary>
 		/// Checks the connection.
@@ -56,12 +56,12 @@ namespace PrilaDex.SDrive.Defs
 		/// <param name="login">The login.</param>
 		/// <param name="password">The password.</param>
 		/// <returns>Operation result</returns>
-		OperationResult CheckConnection(String login, String password);
+		DefaultOperationResult CheckConnection(String login, String password);
 
 		/// <summary>
 		/// Metoda sprawdza połączenie
 		/// </summary>
-		OperationResult CheckConnectionToSmf();
+		DefaultOperationResult CheckConnectionToSmf();
 
 		/// <summary>
 		/// Checks the permissions.
@@ -126,14 +126,14 @@ namespace PrilaDex.SDrive.Defs
 		/// </summary>
 		/// <param name="fileName">Name of the file.</param>
 		/// <returns>Downloaded bytes</returns>
-		OperationResult<Byte[]> DownloadFile(String fileName);
+		DefaultOperationResult<Byte[]> DownloadFile(String fileName);
 
 		/// <summary>
 		/// Downloads the file by its GUID.
 		/// </summary>
 		/// <param name="archiveUUID">Archive GUID.</param>
 		/// <returns>Operation result with file data</returns>
-		OperationResult<byte[]> DownloadFileByGuid(Guid archiveUUID);
+		DefaultOperationResult<byte[]> DownloadFileByGuid(Guid archiveUUID);
 
 		/// <summary>
 		/// Edits the user.

@@ -54,7 +54,49 @@ namespace PrilaDex.SDrive.Defs
 		/// Usunięty
 		/// </summary>
 		[Description(InternalStateDsc.DeletedDsc)]
-		Deleted = 7
+		Deleted = 7,
+
+		/// <summary>
+		/// Do pobrania
+		/// </summary>
+		[Description(InternalStateDsc.DownloadingDsc)]
+		Downloading = 8,
+
+		/// <summary>
+		/// Oczekuje na akceptację
+		/// </summary>
+		[Description(InternalStateDsc.WaitingForApprovalDsc)]
+		WaitingForApproval = 9,
+
+		/// <summary>
+		/// Do zaimportowania
+		/// </summary>
+		[Description(InternalStateDsc.ToBeImportedDsc)]
+		ToBeImported = 10,
+
+		/// <summary>
+		/// Problem
+		/// </summary>
+		[Description(InternalStateDsc.ProblemDsc)]
+		Problem = 11,
+
+		/// <summary>
+		/// Dokument zaimportowany
+		/// </summary>
+		[Description(InternalStateDsc.ImportedDocumentDsc)]
+		ImportedDocument = 12,
+
+		/// <summary>
+		/// Zaimportowany do e-Dokumentów
+		/// </summary>
+		[Description(InternalStateDsc.EDSDocumentImportedDsc)]
+		EDSDocumentImported = 13,
+
+		/// <summary>
+		/// Brak w magazynie
+		/// </summary>
+		[Description(InternalStateDsc.NotExistInStoreDsc)]
+		NotExistInStore = 14
 	}
 
 	/// <summary>
@@ -101,5 +143,19 @@ namespace PrilaDex.SDrive.Defs
 		/// UploadedDsc=Wysłany
 		/// </summary>
 		public const String UploadedDsc = "Wysłany";
+
+		public const String DownloadingDsc = "Do pobrania";
+
+		public const String WaitingForApprovalDsc = "Oczekuje na akceptację";
+
+		public const String ToBeImportedDsc = "Do zaimportowania";
+
+		public const String ProblemDsc = "Problem";
+
+		public const String ImportedDocumentDsc = "Dokument zaimportowany";
+
+		public const String EDSDocumentImportedDsc = "Zaimportowany do e-Dokumentów";
+
+		public const String NotExistInStoreDsc = "Brak w magazynie";
 	}
 }

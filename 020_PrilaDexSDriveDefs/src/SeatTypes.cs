@@ -29,6 +29,12 @@ namespace PrilaDex.SDrive.Defs
 		/// Unknwon = 0.
 		/// </summary>
 		[Description("Nieznane")]
-		Unknown = 0
+		Unknown = 0,
+
+		/// <summary>
+		/// Inherit: the seat is taken from the session that reads the configuration.
+		/// </summary>
+		[Description("Dziedziczone")]
+		Inherit = 1
 	}
 }

@@ -91,7 +91,7 @@ namespace PrilaDex.PWF.UI.UserControls
             }
             else
             {
-                SleepTime = PostponeTime._60;
+                SleepTime = PostponeTime.One_Hour;
             }
 
             // SleepTime is set before InitializeComponent, so the combo box's two-way binding
@@ -255,11 +255,11 @@ namespace PrilaDex.PWF.UI.UserControls
                 MessageBox.Show("Proszę zaznaczyć dokumenty.", "Informacja", MessageBoxButton.OK, MessageBoxImage.Asterisk);
                 return;
             }
-            if (items.Any(x => (x.State == (short)DocumentState.Canceled) || (x.State == (short)DocumentState.Deleted)))
+            if (items.Any(x => (x.State == (short)DocumentState.Cancelled) || (x.State == (short)DocumentState.Deleted)))
             {
                 // Despite its name, failelist collects the files that will be imported: everything
                 // that is neither cancelled nor deleted.
-                failelist.AddRange(items.Where(x => (x.State != (short)DocumentState.Canceled) && !(x.State == (short)DocumentState.Deleted)).Select(x => x.FileName));
+                failelist.AddRange(items.Where(x => (x.State != (short)DocumentState.Cancelled) && !(x.State == (short)DocumentState.Deleted)).Select(x => x.FileName));
                 string message = string.Empty;
                 // The wording differs only in whether some of the selection still gets imported;
                 // if every selected file is cancelled or deleted, nothing is raised afterwards.

@@ -55,11 +55,11 @@ namespace PrilaDex.PWF.UI.ViewModels
         {
             AutomaticSynchronization = Model.Config.SDriveConfig.AutomaticSynchronization;
             // Only stored intervals that match a DefaultInterval minute count are accepted. Any
-            // other value, for example 45 min if that is not a member, falls back to OneHour.
+            // other value, for example 45 min if that is not a member, falls back to One_Hour.
             if (Enum.GetValues(typeof(DefaultInterval)).Cast<int>().Contains((int)Model.Config.SDriveConfig.SynchronizationInterval.TotalMinutes))
                 SynchroInterval = (DefaultInterval)(int)Model.Config.SDriveConfig.SynchronizationInterval.TotalMinutes;
             else
-                SynchroInterval = DefaultInterval.OneHour;
+                SynchroInterval = DefaultInterval.One_Hour;
 
             if(this.IsInDesignMode())
                 IsEditing = true;
