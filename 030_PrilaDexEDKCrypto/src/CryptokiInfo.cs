@@ -1,6 +1,6 @@
 using System;
 using System.Security.Cryptography;
-using PKCS11;
+using static PrilaDex.EDK.Crypto.PKCS11;
 namespace PrilaDex.EDK.Crypto
 {
 	/// <summary>

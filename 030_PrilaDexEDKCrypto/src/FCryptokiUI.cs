@@ -290,17 +290,14 @@ namespace PrilaDex.EDK.Crypto
                 }
 
                 SelectCertificateDlg dlg = new SelectCertificateDlg(certificates, CryptokiRes.SelectCertificateTitle, CryptokiRes.SelectCertificateMessage, false);
-                // The Count check guards the certificates[0] index below.
-                if (dlg.ShowDialog(owner) == System.Windows.Forms.DialogResult.OK && dlg.SelectedCertificates != null && certificates.Count > 0)
+                // The Count check guards the SelectedCertificates[0] index below.
+                if (dlg.ShowDialog(owner) == System.Windows.Forms.DialogResult.OK && dlg.SelectedCertificates != null && dlg.SelectedCertificates.Count > 0)
                 {
                     string containerName = null;
                     X509Certificate2OnSmartCard certOnSmartCard;
                     using (new SetCursorScope(owner))
                     {
-                        // This takes the first certificate found on the token and not the one
-                        // picked in the dialog, so with several certificates the entry that gets
-                        // registered can differ from the user's choice.
-                        certOnSmartCard = certificates[0] as X509Certificate2OnSmartCard;
+                        certOnSmartCard = dlg.SelectedCertificates[0] as X509Certificate2OnSmartCard;
                         // The result is not used; only the side effect of reading the public key
                         // happens here.
                         certOnSmartCard.PublicKey.Key.ToXmlString(false);

@@ -1,5 +1,5 @@
 using System;
-using PKCS11;
+using static PrilaDex.EDK.Crypto.PKCS11;
 namespace PrilaDex.EDK.Crypto
 {
 	/// <summary>

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
-using PKCS11;
+using static PrilaDex.EDK.Crypto.PKCS11;
 namespace PrilaDex.EDK.Crypto
 {
 	/// <summary>
@@ -331,9 +331,31 @@ namespace PrilaDex.EDK.Crypto
 		}
 		internal void C_FindObjectsInit(uint sessionHandle, IObjectAttribute[] templateAttrs)
 		{
-			object[] pars	= new object[] { sessionHandle, IntPtr.Zero, 0U };
-			uint result		= DllUtility.InvokeFunction<uint>(PKCS11DllHandle, PKCS11Res.fun_C_FindObjectsInit, typeof(C_FindObjectsInit_Delegate), ref pars);
-			C_Verify(result);
+			int count		= templateAttrs == null ? 0 : templateAttrs.Length;
+			int size		= System.Runtime.InteropServices.Marshal.SizeOf(typeof(CK_ATTRIBUTE));
+			IntPtr pTemplate = count == 0 ? IntPtr.Zero : System.Runtime.InteropServices.Marshal.AllocHGlobal(size * count);
+			List<IntPtr> values = new List<IntPtr>();
+			try
+			{
+				for (int i = 0; i < count; i++)
+				{
+					byte[] value = templateAttrs[i].Value ?? new byte[0];
+					IntPtr pValue = System.Runtime.InteropServices.Marshal.AllocHGlobal(Math.Max(value.Length, 1));
+					values.Add(pValue);
+					System.Runtime.InteropServices.Marshal.Copy(value, 0, pValue, value.Length);
+					System.Runtime.InteropServices.Marshal.StructureToPtr(new CK_ATTRIBUTE((uint) templateAttrs[i].Type, pValue, (uint) value.Length), pTemplate + size * i, false);
+				}
+				object[] pars	= new object[] { sessionHandle, pTemplate, (uint) count };
+				uint result		= DllUtility.InvokeFunction<uint>(PKCS11DllHandle, PKCS11Res.fun_C_FindObjectsInit, typeof(C_FindObjectsInit_Delegate), ref pars);
+				C_Verify(result);
+			}
+			finally
+			{
+				foreach (IntPtr pValue in values)
+					System.Runtime.InteropServices.Marshal.FreeHGlobal(pValue);
+				if (pTemplate != IntPtr.Zero)
+					System.Runtime.InteropServices.Marshal.FreeHGlobal(pTemplate);
+			}
 		}
 		internal void C_FindObjects(uint sessionHandle, out uint[] objectHandles, uint maxObjectCount)
 		{
