@@ -34,6 +34,7 @@ namespace PrilaDex.EDK.Service.Certificate
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(CertificateForm));
             this.ButtonDalej = new System.Windows.Forms.Button();
             this.ButtonAnuluj = new System.Windows.Forms.Button();
+            this.buttonCzytnikImport = new System.Windows.Forms.Button();
             this.openCertFile = new System.Windows.Forms.OpenFileDialog();
             this.errorProvider = new System.Windows.Forms.ErrorProvider(this.components);
             this.TabPlik = new System.Windows.Forms.TabPage();
@@ -81,6 +82,17 @@ namespace PrilaDex.EDK.Service.Certificate
             this.ButtonAnuluj.TabIndex = 1;
             this.ButtonAnuluj.Text = "&Anuluj";
             this.ButtonAnuluj.UseVisualStyleBackColor = true;
+            // 
+            // buttonCzytnikImport
+            // 
+            this.buttonCzytnikImport.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+            this.buttonCzytnikImport.Location = new System.Drawing.Point(12, 227);
+            this.buttonCzytnikImport.Name = "buttonCzytnikImport";
+            this.buttonCzytnikImport.Size = new System.Drawing.Size(110, 23);
+            this.buttonCzytnikImport.TabIndex = 2;
+            this.buttonCzytnikImport.Text = "Z &karty...";
+            this.buttonCzytnikImport.UseVisualStyleBackColor = true;
+            this.buttonCzytnikImport.Click += new System.EventHandler(this.buttonCzytnikImport_Click);
             // 
             // openCertFile
             // 
@@ -302,6 +314,7 @@ namespace PrilaDex.EDK.Service.Certificate
             this.ClientSize = new System.Drawing.Size(416, 267);
             this.Controls.Add(this.ButtonAnuluj);
             this.Controls.Add(this.ButtonDalej);
+            this.Controls.Add(this.buttonCzytnikImport);
             this.Controls.Add(this.tabControl);
             this.HelpButton = true;
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
@@ -322,6 +335,7 @@ namespace PrilaDex.EDK.Service.Certificate
 
         private Button ButtonDalej;
         private Button ButtonAnuluj;
+        private Button buttonCzytnikImport;
         private OpenFileDialog openCertFile;
         private System.Windows.Forms.ErrorProvider errorProvider;
         private TabControl tabControl;

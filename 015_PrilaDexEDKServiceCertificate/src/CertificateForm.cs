@@ -142,8 +142,7 @@ namespace PrilaDex.EDK.Service.Certificate
                 errorProvider.Clear();
                 if (textBoxPlikCertyfikatu.Text != string.Empty)
                 {
-                    m_cert = new X509Certificate2();
-                    m_cert.Import(textBoxPlikCertyfikatu.Text,
+                    m_cert = new X509Certificate2(textBoxPlikCertyfikatu.Text,
                                   textBoxPassword.Text, X509KeyStorageFlags.DefaultKeySet);
                     this.Ceretyfikat = m_cert;
                     textBoxPlikCertyfikat.Text = m_cert.ToString();

@@ -60,7 +60,7 @@ namespace PrilaDex.EDK.Service.Certificate
             }
             catch (Exception ex)
             {
-                return new SResult(Definition.ResultType.Error, 0, string.Format(Resource.ExceptionERROR, ex.ToString(), ex.Message), null);
+                return new SResult(Definition.ResultType.Error, 0, string.Format(Resource.ExceptionERROR, ex.Message, ex.Source, ex.StackTrace), null);
             }
             return ret;
         }
@@ -137,7 +137,7 @@ namespace PrilaDex.EDK.Service.Certificate
             }
             catch (eDeklaracjeException exDe)
             {
-                m_Status = new SResult(Definition.ResultType.Error, 0, string.Format(Resource.ExceptionERROR, exDe.ToString(), exDe.Message), null);
+                m_Status = new SResult(Definition.ResultType.Error, 0, string.Format(Resource.ExceptionERROR, exDe.Message, exDe.Source, exDe.StackTrace), null);
                 (m_Status as Result).Add(exDe);
                 (m_Status as Result).Add(exDe.Resultat);
                 // The out parameter must be assigned on every exit path, so failures report null.
@@ -146,7 +146,7 @@ namespace PrilaDex.EDK.Service.Certificate
             }
             catch (Exception a_ex)
             {
-                m_Status = new SResult(Definition.ResultType.Error, 0, string.Format(Resource.ExceptionERROR, a_ex.ToString(), a_ex.Message), null);
+                m_Status = new SResult(Definition.ResultType.Error, 0, string.Format(Resource.ExceptionERROR, a_ex.Message, a_ex.Source, a_ex.StackTrace), null);
                 (m_Status as Result).Add(a_ex);
                 resCert = null;
                 return m_Status;

@@ -4,6 +4,7 @@ using PrilaDex.EDK.Definition;
 using PrilaDex.EDK.Crypto;
 using PrilaDex.EDK.Service.Certificate;
 using PrilaDex.EDK.Activation;
+using Result = PrilaDex.EDK.Definition.Result;
 
 
 namespace PrilaDex.EDK.Service.Signature
@@ -163,7 +164,7 @@ namespace PrilaDex.EDK.Service.Signature
 
             try
             {
-                result.Add(CertificateStore.GetCertificate(ref cert));
+                result.Add(CertificateStore.GetCertificate(out cert));
                 if (result.Error)
                     return result;
             }
@@ -189,7 +190,7 @@ namespace PrilaDex.EDK.Service.Signature
 
 			try
 			{
-                Result.Verify(CertificateStore.GetCertificate(ref cert));
+                Result.Verify(CertificateStore.GetCertificate(out cert));
 			}
 			catch(Exception e)
 			{

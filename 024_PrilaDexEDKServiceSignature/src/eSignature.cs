@@ -7,6 +7,7 @@ using System.Security.Cryptography.X509Certificates;
 using System.Security.Cryptography.Xml;
 using System.Security.Cryptography;
 using System.IO;
+using System.Numerics;
 using System.Xml.Xsl;
 using PrilaDex.EDK.Crypto;
 using System.Deployment.Internal.CodeSigning;
@@ -172,6 +173,14 @@ namespace PrilaDex.EDK.Service.Signature
 
         }
 
+        // Apart from _Signature: the type is System.Deployment's, which Mono's lacks (its CryptoConfig
+        // knows the URI already), and a type that can't be resolved stops the whole method that names it.
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private static void AddSignatureDescription()
+        {
+            CryptoConfig.AddAlgorithm(typeof(RSAPKCS1SHA256SignatureDescription), new[] { Resource.SignatureMethod });
+        }
+
         private PrilaDex.EDK.Definition.SResult _Signature()
         {
             SResult status = new SResult(Resource.Signing);
@@ -193,7 +202,7 @@ namespace PrilaDex.EDK.Service.Signature
             // Registers an RSA SHA-256 description under the configured URI when CryptoConfig does
             // not already know it, so that the lookup below returns a SignatureDescription.
             if (CryptoConfig.CreateFromName(Resource.SignatureMethod) is SignatureDescription == false)
-                CryptoConfig.AddAlgorithm(typeof(RSAPKCS1SHA256SignatureDescription), new[] { Resource.SignatureMethod });
+                AddSignatureDescription();
             var signDesc = CryptoConfig.CreateFromName(Resource.SignatureMethod) as SignatureDescription;
             // The same digest object hashes both references and SignedInfo. SHA-256 is used when
             // the lookup gives nothing.
@@ -265,6 +274,7 @@ namespace PrilaDex.EDK.Service.Signature
             // Output is written by hand element by element. The ds:Signature written here is
             // closed by the final WriteFullEndElement.
             XmlTxtWriter.WriteStartElement(Resource.PrefixXSD, @"Signature", Resource.NamespaceDS);
+            XmlTxtWriter.WriteAttributeString("Id", Resource.XMLidSignature);
 
             XmlElement SignedPropertiesDigestValue = sigDoc.SelectSingleNode("//ds:Reference[@URI=\"#SignedProperties\"]/ds:DigestValue", nspManager) as XmlElement;
             // Both reference digests have to be in place before SignedInfo is canonicalized below,
@@ -309,7 +319,7 @@ namespace PrilaDex.EDK.Service.Signature
                 }
                 // Card certificates are signed through the card's own SignHash using the
                 // SignedInfo digest. FCryptokiUI.Verify is called on what SignHash returns.
-                FCryptokiUI.Verify(xspxXSP.SignHash(null, dgstDigestMethodName.ComputeHash(CanonicalForm(signedInfoElement)), ref sigDataDigest, null));
+                FCryptokiUI.Verify(xspxXSP.SignHash(null, dgstDigestMethodName.ComputeHash(CanonicalForm(signedInfoElement)), out sigDataDigest, null));
                 signatureValue.AppendChild(sigDoc.CreateTextNode(Convert.ToBase64String(sigDataDigest, Base64FormattingOptions.InsertLineBreaks)));
             }
             else //RSA PKCSC8
@@ -338,10 +348,9 @@ namespace PrilaDex.EDK.Service.Signature
 
             //begin: <xades:QualifyingProperties>
             XmlTxtWriter.WriteStartElement(Resource.PrefixXADES, "QualifyingProperties", Resource.NamespaceXADES);
-            XmlTxtWriter.WriteAttributeString("Target", Resource.XMLidSignature);
-            // SignedProperties is written in the same canonical form it was digested in. Target is
-            // taken from the XMLidSignature resource, while the markup uses the literal Id
-            // "Signature".
+            XmlTxtWriter.WriteAttributeString("Target", "#" + Resource.XMLidSignature);
+            // SignedProperties is written in the same canonical form it was digested in. Target
+            // points at the Signature element's Id.
             XmlTxtWriter.WriteNode(XmlReader.Create(CanonicalForm(qualifyingPropertiesReference)), false);
             XmlTxtWriter.WriteFullEndElement();
             //end: </xades:QualifyingProperties>

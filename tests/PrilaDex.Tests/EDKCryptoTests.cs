@@ -45,7 +45,7 @@ namespace PrilaDex.Tests
             Assert.Equal(0, FCryptoki.Initialize());
         }
 
-        void Run(string file, string arguments)
+        internal void Run(string file, string arguments)
         {
             var start = new ProcessStartInfo(file, arguments) { WorkingDirectory = Folder, UseShellExecute = false, RedirectStandardError = true, RedirectStandardOutput = true };
             using (Process process = Process.Start(start))
@@ -75,18 +75,24 @@ namespace PrilaDex.Tests
         }
     }
 
-    public class EDKCryptoTests : IClassFixture<SoftHsmToken>
+    /// <summary>The tests that use the token or open screens run one at a time, on one token.</summary>
+    [CollectionDefinition("SoftHSM2 token")]
+    public class SoftHsmTokenCollection : ICollectionFixture<SoftHsmToken> { }
+
+    [Collection("SoftHSM2 token")]
+    public class EDKCryptoTests
     {
         readonly SoftHsmToken card;
         public EDKCryptoTests(SoftHsmToken card) { this.card = card; }
 
-        static IEnumerable<Control> All(Control parent) =>
+        internal static IEnumerable<Control> All(Control parent) =>
             parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
 
-        static void ClickOK(Form form) => All(form).OfType<Button>().Single(b => b.DialogResult == DialogResult.OK).PerformClick();
+        internal static void ClickOK(Form form) => All(form).OfType<Button>().Single(b => b.DialogResult == DialogResult.OK).PerformClick();
 
-        /// <summary>Answers each dialog that the call opens once, as a user would; any other form is closed and recorded.</summary>
-        static T WithDialogs<T>(Func<T> call, Action<Form> answer, List<string> unexpected)
+        /// <summary>Answers each dialog that the call opens once, as a user would (the card's dialogs, or
+        /// those that <paramref name="expected"/> names); any other form is closed and recorded.</summary>
+        internal static T WithDialogs<T>(Func<T> call, Action<Form> answer, List<string> unexpected, Func<Form, bool> expected = null)
         {
             var answered = new HashSet<Form>();
             using (var timer = new Timer { Interval = 50 })
@@ -95,7 +101,7 @@ namespace PrilaDex.Tests
                 {
                     foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Visible && answered.Add(f)).ToList())
                     {
-                        if (form is SelectTokenDlg || form is SelectCertificateDlg || form is EnterPinDlg) answer(form);
+                        if (expected != null ? expected(form) : form is SelectTokenDlg || form is SelectCertificateDlg || form is EnterPinDlg) answer(form);
                         else { unexpected.Add(form.Text); form.Close(); }
                     }
                 };
