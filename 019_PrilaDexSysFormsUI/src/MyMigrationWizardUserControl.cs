@@ -134,7 +134,7 @@ namespace PrilaDex.Sys.Forms.UI
             {
                 // Any parse failure, including the missing-sibling exceptions above, lands here;
                 // the control still initialises below with whatever was read before the failure.
-                MessageBox.Show(this, @"Błąd parsowania XML", e.Message, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(this, e.Message, @"Błąd parsowania XML", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 // Only name and version are cleared; a flag or value already read before the
                 // failure stays set.
                 this.xmlVersion = this.xmlAppName = "";
@@ -226,7 +226,7 @@ namespace PrilaDex.Sys.Forms.UI
                 {
                     if (this.textEdit1.Text == "")
                     {
-                        MessageBox.Show(this, @"Wpisz nazwę bazy danych.", this.wizardPage4.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        MessageBox.Show(this, @"Wpisz nazwę bazy danych.", this.wizardPage3.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         e.Page = this.wizardPage3;
                         return;//stay on the page
                     }

@@ -16,7 +16,7 @@ namespace PrilaDex.Sys.Forms.UI
     [ToolboxItem(true)]
     public class SysDevExpresControl : XtraUserControl, INestedContainer
     {
-        private System.ComponentModel.IContainer components;
+        private System.ComponentModel.IContainer components = new System.ComponentModel.Container();
         private SysDevExpresControl m_ParentUI;
 
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]

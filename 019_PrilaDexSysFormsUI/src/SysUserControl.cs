@@ -13,7 +13,7 @@ namespace PrilaDex.Sys.Forms.UI
     [ToolboxItem(true)]
     public class SysUserControl : UserControl, INestedContainer
     {
-        private System.ComponentModel.IContainer components;
+        private System.ComponentModel.IContainer components = new System.ComponentModel.Container();
         private SysUserControl m_ParentUI;
 
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
