@@ -16,6 +16,11 @@ stop_servers() { for p in "${pids[@]}"; do kill "$p" 2>/dev/null; done; }
 trap stop_servers EXIT
 
 case "${1:-}" in
+  messages-new|messages-history|vat-check|vies-check)
+    # 022's online services: the stand-in on the port of the host's SosUrl setting, with its sample data.
+    s=stubs/OnlineServicesServer; port=$(sed -n 's#.*key="SosUrl" value="http://127.0.0.1:\([0-9]*\)/".*#\1#p' host/PrilaDexHost/App.config)
+    mono $s/bin/Debug/net48/OnlineServicesServer.exe "$port" $s/data/messages $s/data/registrations.json & pids+=($!)
+    for i in $(seq 50); do (echo >/dev/tcp/127.0.0.1/$port) 2>/dev/null && break; sleep 0.1; done ;;
   *) ;;
 esac
 

@@ -12,6 +12,9 @@ if [ ${#need[@]} -gt 0 ]; then
   apt-get update -qq && DEBIAN_FRONTEND=noninteractive apt-get install -y -qq "${need[@]}" >/dev/null || { echo "apt-get install failed"; exit 1; }
 fi
 
+# stubs/mono-webkit: the browser engine that Mono's WebBrowser loads (from beside the program) with this setting.
+export MONO_BROWSER_ENGINE=webkit
+
 # stubs/kernel32: build the native stand-in and map kernel32 to it for Mono.
 k32=stubs/kernel32
 if ls $k32/*.c >/dev/null 2>&1; then

@@ -1,4 +1,3 @@
-using DevExpress.XtraEditors;
 using Newtonsoft.Json;
 
 namespace PrilaDex.Lorvomex.Online.Services.Client

@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Threading;
-using DevExpress.XtraEditors.DXErrorProvider;
 using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.Utils;

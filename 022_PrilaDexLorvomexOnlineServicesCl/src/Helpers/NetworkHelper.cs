@@ -3,6 +3,7 @@ using PrilaDex.Lorvomex.Online.Services.Client.DTO;
 using PrilaDex.Lorvomex.Online.Services.Client.DTO.WhiteList;
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Net;
 using System.Text;
 
@@ -14,9 +15,10 @@ namespace PrilaDex.Lorvomex.Online.Services.Client.Helpers
     public static class NetworkHelper
     {
         /// <summary>
-        /// Must end with "/" because endpoint paths are appended directly.
+        /// Must end with "/" because endpoint paths are appended directly. The program's setting "SosUrl"
+        /// (appSettings) points it at another server; without one it is the vendor's address.
         /// </summary>
-        public const string SosUrl = "https://services.vendor.example/";
+        public static string SosUrl { get; set; } = ConfigurationManager.AppSettings["SosUrl"] ?? "https://services.vendor.example/";
         /// <summary>
         /// Any exception, including HTTP error statuses and malformed JSON, is swallowed and gives
         /// null, so callers must check for null.
