@@ -16,6 +16,8 @@ stop_servers() { for p in "${pids[@]}"; do kill "$p" 2>/dev/null; done; }
 trap stop_servers EXIT
 
 case "${1:-}" in
+  cloud-*) mono stubs/CloudServer/bin/Debug/net48/CloudServer.exe 18160 stubs/CloudServer/accounts.json "$(dirname "$exe")/cloud-server" >/dev/null & pids+=($!)
+    for i in $(seq 100); do (exec 3<>/dev/tcp/127.0.0.1/18160) 2>/dev/null && break; sleep 0.1; done ;;
   *) ;;
 esac
 

@@ -404,9 +404,10 @@ namespace PrilaDex.Puchatek.AppClient
                 }
                 finally
                 {
-                    // The wait uses the configured refresh time. StopBackgroundWorker sets the
-                    // event, which cuts the wait short so the thread can exit.
-                    activeEvent.WaitOne(configuration.RefreshTime);
+                    // The wait uses the configured refresh time, or WAIT_TIME while no configuration
+                    // could be loaded. StopBackgroundWorker sets the event, which cuts the wait short
+                    // so the thread can exit.
+                    activeEvent.WaitOne(configuration != null ? configuration.RefreshTime : (int)WAIT_TIME.TotalMilliseconds);
                 }
             }
         }
@@ -2717,7 +2718,7 @@ namespace PrilaDex.Puchatek.AppClient
             {
                 // Any failure, including a 404 raised as an exception, is reported simply as "file
                 // does not exist".
-                var response = SendRequestAndGetResponse(url, "GET", null, true);
+                using (var response = SendRequestAndGetResponse(url, "GET", null, true))
                 return response.StatusCode == HttpStatusCode.OK /*200*/;
             }
             catch
@@ -2739,7 +2740,7 @@ namespace PrilaDex.Puchatek.AppClient
                 Authorization();
                 var url = GenerateURI("/web/contractor/{0}/archive/info",
                     configuration.ContractorUUID.Value);
-                var response = SendRequestAndGetResponse(url, "PUT", request, true);
+                using (var response = SendRequestAndGetResponse(url, "PUT", request, true))
                 // Only 201 on the metadata PUT leads to the content upload. Any other status gives
                 // UPLOAD_ERROR.
                 if (response.StatusCode == HttpStatusCode.Created) /*201*/
@@ -2765,7 +2766,8 @@ namespace PrilaDex.Puchatek.AppClient
                         using (FileStream fileContentInputStream = new FileStream(request.FilePath, FileMode.Open, FileAccess.Read))
                         {
                             // Only 200 on the content upload counts as success.
-                            return UploadFileContent(fileContentInputStream, request.Size, userInfo, new Uri(location)).StatusCode == HttpStatusCode.OK
+                            using (var uploaded = UploadFileContent(fileContentInputStream, request.Size, userInfo, new Uri(location)))
+                            return uploaded.StatusCode == HttpStatusCode.OK
                                 ? (IOperationResult)new DefaultOperationResult()
                                 : new DefaultOperationResult("UPLOAD_ERROR", "Błąd podczas wysyłki pliku.");
                         }
@@ -2796,7 +2798,7 @@ namespace PrilaDex.Puchatek.AppClient
                     response = SendRequestAndGetResponse(url, "PUT", request, true);
                 }
 
-                if (response != null)
+                if (response != null) using (response)
                 {
                     result.StatusCode = (int)response.StatusCode;
 
@@ -2847,7 +2849,8 @@ namespace PrilaDex.Puchatek.AppClient
                     {
                         using (FileStream fileContentInputStream = new FileStream(request.FilePath, FileMode.Open, FileAccess.Read))
                         {
-                            return UploadFileContent(fileContentInputStream, request.Size, userInfo, new Uri(sendResult.Url)).StatusCode == HttpStatusCode.OK
+                            using (var uploaded = UploadFileContent(fileContentInputStream, request.Size, userInfo, new Uri(sendResult.Url)))
+                            return uploaded.StatusCode == HttpStatusCode.OK
                                 ? (IOperationResult)DefaultOperationResult.SuccessResult
                                 : new DefaultOperationResult("UPLOAD_ERROR", "Błąd podczas wysyłki pliku.");
                         }
@@ -2871,7 +2874,7 @@ namespace PrilaDex.Puchatek.AppClient
             try
             {
                 var requestData = new { documentIds = documentIds, labels = labels };
-                var response = SendRequestAndGetResponse(url, "POST", requestData, true);
+                using (var response = SendRequestAndGetResponse(url, "POST", requestData, true))
                 return response.StatusCode == HttpStatusCode.OK /*200*/;
             }
             catch (Exception)
@@ -2898,7 +2901,8 @@ namespace PrilaDex.Puchatek.AppClient
                 }
 
                 using (MemoryStream stream = new MemoryStream(content))
-                        return UploadFileContent(stream, content.Length, userInfo, new Uri(sendResult.Url)).StatusCode == HttpStatusCode.OK;
+                        using (var uploaded = UploadFileContent(stream, content.Length, userInfo, new Uri(sendResult.Url)))
+                        return uploaded.StatusCode == HttpStatusCode.OK;
                 
             }
             return false;
@@ -2912,7 +2916,7 @@ namespace PrilaDex.Puchatek.AppClient
                   configuration.ContractorUUID.Value, archiveUUID);
             try
             {
-                var response = SendRequestAndGetResponse(url, "GET", null, true);
+                using (var response = SendRequestAndGetResponse(url, "GET", null, true))
                 // The whole response is read into memory. Any error gives an empty array, so an
                 // empty file and a failure look the same.
                 return ReadFromStream(response.GetResponseStream());
@@ -2949,7 +2953,7 @@ namespace PrilaDex.Puchatek.AppClient
                     configuration.ContractorUUID.Value, item.ArchiveUUID);
             try
             {
-                var response = SendRequestAndGetResponse(url, "GET", null, true);
+                using (var response = SendRequestAndGetResponse(url, "GET", null, true))
                 return ReadFromStream(response.GetResponseStream());
             }
             catch (Exception)
@@ -3034,7 +3038,7 @@ namespace PrilaDex.Puchatek.AppClient
                 configuration.ContractorUUID.Value, archiveUUID);
             try
             {
-                var response = SendRequestAndGetResponse(url, "DELETE", null, true);
+                using (var response = SendRequestAndGetResponse(url, "DELETE", null, true))
                 return response.StatusCode == HttpStatusCode.OK /*200*/;
             }
             catch
@@ -3064,7 +3068,7 @@ namespace PrilaDex.Puchatek.AppClient
 
             try
             {
-                var response = SendRequestAndGetResponse(url, "POST", requestData, true);
+                using (var response = SendRequestAndGetResponse(url, "POST", requestData, true))
                 return response.StatusCode == HttpStatusCode.Created; /*201*/
             }
             catch (Exception)
@@ -3123,7 +3127,7 @@ namespace PrilaDex.Puchatek.AppClient
 
             try
             {
-                var response = SendRequestAndGetResponse(url, "PUT", groupData, true);
+                using (var response = SendRequestAndGetResponse(url, "PUT", groupData, true))
                 return response.StatusCode == HttpStatusCode.OK; /*200*/
             }
             catch
@@ -3160,7 +3164,7 @@ namespace PrilaDex.Puchatek.AppClient
 
             try
             {
-                var response = SendRequestAndGetResponse(url, "GET", null, true);
+                using (var response = SendRequestAndGetResponse(url, "GET", null, true))
                 return response.StatusCode == HttpStatusCode.OK; /*200*/
             }
             catch (Exception)
@@ -3178,7 +3182,7 @@ namespace PrilaDex.Puchatek.AppClient
 
             try
             {
-                var response = SendRequestAndGetResponse(url, "POST", requestData, true);
+                using (var response = SendRequestAndGetResponse(url, "POST", requestData, true))
                 return response.StatusCode == HttpStatusCode.OK; /*200*/
             }
             catch (Exception)

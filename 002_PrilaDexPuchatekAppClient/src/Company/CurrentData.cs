@@ -1,12 +1,13 @@
 using System;
 using System.Collections.Generic;
+using PrilaDex.Puchatek.Core;
 
 namespace PrilaDex.Puchatek.AppClient.Company
 {
     /// <summary>
     /// Company registration details. PersonList starts empty.
     /// </summary>
-    public class CurrentData
+    public class CurrentData : IContractorData
     {
         public CurrentData()
         {
@@ -40,5 +41,6 @@ namespace PrilaDex.Puchatek.AppClient.Company
         public bool FullAccount { get; set; }
         public Boolean? DocToken { get; set; }
 
+        public List<Representative> Representatives { get; set; }
     }
 }
