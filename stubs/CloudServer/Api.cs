@@ -512,7 +512,6 @@ namespace CloudServer
             var d = S.Documents.FirstOrDefault(e => !e.Uploaded && e.Sender == x.Company.Uuid && e.Uuid.ToString() == x["d"]) ?? throw new Fail(404);
             if (x.Body.Length != d.Size) throw new Fail(409);
             Store.Append(d.Uuid, x.Body);
-            d.Received = d.Size;
             d.Status = "Uploaded";
             x.Company.DocumentsUsed++;
             Touch(d, x, "DocumentUploaded");
@@ -679,7 +678,7 @@ namespace CloudServer
             if (!((bool?)P(x.Json, "ForceArchive") ?? false) && c.Archive.Any(a => Same(a.Name, name))) throw new Fail(409);
             var labels = (P(x.Json, "Labels") ?? new JArray()).Select(l => (string)l).ToList();
             var groups = (P(x.Json, "Groups") ?? new JArray()).Select(g => (int)CompanyGroup(c, (string)g).Id).ToList();
-            var item = new ArchiveFile { Uuid = Guid.NewGuid(), Name = name, Size = size, Created = DateTime.Now, CreatedBy = x.Login.Email, Labels = labels, Groups = groups };
+            var item = new ArchiveFile { Uuid = Guid.NewGuid(), Name = name, Size = size, Created = DateTime.Now, Labels = labels, Groups = groups };
             item.History.Add(new ArchiveEntry { CreatedOn = item.Created, CreatedBy = x.Login.Email, Operation = "Create", Labels = labels });
             KnowLabels(c, labels);
             c.Archive.Add(item);

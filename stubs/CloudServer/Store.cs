@@ -93,7 +93,7 @@ namespace CloudServer
     class ArchiveFile
     {
         public Guid Uuid;
-        public string Name, CreatedBy;
+        public string Name;
         public int Size, Received;
         public DateTime Created;
         public List<int> Groups = new List<int>();
@@ -114,7 +114,7 @@ namespace CloudServer
         public Guid Uuid, Sender;
         public Guid? Recipient;
         public string Name, Note, RecipientEmail, RecipientNIP, RecipientName, Status, RejectionReason;
-        public int Size, Received;
+        public int Size;
         public bool Downloaded, ContentDeleted;
         public List<Guid> ArchivedBy = new List<Guid>();
         public List<Entry> History = new List<Entry>();
