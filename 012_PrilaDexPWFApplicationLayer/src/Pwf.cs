@@ -4,6 +4,7 @@ namespace PrilaDex.PWF.ApplicationLayer
 
     using PrilaDex.Common.Styles.Generic.Services;
     using PrilaDex.Internal.Tools;
+    using PrilaDex.Puchatek.AppClient.Company;
     using PrilaDex.PWF.ApplicationLayer.TasksManagement;
     using PrilaDex.PWF.Defs;
     using PrilaDex.PWF.Defs.Repository;
@@ -409,7 +410,7 @@ namespace PrilaDex.PWF.ApplicationLayer
                         ? ConfigurationInfo.SDriveConfig.SmfSenderPassword
                         : ConfigurationInfo.SDriveConfig.SmfReceiverPassword;
 
-                    var registrationData = new RegistrationData
+                    var registrationData = new CurrentData
                     {
                         City = SessionParameters.CompanyCity,
                         Email = SessionParameters.CompanyEmail,

@@ -15,5 +15,19 @@ namespace PrilaDex.SDrive.Defs
 		public const String SdEvidenceNumberFK = "SdEvidenceNumberFK:";
 
 		public const String SdContractorName = "SdContractorName:";
+
+		public const String SdContractorNIP = "SdContractorNIP:";
+
+		public const String SdEvidenceNumberExternal = "SdEvidenceNumberExternal:";
+
+		public const String SdDocumentDate = "SdDocumentDate:";
+
+		public const String SdDocumentKind = "SdDocumentKind:";
+
+		public const String SdState = "SdState:";
+
+		public const String SdInternalState = "SdInternalState:";
+
+		public const String SdElectronicForm = "SdElectronicForm:";
 	}
 }
