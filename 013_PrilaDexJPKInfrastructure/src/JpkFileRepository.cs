@@ -83,15 +83,15 @@ namespace PrilaDex.JPK.Infrastructure
                 var record = ReadJpkFileInfo(jpkFilePath);
                 if (record != null)
                 {
-                    // The state file is written only for a Saved report whose control type
-                    // changed; other states keep whatever is already on disk.
-                    if (record.InternalState == JpkStatus.Saved && record.Control != control)
+                    // The state file is written only for a report not yet sent (Signed) whose
+                    // control type changed; other states keep whatever is already on disk.
+                    if (record.InternalState == JpkStatus.Signed && record.Control != control)
                     {
                         record.Control = control;
 
                         var jpkReportState = new JpkReportState();
                         jpkReportState.Control = control;
-                        jpkReportState.InternalState = JpkStatus.Saved;
+                        jpkReportState.InternalState = JpkStatus.Signed;
                         jpkReportState.Repository = ClientContext.Repository;
                         jpkReportState.Module = ClientContext.Module;
 
@@ -225,6 +225,9 @@ namespace PrilaDex.JPK.Infrastructure
             // path.
             var documentsPath = settingsService.ReadSettings()?.SignedMetadataDocumentsPath;
             var list = new List<JpkReportRecord>();
+            // The new ids hold from here on, so a state written during the reload goes to the
+            // record's own file.
+            _records = list;
             CancellationPending = false;
 
             var paths = LoadActivePaths();
@@ -283,7 +286,7 @@ namespace PrilaDex.JPK.Infrastructure
                                 {
                                     bool isDirty = false;
 
-                                    if (record.Authorization == AuthorizationType.sprawozdanie)
+                                    if (record.Authorization == AuthorizationType.AuthProfile)
                                     {
                                         if (!string.IsNullOrWhiteSpace(record.MetadataFilename) || !string.IsNullOrWhiteSpace(record.SignedMetadataFilename))
                                         {
@@ -306,7 +309,7 @@ namespace PrilaDex.JPK.Infrastructure
 
                                     list.Add(record);
 
-                                    if (record.InternalState == JpkStatus.QueuedForSending)
+                                    if (record.InternalState == JpkStatus.Sending)
                                     {
                                         if (record.StartSendingDate.HasValue)
                                         {
@@ -314,7 +317,7 @@ namespace PrilaDex.JPK.Infrastructure
                                             // as interrupted and saved as failed.
                                             if (record.StartSendingDate.Value < DateTime.Now.AddHours(-1))
                                             {
-                                                record.InternalState = JpkStatus.SendingFailed;
+                                                record.InternalState = JpkStatus.ErrorWhileSending;
                                                 record.Description = "Wysyłka raportu JPK została przerwana";
                                                 isDirty = true;
                                             }
@@ -324,9 +327,6 @@ namespace PrilaDex.JPK.Infrastructure
                                     if (isDirty)
                                     {
                                         var jpkReportState = new JpkReportState(record);
-                                        // Writes nothing for records not yet in _records; during a
-                                        // reload _records still holds the previous list, so a
-                                        // record is matched by id only.
                                         UpdateState(jpkReportState);
                                     }
                                 }
@@ -462,6 +462,7 @@ namespace PrilaDex.JPK.Infrastructure
                     record.Control = state.Control;
                     record.InternalState = state.InternalState;
                     record.SentDate = state.SentDate;
+                    record.StartSendingDate = state.StartSendingDate;
                     record.ReferenceNumber = state.ReferenceNumber;
                     record.Code = state.Code;
                     record.Description = state.Description;
@@ -502,7 +503,6 @@ namespace PrilaDex.JPK.Infrastructure
                 jpkRecord.Code = jpkReportState.Code;
                 jpkRecord.Description = jpkReportState.Description;
                 jpkRecord.Details = jpkReportState.Details;
-                // StartSendingDate is copied here, but ReadState does not read it back.
                 jpkRecord.StartSendingDate = jpkReportState.StartSendingDate;
                 jpkRecord.MetadataFilename = jpkReportState.MetadataFilename;
                 jpkRecord.SignedMetadataFilename = jpkReportState.SignedMetadataFilename;

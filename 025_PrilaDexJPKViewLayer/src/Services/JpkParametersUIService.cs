@@ -140,7 +140,7 @@ namespace PrilaDex.JPK.ViewLayer.Services
         }
 
         /// <summary>
-        /// Builds one set per selected inventory (VAT7) or per currency (ZO), otherwise a single
+        /// Builds one set per selected inventory (JPK_MAG) or per currency (JPK_KR_PD), otherwise a single
         /// set. Report types not listed produce an empty list.
         /// </summary>
         private List<JpkExportParams> GetExportParamsList()
@@ -162,7 +162,7 @@ namespace PrilaDex.JPK.ViewLayer.Services
 
             switch (baseExportParams.Type)
             {
-                case ReportType.VAT7:
+                case ReportType.JPK_MAG:
                     // Only the type, dates, office, folder and control type are copied, not
                     // buffer, correction, sequence or system name. An empty selection adds
                     // nothing.
@@ -181,7 +181,7 @@ namespace PrilaDex.JPK.ViewLayer.Services
                         });
                     }
                     break;
-                case ReportType.ZO:
+                case ReportType.JPK_KR_PD:
                     // The account and bank number are set first because GetCurrencies receives
                     // these parameters.
                     baseExportParams.KontoRachunku = model.SelectedAccountancyAccount;
@@ -205,12 +205,12 @@ namespace PrilaDex.JPK.ViewLayer.Services
                         });
                     }
                     break;
-                case ReportType.EwP:
-                case ReportType.ErP:
+                case ReportType.FAS:
+                case ReportType.FAZ:
                     // DateType is set before GetCurrencies, which receives these parameters.
                     baseExportParams.DateType = model.SelectedDateType.Key;
                     var currenciesFromEwP = attendant.GetCurrencies(baseExportParams);
-                    bool cond = baseExportParams.Type == ReportType.EwP || baseExportParams.Type == ReportType.ErP;
+                    bool cond = baseExportParams.Type == ReportType.FAS || baseExportParams.Type == ReportType.FAZ;
                     bool isMultiCurrency = false;
                     MessageBoxResult decisionEWP = MessageBoxResult.No;
                     // Because cond holds for both types in this case, at most one set is added,
@@ -240,15 +240,15 @@ namespace PrilaDex.JPK.ViewLayer.Services
                         if (cond == true) break;
                     }
                     break;
-                case ReportType.VAT7WS:
-                case ReportType.VAT7K:
-                case ReportType.FA:
-                case ReportType.Deklaracja:
+                case ReportType.JPK_VAT:
+                case ReportType.JPK_ST:
+                case ReportType.JPK_NST:
+                case ReportType.FASRA:
                     // These types use the base set unchanged.
                     exportParamsList.Add(baseExportParams);
                     break;
-                case ReportType.VAT7JpkV7M:
-                case ReportType.VAT7JpkV7K:
+                case ReportType.JPK_V7M:
+                case ReportType.JPK_V7D:
                     // DataDo is derived from the start date through GetLastDayOfMonth; the model's
                     // EndDate is not used. Declaration, contact and natural-person fields are
                     // passed only for these types.

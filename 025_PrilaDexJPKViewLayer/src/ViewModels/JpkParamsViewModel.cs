@@ -318,11 +318,12 @@ namespace PrilaDex.JPK.ViewLayer.ViewModels
                 {
                     selectedReportType = value;
 
-                    // JPK_NST and JPK_ST take control type IK. Every other report type takes IW.
+                    // JPK_NST and JPK_ST take control type OnRequestJpkTransmission. Every other report
+                    // type takes CyclicJpkTransmission.
                     if (selectedReportType.Key == ReportType.JPK_NST || selectedReportType.Key == ReportType.JPK_ST)
-                        SelectedControlType = new KeyValuePair<ControlType, string>(ControlType.IK, ControlType.IK.GetStringValue());
+                        SelectedControlType = new KeyValuePair<ControlType, string>(ControlType.OnRequestJpkTransmission, ControlType.OnRequestJpkTransmission.GetStringValue());
                     else
-                        SelectedControlType = new KeyValuePair<ControlType, string>(ControlType.IW, ControlType.IW.GetStringValue());
+                        SelectedControlType = new KeyValuePair<ControlType, string>(ControlType.CyclicJpkTransmission, ControlType.CyclicJpkTransmission.GetStringValue());
 
                     // Period-based report types put the dates back to the selected month periods'
                     // bounds. This undoes free dates left by a date-range type.
@@ -697,8 +698,8 @@ namespace PrilaDex.JPK.ViewLayer.ViewModels
                 this.SelectedReportType = reportTypes.FirstOrDefault(x => x.Key == args.type);
 
             ControlTypes = new Dictionary<ControlType, string>();
-            this.ControlTypes.Add(ControlType.IW, ControlType.IW.GetStringValue());
-            this.ControlTypes.Add(ControlType.IK, ControlType.IK.GetStringValue());
+            this.ControlTypes.Add(ControlType.CyclicJpkTransmission, ControlType.CyclicJpkTransmission.GetStringValue());
+            this.ControlTypes.Add(ControlType.OnRequestJpkTransmission, ControlType.OnRequestJpkTransmission.GetStringValue());
 
             this.CreateCommands();
         }
@@ -919,7 +920,7 @@ namespace PrilaDex.JPK.ViewLayer.ViewModels
                 }
             }
 
-            if (settings.SelectedControlType != ControlType.None)
+            if (settings.SelectedControlType != ControlType.ControlTypeUndefined)
             {
                 var selectedControlType = ControlTypes.Where(x => x.Key == settings.SelectedControlType).FirstOrDefault();
                 this.SelectedControlType = selectedControlType;
@@ -1342,7 +1343,7 @@ namespace PrilaDex.JPK.ViewLayer.ViewModels
 
                         case nameof(SelectedControlType):
                             // A control type is mandatory only when the product line is "ERP".
-                            if (helpParams.ProductLine == "ERP" && selectedControlType.Key == ControlType.None)
+                            if (helpParams.ProductLine == "ERP" && selectedControlType.Key == ControlType.ControlTypeUndefined)
                                 return "Typ kontroli nie może być pusty";
                             return null;
 

@@ -39,7 +39,7 @@ namespace PrilaDex.JPK.ViewLayer.ViewModels
     public class SendJpkViewModel : DevExpress.Mvvm.ViewModelBase
     {
         private readonly String[] previewEnabledSystemCodes = {EnumHelper.GetSystemCode(ReportType.JPK_V7M),
-                                                               EnumHelper.GetSystemCode(ReportType.JPK_V7K)};
+                                                               EnumHelper.GetSystemCode(ReportType.JPK_V7D)};
 
         private IJpkReportRepository jpkRepository;
         private SendManager sendManager;
@@ -228,7 +228,7 @@ namespace PrilaDex.JPK.ViewLayer.ViewModels
             }
             else
             {
-                GenerateMetadataVisible = settings.Authorization == AuthorizationType.Epuap;
+                GenerateMetadataVisible = settings.Authorization == AuthorizationType.AuthProfile;
             }
 
             JpkRecords = new ObservableCollection<JpkReportRecord>();
@@ -371,7 +371,7 @@ namespace PrilaDex.JPK.ViewLayer.ViewModels
 
                 var message ="";
 
-                if ((record.Authorization == AuthorizationType.Epuap)&&(record.JpkEpuapAction == JpkEpuapAction.MetadataGeneration))
+                if ((record.Authorization == AuthorizationType.AuthProfile)&&(record.JpkEpuapAction == JpkEpuapAction.MetadataGeneration))
                 {
                     message = "Raport JPK: {0} jest w trakcie wysyłki.\nCzy chcesz wygenerować metadane?";
                 }
@@ -486,7 +486,7 @@ namespace PrilaDex.JPK.ViewLayer.ViewModels
                 activation.Initialize();
                 SendJpkSettings settings = jpkSettingsService.ReadSettings();
 
-                if (settings.GateType == GateType.Production && activation.IsTestMode())
+                if (settings.GateType == GateType.GateOfficialJpk && activation.IsTestMode())
                 {
                     DispatchService.Invoke(() =>
                     {
@@ -495,9 +495,9 @@ namespace PrilaDex.JPK.ViewLayer.ViewModels
                     return;
                 }
 
-                AuthorizationType authorization = settings.Authorization == AuthorizationType.Unknown ? AuthorizationType.Certificate : settings.Authorization;
+                AuthorizationType authorization = settings.Authorization == AuthorizationType.AuthUndefined ? AuthorizationType.AuthJpk : settings.Authorization;
                 X509Certificate2 cert = null;
-                if (authorization == AuthorizationType.Certificate)
+                if (authorization == AuthorizationType.AuthJpk)
                 {
                     X509Store x509Store = new X509Store(settings.StoreName, settings.StoreLocation);
                     x509Store.Open(OpenFlags.ReadOnly | OpenFlags.OpenExistingOnly);
@@ -580,18 +580,18 @@ namespace PrilaDex.JPK.ViewLayer.ViewModels
                 if (CheckIfNotSended(messagesManager, ref selectedRecords) &&
                     CheckIfNotInQueue(messagesManager, ref selectedRecords) && CheckRightsToFolders(messagesManager, ref selectedRecords))
                 {
-                    if (authorization == AuthorizationType.Certificate)
+                    if (authorization == AuthorizationType.AuthJpk)
                     {
                         sendManager.Send(selectedRecords, cert);
                     }
-                    else if (authorization == AuthorizationType.Epuap)
+                    else if (authorization == AuthorizationType.AuthProfile)
                     {
                         if (CheckIfSignedMetadata(messagesManager, ref selectedRecords, settings))
                         {
                             sendManager.SendWithEpuap(selectedRecords);
                         }
                     }
-                    else if (authorization == AuthorizationType.AuthorizationData)
+                    else if (authorization == AuthorizationType.AuthString)
                     {
                         if (CheckIfJPKV7(messagesManager, ref selectedRecords))
                         {

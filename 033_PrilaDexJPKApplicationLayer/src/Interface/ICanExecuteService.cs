@@ -1,0 +1,10 @@
+namespace PrilaDex.JPK.ApplicationLayer.Interface
+{
+    public interface ICanExecuteService
+    {
+        /// <summary>
+        /// True when files can be written in the folder.
+        /// </summary>
+        bool CanExecute(string folderPath);
+    }
+}
