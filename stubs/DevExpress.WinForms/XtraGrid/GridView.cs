@@ -200,8 +200,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         /// <summary>The text of a record's field as a cell shows it (dates without the time).</summary>
         static string DisplayText(object record, GridColumn column)
         {
-            object value = TypeDescriptor.GetProperties(record)[column.FieldName ?? ""]?.GetValue(record);
-            return value is DateTime date ? date.ToShortDateString() : Convert.ToString(value);
+            return XtraPrinting.Page.Text(TypeDescriptor.GetProperties(record)[column.FieldName ?? ""]?.GetValue(record));
         }
 
         void FocusRow(int rowHandle)

@@ -3,6 +3,8 @@ namespace DevExpress.XtraReports
 {
     public interface IReport
     {
+        /// <summary>The printing system that holds the report's document.</summary>
+        XtraPrinting.PrintingSystemBase PrintingSystemBase { get; }
         void CreateDocument();
     }
 }

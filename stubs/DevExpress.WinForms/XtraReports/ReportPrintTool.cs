@@ -7,25 +7,26 @@ using DevExpress.XtraPrinting;
 
 namespace DevExpress.XtraReports.UI
 {
-    public partial class ReportPrintTool
+    public partial class ReportPrintTool : PrintTool
     {
         readonly IReport report;
 
-        public ReportPrintTool(IReport report, bool parametersPanel)
+        public ReportPrintTool(IReport report, bool parametersPanel) : base(report.PrintingSystemBase)
         {
             this.report = report;
         }
 
-        public PrintPreviewForm PreviewForm { get; } = new PrintPreviewForm();
         public bool AutoShowParametersPanel { get; set; } = true;
 
-        /// <summary>Creates the report's document and shows it in the preview, modal.</summary>
-        public void ShowPreviewDialog()
+        /// <summary>The report's document is created anew each time the preview opens.</summary>
+        internal override void CreateDocument()
         {
             report.CreateDocument();
-            if (report is XtraReport xtraReport) PreviewForm.ShowPage(xtraReport.PageSize, xtraReport.DrawPage);
+        }
+
+        internal override void OnBeforeShowPreview()
+        {
             BeforeShowPreview(PreviewForm, null, UserLookAndFeel.Default);
-            PreviewForm.ShowDialog();
         }
 
         /// <summary>Called with the preview form before it is shown.</summary>

@@ -1,12 +1,13 @@
 // Stand-in for DevExpress.XtraReports.UI.XtraReport (commercial DevExpress library): a report of bands holding
 // printed controls, with page size, margins and named styles. CreateDocument raises each control's BeforePrint
 // (where a report fills its texts) and lays the bands out on one page: the stand-in has no data source, so the
-// detail band prints once. The page is drawn by the print tool's preview.
+// detail band prints once. The page, in the report's printing system, is drawn by the print tool's preview.
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Printing;
 using System.Linq;
+using DevExpress.XtraPrinting;
 
 namespace DevExpress.XtraReports.UI
 {
@@ -42,6 +43,8 @@ namespace DevExpress.XtraReports.UI
             foreach (Band band in Bands)
                 foreach (XRControl control in band.Controls)
                     control.Print();
+            PrintingSystem.Pages.Clear();
+            PrintingSystem.Pages.Add(new Page(PrintedRows(), PageSize, DrawPage));
         }
 
         internal Size PageSize { get { return Size.Round(new SizeF(PageWidth * Scale, PageHeight * Scale)); } }
