@@ -7,10 +7,10 @@ namespace PrilaDex.Charts
     {
         public string ErrorDescription { get; set; }
         /// <summary>
-        /// The status codes are 1 for error, 2 for warning and 3 for OK; Show only reacts to 1 and
-        /// 2.
+        /// The status codes are 0 for OK (BaseOperationStatus.Successfull, the value of a new result), 1 for
+        /// error and 2 for warning; Show only reacts to 1 and 2.
         /// </summary>
-        public int Status { get; set;} //1 Błąd, 2 Ostrzeżenie, 3 - OK
+        public int Status { get; set;} //0 - OK, 1 Błąd, 2 Ostrzeżenie
         public string FileName { get; set; }
         /// <summary>
         /// Ustawia wartość

@@ -73,7 +73,7 @@ namespace PrilaDex.Charts.UI
         /// </summary>
         private void barBtnSaveAs_ItemClick(object sender, ItemClickEventArgs e)
         {
-            saveChartDescription(SaveOption.SaveAs);
+            saveChartDescription(SaveOption.SaveAsNew);
         }
 
         /// <summary>
@@ -81,7 +81,7 @@ namespace PrilaDex.Charts.UI
         /// </summary>
         private void barBtnSaveAsPredefined_ItemClick(object sender, ItemClickEventArgs e)
         {
-            saveChartDescription(SaveOption.SaveAsPredefined);
+            saveChartDescription(SaveOption.SavePredefinied);
         }
 
         /// <summary>
@@ -98,8 +98,8 @@ namespace PrilaDex.Charts.UI
             bool readOnly = ChartDescription.ReadOnly;
 
             //W przypadku zapisu jako nowy i zapisu jako nowy predefiniowany Guid musi zostać wygenerowany od nowa.
-            if (saveOption.Equals(SaveOption.SaveAs) ||
-                saveOption.Equals(SaveOption.SaveAsPredefined) ||
+            if (saveOption.Equals(SaveOption.SaveAsNew) ||
+                saveOption.Equals(SaveOption.SavePredefinied) ||
                 ChartDescription.XmlDataDescription.ChartProperties.Guid.Equals(Guid.Empty))
             {
                 // A fresh Guid is created for Save As, for Save As Predefined, and for a
@@ -114,7 +114,7 @@ namespace PrilaDex.Charts.UI
             }
 
             //W przypadku predefiniowanego ustaw flagę BuildIn
-            if (saveOption.Equals(SaveOption.SaveAsPredefined))
+            if (saveOption.Equals(SaveOption.SavePredefinied))
                 ChartDescription.BuildIn = true;
 
             // The dialog is built for every option, but on a plain Save of a definition that

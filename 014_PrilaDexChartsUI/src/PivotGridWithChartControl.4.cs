@@ -246,7 +246,7 @@ namespace PrilaDex.Charts.UI
             eldelorPivotGridField field = e.Field as eldelorPivotGridField;
             // The custom grouping applies only to Custom interval fields whose custom kind is
             // defined. All other fields keep the grid's default grouping.
-            if (field != null && field.GroupInterval == PivotGroupInterval.Custom && field.GroupIntervalCustom != eldelorPivotCustomGroupInterval.Undefined)
+            if (field != null && field.GroupInterval == PivotGroupInterval.Custom && field.GroupIntervalCustom != eldelorPivotCustomGroupInterval.None)
             {
                 e.GroupValue = field.OnCustomGroupInterval(e.Value);
             }

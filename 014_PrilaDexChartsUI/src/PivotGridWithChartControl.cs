@@ -314,7 +314,7 @@ namespace PrilaDex.Charts.UI
                         // Built-in or read-only definitions are never overwritten from here; Yes
                         // saves them as a copy instead. No closes without saving.
                         if (ChartDescription.ReadOnly || ChartDescription.BuildIn)
-                            saveChartDescription(SaveOption.SaveAs);
+                            saveChartDescription(SaveOption.SaveAsNew);
                         else
                             saveChartDescription(SaveOption.Save);
                     }

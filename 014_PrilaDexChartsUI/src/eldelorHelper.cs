@@ -40,17 +40,14 @@ namespace PrilaDex.Charts.UI
                     }
                     else
                     {
-                        // Quotes become spaces, so the command line is treated as one file path
-                        // and its folder is searched for the help file.
-                        string dllPath = Environment.CommandLine.Replace("\"", " ");
-                        FileInfo fi = new FileInfo(dllPath);
-                        dllPath = fi.DirectoryName;
+                        // The program's folder is searched for the help file.
+                        string dllPath = AppDomain.CurrentDomain.BaseDirectory;
                         // No file there means a silent return, leaving the provider's keyword,
                         // string and navigator unset for this control.
                         if (Directory.GetFiles(dllPath, helpInfo.Namespace).Count() < 1)
                             return;
 
-                        ht.HelpProvider.HelpNamespace = dllPath + "\\" + helpInfo.Namespace;
+                        ht.HelpProvider.HelpNamespace = Path.Combine(dllPath, helpInfo.Namespace);
                     }
                 }
                 catch (Exception ex)

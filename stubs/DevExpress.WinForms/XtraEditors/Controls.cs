@@ -6,7 +6,10 @@ namespace DevExpress.XtraEditors.Controls
 {
     public enum BorderStyles
     {
-        NoBorder
+        NoBorder,
+        Simple,
+        Office2003,
+        Default
     }
 
     public partial class RadioGroupItem
