@@ -31,6 +31,7 @@ namespace PrilaDex.Tests
             try
             {
                 Form shown = null;
+                using (new EnvironmentVariable("XDG_DATA_HOME", ChartsListWindow.DataFolder))
                 using (var timer = new Timer { Interval = 50 })
                 {
                     timer.Tick += (s, e) =>

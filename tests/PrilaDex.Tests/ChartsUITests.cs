@@ -15,9 +15,31 @@ using Xunit;
 
 namespace PrilaDex.Tests
 {
-    /// <summary>The list of charts opened through the facade as the host opens it, and what a user does on it.</summary>
+    /// <summary>Sets an environment variable until disposed.</summary>
+    sealed class EnvironmentVariable : IDisposable
+    {
+        readonly string name, old;
+
+        public EnvironmentVariable(string name, string value)
+        {
+            this.name = name;
+            old = Environment.GetEnvironmentVariable(name);
+            Environment.SetEnvironmentVariable(name, value);
+        }
+
+        public void Dispose()
+        {
+            Environment.SetEnvironmentVariable(name, old);
+        }
+    }
+
+    /// <summary>The list of charts opened through the facade as the host opens it, and what a user does on it. While it
+    /// is open, the local application data (where the list keeps its window's place) is a folder of the tests.</summary>
     sealed class ChartsListWindow : IDisposable
     {
+        public static readonly string DataFolder = Path.Combine(Path.GetTempPath(), "PrilaDex.Tests.Charts");
+        readonly EnvironmentVariable dataHome = new EnvironmentVariable("XDG_DATA_HOME", DataFolder);
+
         public ChartsListWindow(ChartListData data, AppSessionData session)
         {
             Form = ChartListClientFacade.ShowChartsList(null, data, session, null);
@@ -119,6 +141,7 @@ namespace PrilaDex.Tests
         public void Dispose()
         {
             Form.Dispose();
+            dataHome.Dispose();
         }
     }
 
@@ -193,24 +216,16 @@ namespace PrilaDex.Tests
         [Fact]
         public void Window_ClosedAndOpenedAgain_ComesBackWhereItWas()
         {
-            string file = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "PrilaDex", "UIConfig", "LZGUIConf.xml");
-            string kept = File.Exists(file) ? File.ReadAllText(file) : null;
-            try
+            string file = Path.Combine(ChartsListWindow.DataFolder, "PrilaDex", "UIConfig", "LZGUIConf.xml");
+            if (File.Exists(file)) File.Delete(file);
+            using (var list = new ChartsListWindow(ThreeCharts(), new AppSessionData(false)))
             {
-                using (var list = new ChartsListWindow(ThreeCharts(), new AppSessionData(false)))
-                {
-                    list.Form.Bounds = new Rectangle(40, 30, 600, 300);
-                    list.Form.Close();
-                }
-                Assert.True(File.Exists(file));
-                using (var list = new ChartsListWindow(ThreeCharts(), new AppSessionData(false)))
-                    Assert.Equal(new Rectangle(40, 30, 600, 300), list.Form.Bounds);
+                list.Form.Bounds = new Rectangle(40, 30, 600, 300);
+                list.Form.Close();
             }
-            finally
-            {
-                if (kept != null) File.WriteAllText(file, kept);
-                else File.Delete(file);
-            }
+            Assert.True(File.Exists(file));
+            using (var list = new ChartsListWindow(ThreeCharts(), new AppSessionData(false)))
+                Assert.Equal(new Rectangle(40, 30, 600, 300), list.Form.Bounds);
         }
     }
 }
