@@ -1,19 +1,11 @@
-// Stand-in for DevExpress.Utils enums (commercial DevExpress library) that the WinForms parts set. DefaultBoolean
-// keeps its numbers (True=0, False=1, Default=2): code indexes combo items with them.
+// Stand-in for DevExpress.Utils.DefaultBoolean (commercial DevExpress library): a three-state option. The values keep
+// their numbers (True=0, False=1, Default=2).
 namespace DevExpress.Utils
 {
     public enum DefaultBoolean
     {
-        True = 0,
-        False = 1,
-        Default = 2
-    }
-
-    public enum HorzAlignment
-    {
-        Default,
-        Near,
-        Center,
-        Far
+        True,
+        False,
+        Default
     }
 }

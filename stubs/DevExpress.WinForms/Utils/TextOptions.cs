@@ -1,20 +1,46 @@
-// Stand-in for DevExpress.Utils appearances (commercial DevExpress library): the second back colour and the text
-// options (alignment) of an appearance; UseTextOptions tells whether the text options are set.
+// Stand-in for DevExpress.Utils text options (commercial DevExpress library): how an appearance places its text
+// (horizontal and vertical alignment, word wrap); UseTextOptions tells that they are set. BackColor2 is the second
+// colour of a gradient background.
 namespace DevExpress.Utils
 {
-    public partial class AppearanceObject
+    public enum HorzAlignment
     {
-        public System.Drawing.Color BackColor2 { get; set; }
-        public TextOptions TextOptions { get; } = new TextOptions();
+        Default,
+        Near,
+        Center,
+        Far
     }
 
-    public partial class AppearanceOptions
+    public enum VertAlignment
     {
-        public bool UseTextOptions { get; set; }
+        Default,
+        Top,
+        Center,
+        Bottom
+    }
+
+    public enum WordWrap
+    {
+        Default,
+        Wrap,
+        NoWrap
     }
 
     public partial class TextOptions
     {
         public HorzAlignment HAlignment { get; set; }
+        public VertAlignment VAlignment { get; set; }
+        public WordWrap WordWrap { get; set; }
+    }
+
+    public partial class AppearanceObject
+    {
+        public TextOptions TextOptions { get; } = new TextOptions();
+        public System.Drawing.Color BackColor2 { get; set; }
+    }
+
+    public partial class AppearanceOptions
+    {
+        public bool UseTextOptions { get; set; }
     }
 }

@@ -1,6 +1,5 @@
 // Stand-in for DevExpress.XtraEditors.Repository (commercial DevExpress library): the editor settings that a grid or
-// tree gives its cells (ColumnEdit) and keeps in its RepositoryItems: the text editor's length and the check box.
-using System.Collections.ObjectModel;
+// tree gives its cells (ColumnEdit): the name, the text editor's length and the check box's border.
 using DevExpress.XtraEditors.Controls;
 
 namespace DevExpress.XtraEditors.Repository
@@ -22,13 +21,5 @@ namespace DevExpress.XtraEditors.Repository
     public partial class RepositoryItemCheckEdit
     {
         public BorderStyles BorderStyle { get; set; }
-    }
-
-    public partial class RepositoryItemCollection : Collection<RepositoryItem>
-    {
-        public void AddRange(RepositoryItem[] items)
-        {
-            foreach (var item in items) Add(item);
-        }
     }
 }
