@@ -1,7 +1,16 @@
 // Stand-in for DevExpress.Utils text options (commercial DevExpress library): how an appearance places its text
-// (vertical alignment, word wrap); UseTextOptions tells that they are set.
+// (horizontal and vertical alignment, word wrap); UseTextOptions tells that they are set. BackColor2 is the second
+// colour of a gradient background.
 namespace DevExpress.Utils
 {
+    public enum HorzAlignment
+    {
+        Default,
+        Near,
+        Center,
+        Far
+    }
+
     public enum VertAlignment
     {
         Default,
@@ -19,6 +28,7 @@ namespace DevExpress.Utils
 
     public partial class TextOptions
     {
+        public HorzAlignment HAlignment { get; set; }
         public VertAlignment VAlignment { get; set; }
         public WordWrap WordWrap { get; set; }
     }
@@ -26,6 +36,7 @@ namespace DevExpress.Utils
     public partial class AppearanceObject
     {
         public TextOptions TextOptions { get; } = new TextOptions();
+        public System.Drawing.Color BackColor2 { get; set; }
     }
 
     public partial class AppearanceOptions

@@ -16,7 +16,6 @@ namespace DevExpress.XtraEditors.Repository
 {
     public partial class RepositoryItemMemoEdit : RepositoryItemTextEdit
     {
-        public string Name { get; set; }
         public AppearanceObject Appearance { get; } = new AppearanceObject();
     }
 
