@@ -3,6 +3,7 @@
 # Builds when needed, starts the stand-in servers the verb needs, runs the host under Mono
 # (inside xvfb-run when DISPLAY is unset) and stops the servers after.
 set -uo pipefail
+here=$PWD
 root=$(cd "$(dirname "$0")" && pwd)
 cd "$root"
 . ./scripts/setup.sh
@@ -27,9 +28,9 @@ case "${1:-}" in
 esac
 
 export MONO_IOMAP=all
-cd "$(dirname "$exe")"
+cd "$here"
 if [ -z "${DISPLAY:-}" ]; then
-  xvfb-run -a mono PrilaDexHost.exe "$@"
+  xvfb-run -a mono "$root/$exe" "$@"
 else
-  mono PrilaDexHost.exe "$@"
+  mono "$root/$exe" "$@"
 fi
