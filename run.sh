@@ -3,6 +3,7 @@
 # Builds when needed, starts the stand-in servers the verb needs, runs the host under Mono
 # (inside xvfb-run when DISPLAY is unset) and stops the servers after.
 set -uo pipefail
+here=$PWD
 root=$(cd "$(dirname "$0")" && pwd)
 cd "$root"
 . ./scripts/setup.sh
@@ -16,13 +17,20 @@ stop_servers() { for p in "${pids[@]}"; do kill "$p" 2>/dev/null; done; }
 trap stop_servers EXIT
 
 case "${1:-}" in
+  messages-new|messages-history|vat-check|vies-check)
+    # 022's online services: the stand-in on the port of the host's SosUrl setting, with its sample data.
+    s=stubs/OnlineServicesServer; port=$(sed -n 's#.*key="SosUrl" value="http://127.0.0.1:\([0-9]*\)/".*#\1#p' host/PrilaDexHost/App.config)
+    mono $s/bin/Debug/net48/OnlineServicesServer.exe "$port" $s/data/messages $s/data/registrations.json & pids+=($!)
+    for i in $(seq 50); do (echo >/dev/tcp/127.0.0.1/$port) 2>/dev/null && break; sleep 0.1; done ;;
+  cloud-*) mono stubs/CloudServer/bin/Debug/net48/CloudServer.exe 18160 stubs/CloudServer/accounts.json "$(dirname "$exe")/cloud-server" >/dev/null & pids+=($!)
+    for i in $(seq 100); do (exec 3<>/dev/tcp/127.0.0.1/18160) 2>/dev/null && break; sleep 0.1; done ;;
   *) ;;
 esac
 
 export MONO_IOMAP=all
-cd "$(dirname "$exe")"
+cd "$here"
 if [ -z "${DISPLAY:-}" ]; then
-  xvfb-run -a mono PrilaDexHost.exe "$@"
+  xvfb-run -a mono "$root/$exe" "$@"
 else
-  mono PrilaDexHost.exe "$@"
+  mono "$root/$exe" "$@"
 fi

@@ -7,10 +7,14 @@ command -v xauth >/dev/null 2>&1 || need+=(xauth)
 command -v softhsm2-util >/dev/null 2>&1 || need+=(softhsm2)
 command -v pkcs11-tool >/dev/null 2>&1 || need+=(opensc)
 command -v openssl >/dev/null 2>&1 || need+=(openssl)
+command -v pdftotext >/dev/null 2>&1 || need+=(poppler-utils)
 if [ ${#need[@]} -gt 0 ]; then
   echo "installing: ${need[*]}"
   apt-get update -qq && DEBIAN_FRONTEND=noninteractive apt-get install -y -qq "${need[@]}" >/dev/null || { echo "apt-get install failed"; exit 1; }
 fi
+
+# stubs/mono-webkit: the browser engine that Mono's WebBrowser loads (from beside the program) with this setting.
+export MONO_BROWSER_ENGINE=webkit
 
 # stubs/kernel32: build the native stand-in and map kernel32 to it for Mono.
 k32=stubs/kernel32
