@@ -173,7 +173,7 @@ namespace PrilaDex.EDK.Service.Signature
 
         }
 
-        // Apart from _Signature: the type is System.Deployment's, which Mono's lacks (its CryptoConfig
+        // Apart from _Signature: the type is System.Deployment's, and Mono's copy lacks it (its CryptoConfig
         // knows the URI already), and a type that can't be resolved stops the whole method that names it.
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private static void AddSignatureDescription()
