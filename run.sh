@@ -24,6 +24,11 @@ case "${1:-}" in
     for i in $(seq 50); do (echo >/dev/tcp/127.0.0.1/$port) 2>/dev/null && break; sleep 0.1; done ;;
   cloud-*) mono stubs/CloudServer/bin/Debug/net48/CloudServer.exe 18160 stubs/CloudServer/accounts.json "$(dirname "$exe")/cloud-server" >/dev/null & pids+=($!)
     for i in $(seq 100); do (exec 3<>/dev/tcp/127.0.0.1/18160) 2>/dev/null && break; sleep 0.1; done ;;
+  edk-*)
+    # e-declaration sending (016): the gateway stand-in on the port of gateUrl in the host's App.config.
+    port=$(sed -n '/name="gateUrl"/,/<\/setting>/ s#.*http://127.0.0.1:\([0-9]*\)/.*#\1#p' host/PrilaDexHost/App.config)
+    mono stubs/GateServer/bin/Debug/net48/GateServer.exe "$port" "$(dirname "$exe")/gate-server" >/dev/null & pids+=($!)
+    for i in $(seq 100); do (exec 3<>/dev/tcp/127.0.0.1/$port) 2>/dev/null && break; sleep 0.1; done ;;
   *) ;;
 esac
 

@@ -14,9 +14,15 @@ namespace PrilaDex.EDK.Service.Send
         static Sender()
         {
             // Until SetGateServiceURI is called, the test gateway is the one selected.
-            Gate = GateType.Test;
-            Properties.Settings.Default.gateUrl = SenderRes.BramkaTestUrl;
+            Gate = GateType.GateTest;
+            Properties.Settings.Default.gateUrl = TestGateUrl;
         }
+
+        /// <summary>
+        /// The test gateway's address: gateUrl as the program's config gives it (applicationSettings),
+        /// else the placeholder in SenderRes.
+        /// </summary>
+        static readonly string TestGateUrl = string.IsNullOrEmpty(Properties.Settings.Default.gateUrl) ? SenderRes.BramkaTestUrl : Properties.Settings.Default.gateUrl;
 
         public static IResult Initialize()
         {
@@ -36,7 +42,7 @@ namespace PrilaDex.EDK.Service.Send
                     // Activation must succeed before the gateway is set. A failure is added to the
                     // result and Initialized stays false.
                     Result.Verify(eDeklaracjeActivation.Initialize());
-                    Result.Verify(SetGateServiceURI(GateType.Test));
+                    Result.Verify(SetGateServiceURI(GateType.GateTest));
                     Initialized = true;
                 }
                 catch (Exception e)
@@ -67,7 +73,7 @@ namespace PrilaDex.EDK.Service.Send
                     Initializing = true;
                     // The gateway goes back to test before deactivation, so a later Initialize
                     // starts from the test gateway.
-                    Result.Verify(SetGateServiceURI(GateType.Test));
+                    Result.Verify(SetGateServiceURI(GateType.GateTest));
                     Result.Verify(eDeklaracjeActivation.Deinitialize());
                     Initialized = false;
                 }
@@ -90,7 +96,7 @@ namespace PrilaDex.EDK.Service.Send
         {
           public bool          initializing = false;
           public BoolLock      initialized  = false;
-          public GateType      gateType     = GateType.Test;                                                     
+          public GateType      gateType     = GateType.GateTest;                                                     
         }
 
         private static ServiceData SData
@@ -147,7 +153,7 @@ namespace PrilaDex.EDK.Service.Send
         #region Ustawienia
         public static bool IsTestGate
         {
-            get { return Gate == GateType.Test; }
+            get { return Gate == GateType.GateTest; }
         }
         #endregion
       
@@ -244,17 +250,17 @@ namespace PrilaDex.EDK.Service.Send
             try
             {
                 // The production gateway is refused while activation is in test mode.
-                if (gateType == GateType.MF && eDeklaracjeActivation.IsTestMode)
+                if (gateType == GateType.GateOfficialJpk && eDeklaracjeActivation.IsTestMode)
                     throw new TestGateOnlyAvailableException();
 
                 string url = null;
 
                 switch (gateType)
                 {
-                    case GateType.Test:
-                      url = SenderRes.BramkaTestUrl;
+                    case GateType.GateTest:
+                      url = TestGateUrl;
                       break;
-                    case GateType.MF:
+                    case GateType.GateOfficialJpk:
                       url = SenderRes.BramkaMFUrl;
                       break;
                 }

@@ -127,7 +127,7 @@ namespace PrilaDex.EDK.Service.Send
         {
             SResult result = new SResult("SendUnsign");
             if (m_Signature == null)
-                return new SResult(ResultType.Error, 0, "Nie podana deklaracja do wysłania");
+                return new SResult(ResultType.Error, 0, "Nie podana deklaracja do wysłania", null);
 
             try
             {
@@ -161,9 +161,9 @@ namespace PrilaDex.EDK.Service.Send
                 // The RefId is kept on the instance so GetUPO and the RefId property can use it
                 // later.
                 m_RefId = new SRefId(m_uresponse.refId);
-                // OK only means the call completed. Whether the gateway accepted the document is
+                // Success only means the call completed. Whether the gateway accepted the document is
                 // in status and statusOpis.
-                result = new SResult(ResultType.OK, m_uresponse.status, m_uresponse.statusOpis, RefId);
+                result = new SResult(ResultType.Success, m_uresponse.status, m_uresponse.statusOpis, RefId);
             }
             catch(Exception exc)
             {
@@ -184,7 +184,7 @@ namespace PrilaDex.EDK.Service.Send
         {
             SResult result = new SResult("Send");
             if (m_Signature == null)
-                return new SResult(ResultType.Error, 0, "Nie podana deklaracja do wysłania");
+                return new SResult(ResultType.Error, 0, "Nie podana deklaracja do wysłania", null);
 
             try
             {
@@ -212,7 +212,7 @@ namespace PrilaDex.EDK.Service.Send
                 // The RefId is kept on the instance so GetUPO and the RefId property can use it
                 // later.
                 m_RefId = new SRefId(m_response.refId);
-                result = new SResult(ResultType.OK, m_response.status, m_response.statusOpis, RefId);
+                result = new SResult(ResultType.Success, m_response.status, m_response.statusOpis, RefId);
             }
             catch (Exception exc)
             {
@@ -243,7 +243,7 @@ namespace PrilaDex.EDK.Service.Send
             SResult result = new SResult("GetUPO");
             // A RefId from an earlier send or from a constructor is required.
             if (m_RefId == null || String.IsNullOrEmpty(m_RefId.RefId))
-                return new SResult(ResultType.Error, 0, "Nie podana identyfikatora");
+                return new SResult(ResultType.Error, 0, "Nie podana identyfikatora", null);
 
             try
             {
@@ -269,7 +269,7 @@ namespace PrilaDex.EDK.Service.Send
                     }
                 } while (m_responseUPO == null);
                 m_UPO = new SUPO(m_responseUPO.upo);
-                result = new SResult(ResultType.OK, m_responseUPO.status, m_responseUPO.statusOpis, RefId);
+                result = new SResult(ResultType.Success, m_responseUPO.status, m_responseUPO.statusOpis, RefId);
                 result.Resultat = m_UPO;
 
             }

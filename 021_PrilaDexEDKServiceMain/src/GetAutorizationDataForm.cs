@@ -57,6 +57,10 @@ namespace PrilaDex.EDK.Service.Main
             // The form edits the passed object in place through binding, so the caller sees the
             // user's changes, even if the dialog is cancelled.
             sAutorizationDataBindingSource.DataSource = AutorizationData;
+            // A new SAutorizationData has no birth date (year 1), which the picker cannot show: Windows'
+            // binding then keeps the picker's own date, Mono's throws. The picker's date is taken instead.
+            if (AutorizationData.DateOfBirth < dateTimeBDate.MinDate)
+                AutorizationData.DateOfBirth = dateTimeBDate.Value;
 
             ButtonDalej.Enabled = _ValidateAutorizationData();
 

@@ -59,7 +59,7 @@ namespace PrilaDex.eDeklaracje
 							// Missing or incomplete settings are replaced by defaults and saved
 							// before the verification type is checked.
 							if (settings == null || string.IsNullOrEmpty(settings.DeclarationsPath) ||
-								settings.Gate == GateType.Unknown || settings.Verification == VerificationType.Unknown)
+								settings.Gate == GateType.GateUndefined || settings.Verification == VerificationType.Unknown)
 							{
 								settings = DeclarationsSettings.GetDefaultSettings(true);
 								settings.Save();
@@ -161,12 +161,12 @@ namespace PrilaDex.eDeklaracje
 						case DeclarationOperationType.Confirm:
 							settings = DeclarationsSettings.Load();
 							if (settings == null || string.IsNullOrEmpty(settings.DeclarationsPath) ||
-								settings.Gate == GateType.Unknown)
+								settings.Gate == GateType.GateUndefined)
 							{
 								settings = DeclarationsSettings.GetDefaultSettings(true);
 								settings.Save();
 							}
-							if (settings.Gate == GateType.Unknown) throw new GateNotSetException();
+							if (settings.Gate == GateType.GateUndefined) throw new GateNotSetException();
 
 							//Odświeżenie tytułu okna głównego
 							if (owner != null && owner is IeDeklaracjeForm)
@@ -261,7 +261,7 @@ namespace PrilaDex.eDeklaracje
 									if (declaration.StatusGate != 0 && declaration.StatusGate != (int)Sender.Gate)
 									{
 										string gate1, gate2;
-										if (Sender.Gate == GateType.TestGate)
+										if (Sender.Gate == GateType.GateTest)
 										{
 											gate1 = DeclarationOperationsRes.TestGateString1;
 											gate2 = DeclarationOperationsRes.MFGateString;

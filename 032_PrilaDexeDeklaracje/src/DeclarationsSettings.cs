@@ -134,11 +134,11 @@ namespace PrilaDex.eDeklaracje
         }
 
         /// <summary>
-        /// Defaults are the RPT_Gateway gate, Unappender verification and 0 for
+        /// Defaults are the production gate (GateOfficialJpk), Unappender verification and 0 for
         /// DontShowDeclarationsAtSigning.
         /// </summary>
         public DeclarationsSettings(string declarationsPath): 
-            this(declarationsPath, JPK.ApplicationLayer.Domain.GateType.RPT_Gateway, EDK.Service.Send.VerificationType.Unappender, 0)
+            this(declarationsPath, JPK.ApplicationLayer.Domain.GateType.GateOfficialJpk, EDK.Service.Send.VerificationType.Unappender, 0)
         {}
         /// <summary>
         /// XmlSerializer needs this constructor. The path starts as null until the XML supplies

@@ -15,7 +15,7 @@ namespace PrilaDex.eDeklaracje
         public EdkStatus()
         {
             repository = module = statusDescription = string.Empty;
-            gateType = JPK.ApplicationLayer.Domain.GateType.MKP;
+            gateType = JPK.ApplicationLayer.Domain.GateType.GateUndefined;
             internalDeclarationStatus = 0;
         }
 
@@ -161,7 +161,7 @@ namespace PrilaDex.eDeklaracje
             {
                 // This older layout carries no gate, so it falls back to the constructor's
                 // default.
-                gateType = JPK.ApplicationLayer.Domain.GateType.MKP;
+                gateType = JPK.ApplicationLayer.Domain.GateType.GateUndefined;
                 internalDeclarationStatus = i;
                 repository = module = string.Empty;
                 statusDescription = elements[1];
@@ -180,7 +180,7 @@ namespace PrilaDex.eDeklaracje
         /// </summary>
         private bool Parse1Elements(string[] elements)
         {
-            gateType = JPK.ApplicationLayer.Domain.GateType.MKP;
+            gateType = JPK.ApplicationLayer.Domain.GateType.GateUndefined;
             internalDeclarationStatus = 0;
             repository = module = string.Empty;
             statusDescription = elements[0];

@@ -23,7 +23,7 @@ namespace PrilaDex.Tests
     [Collection("SoftHSM2 token")]
     public class EDKServiceSignatureTests : IDisposable
     {
-        const string Declaration = "<Deklaracja xmlns=\"http://crd.gov.pl/wzor/2023/12/29/13064/\"><Naglowek><KodFormularza kodSystemowy=\"VAT-7 (23)\">VAT-7</KodFormularza></Naglowek><Podmiot1><NIP>5260000005</NIP></Podmiot1></Deklaracja>";
+        internal const string Declaration = "<Deklaracja xmlns=\"http://crd.gov.pl/wzor/2023/12/29/13064/\"><Naglowek><KodFormularza kodSystemowy=\"VAT-7 (23)\">VAT-7</KodFormularza></Naglowek><Podmiot1><NIP>5260000005</NIP></Podmiot1></Deklaracja>";
         const string DS = "http://www.w3.org/2000/09/xmldsig#", XADES = "http://uri.etsi.org/01903/v1.3.2#", PODP = "http://e-deklaracje.mf.gov.pl/Repozytorium/Definicje/Podpis/";
         readonly SoftHsmToken card;
         readonly List<IDokument> seen = new List<IDokument>();
@@ -43,7 +43,9 @@ namespace PrilaDex.Tests
 
         public void Dispose() => eSignature.ClearShowDeclarationEvent();
 
-        X509Certificate2 Pfx() => new X509Certificate2(File.ReadAllBytes(EDKServiceCertificateTests.MakePfx(card, "Podpis")), EDKServiceCertificateTests.PfxPassword);
+        X509Certificate2 Pfx() => Pfx(card);
+
+        internal static X509Certificate2 Pfx(SoftHsmToken card) => new X509Certificate2(File.ReadAllBytes(EDKServiceCertificateTests.MakePfx(card, "Podpis")), EDKServiceCertificateTests.PfxPassword);
 
         /// <summary>Checks the signature with the certificate and returns the signed document.</summary>
         static XmlDocument Verified(ISigDok signed, X509Certificate2 certificate)
