@@ -35,7 +35,7 @@ namespace PrilaDex.Tests
         }
 
         /// <summary>A JPK_VAT(3) file: the period's first day, the purpose (0 or a correction's number), the NIP.</summary>
-        string JpkVat(string folder, string name, string from, int purpose, string nip)
+        internal static string JpkVat(string folder, string name, string from, int purpose, string nip)
         {
             return Write(folder, name, $@"<tns:JPK xmlns:tns=""http://jpk.mf.gov.pl/wzor/2017/11/13/1113/"">
   <tns:Naglowek>
@@ -49,7 +49,7 @@ namespace PrilaDex.Tests
 </tns:JPK>");
         }
 
-        static string Write(string folder, string name, string xml)
+        internal static string Write(string folder, string name, string xml)
         {
             Directory.CreateDirectory(folder);
             string path = Path.Combine(folder, name + ".xml");
