@@ -23,7 +23,7 @@ namespace PrilaDex.Common.Styles.Generic.Behaviors
 		/// This setter's name does not match the property name, so XAML attribute syntax for
 		/// UseLookUpCustomDisplayText finds no setter.
 		/// </summary>
-		public static void SetUseCustomColumnDisplayText(DependencyObject obj, bool value) =>
+		public static void SetUseLookUpCustomDisplayText(DependencyObject obj, bool value) =>
 			obj.SetValue(UseLookUpCustomDisplayTextProperty, value);
 
 		private static void UseLookUpCustomDisplayTextChanged(DependencyObject sender, DependencyPropertyChangedEventArgs e)

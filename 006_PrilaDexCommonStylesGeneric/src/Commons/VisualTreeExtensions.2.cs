@@ -11,14 +11,14 @@ using System.Windows.Media;
 namespace PrilaDex.Common.Styles.Generic.Commons
 {
 
-    public static class VisualTreeExtensions
+    public static partial class VisualTreeExtensions
     {
         /// <summary>
         /// Returns the first non-null result of condition, testing start itself only when
         /// checkCurrent is set, then each visual parent of type T from nearest outward; null when
         /// nothing matches.
         /// </summary>
-        public static R WalkUp<T, R>(DependencyObject start, bool checkCurrent, Func<T, R> condition)
+        public static R WalkUp<T, R>(this DependencyObject start, bool checkCurrent, Func<T, R> condition)
         where T : DependencyObject
         where R : DependencyObject
         {
@@ -42,7 +42,7 @@ namespace PrilaDex.Common.Styles.Generic.Commons
         /// Same contract as WalkUp, but the parents come from BetterLayoutTreeHelper with a null
         /// second argument.
         /// </summary>
-        public static R BetterWalkUp<T, R>(DependencyObject start, bool checkCurrent, Func<T, R> condition)
+        public static R BetterWalkUp<T, R>(this DependencyObject start, bool checkCurrent, Func<T, R> condition)
         where T : DependencyObject
         where R : DependencyObject
         {
@@ -65,7 +65,7 @@ namespace PrilaDex.Common.Styles.Generic.Commons
         /// Nearest element of type T, start included only when checkCurrent is set; null if there
         /// is none.
         /// </summary>
-        public static T BetterWalkUp<T>(DependencyObject start, bool checkCurrent)
+        public static T BetterWalkUp<T>(this DependencyObject start, bool checkCurrent)
         where T : DependencyObject
         {
             if (checkCurrent && start is T)
@@ -81,19 +81,19 @@ namespace PrilaDex.Common.Styles.Generic.Commons
         /// Adapts a yes/no test to the result-returning overload by mapping false to null, so a
         /// match always returns the element itself.
         /// </summary>
-        public static T BetterWalkUp<T>(DependencyObject start, bool checkCurrent, Func<T, bool> condition)
+        public static T BetterWalkUp<T>(this DependencyObject start, bool checkCurrent, Func<T, bool> condition)
         where T : DependencyObject
         {
             return BetterWalkUp(start, checkCurrent, (T t) => condition(t) ? t : default(T));
         }
 
-        public static T WalkUp<T>(DependencyObject start, bool checkCurrent, Func<T, bool> condition)
+        public static T WalkUp<T>(this DependencyObject start, bool checkCurrent, Func<T, bool> condition)
         where T : DependencyObject
         {
             return WalkUp(start, checkCurrent, (T t) => condition(t) ? t : default(T));
         }
 
-        public static T WalkUp<T>(DependencyObject start, bool checkCurrent)
+        public static T WalkUp<T>(this DependencyObject start, bool checkCurrent = true)
         where T : DependencyObject
         {
             return WalkUp<T>(start, checkCurrent, v => true);
@@ -103,7 +103,7 @@ namespace PrilaDex.Common.Styles.Generic.Commons
         /// Returns start or the first visual child for which condition is true; condition is called
         /// in traversal order and the walk stops at the first true.
         /// </summary>
-        public static DependencyObject WalkDown(DependencyObject start, bool includeStart, Func<DependencyObject, bool> condition)
+        public static DependencyObject WalkDown(this DependencyObject start, bool includeStart, Func<DependencyObject, bool> condition)
         {
             if (includeStart && condition(start))
                 return start;
@@ -115,7 +115,7 @@ namespace PrilaDex.Common.Styles.Generic.Commons
         /// The condition always returns false, so every node is visited and the call never stops
         /// early.
         /// </summary>
-        public static void WalkDown(DependencyObject start, bool includeStart, Action<DependencyObject> action)
+        public static void WalkDown(this DependencyObject start, bool includeStart, Action<DependencyObject> action)
         {
             WalkDown(start, includeStart, (DependencyObject dp) => {
                 action(dp);
@@ -127,7 +127,7 @@ namespace PrilaDex.Common.Styles.Generic.Commons
         /// Only strict ancestors count: an element is not its own parent, because the walk skips
         /// child.
         /// </summary>
-        public static bool IsParent(DependencyObject parent, DependencyObject child)
+        public static bool IsParent(this DependencyObject parent, DependencyObject child)
         {
             return WalkUp<Visual>(child, false, v => parent == v) != null;
         }
@@ -135,13 +135,13 @@ namespace PrilaDex.Common.Styles.Generic.Commons
         /// <summary>
         /// Checks start first, then each ancestor, and returns the first behavior of type T found.
         /// </summary>
-        public static T FindBehaviorUp<T>(DependencyObject start)
+        public static T FindBehaviorUp<T>(this DependencyObject start)
         where T : Behavior
         {
             return VisualTreeExtensions.WalkUp<DependencyObject, T>(start, true, (DependencyObject d) => FindBehavior<T>(d));
         }
 
-        public static T FindBehaviorDown<T>(DependencyObject start)
+        public static T FindBehaviorDown<T>(this DependencyObject start)
         where T : Behavior
         {
             T result = default(T);
@@ -164,7 +164,7 @@ namespace PrilaDex.Common.Styles.Generic.Commons
         /// <summary>
         /// UnsetValue means the object carries no behavior collection.
         /// </summary>
-        public static T FindBehavior<T>(DependencyObject obj)
+        public static T FindBehavior<T>(this DependencyObject obj)
         where T : Behavior
         {
             var behaviors = Interaction.GetBehaviors(obj);
@@ -176,7 +176,7 @@ namespace PrilaDex.Common.Styles.Generic.Commons
             return behaviors.OfType<T>().SingleOrDefault();
         }
 
-        public static T FindAttachedPropertyValueDown<T>(DependencyObject start, DependencyProperty property)
+        public static T FindAttachedPropertyValueDown<T>(this DependencyObject start, DependencyProperty property)
             where T : class
         {
             T result = default(T);
@@ -214,7 +214,7 @@ namespace PrilaDex.Common.Styles.Generic.Commons
         /// Returns the value of the property on start or its nearest ancestor where that value is a
         /// T; null when none is.
         /// </summary>
-        public static T FindAttachedPropertyValueUp<T>(DependencyObject start, DependencyProperty property)
+        public static T FindAttachedPropertyValueUp<T>(this DependencyObject start, DependencyProperty property)
             where T : class
         {
             T result = default(T);
@@ -233,7 +233,7 @@ namespace PrilaDex.Common.Styles.Generic.Commons
             return result;
         }
 
-        public static DependencyObject FindAttachedPropertyOwnerUp<T>(DependencyObject start, DependencyProperty property, T expectedValue)
+        public static DependencyObject FindAttachedPropertyOwnerUp<T>(this DependencyObject start, DependencyProperty property, T expectedValue)
         {
             DependencyObject result = null;
 
@@ -254,7 +254,7 @@ namespace PrilaDex.Common.Styles.Generic.Commons
             return result;
         }
 
-        public static DependencyObject FindAttachedPropertyOwnerUp<T>(DependencyObject start, DependencyProperty property)
+        public static DependencyObject FindAttachedPropertyOwnerUp<T>(this DependencyObject start, DependencyProperty property)
             where T : class
         {
             DependencyObject result = null;
@@ -279,7 +279,7 @@ namespace PrilaDex.Common.Styles.Generic.Commons
         /// Checks start too, and returns the first element where any of the properties holds a T;
         /// the order of properties only decides which one is tested first.
         /// </summary>
-        public static DependencyObject FindAttachedPropertyOwnerUp<T>(DependencyObject start, IEnumerable<DependencyProperty> properties)
+        public static DependencyObject FindAttachedPropertyOwnerUp<T>(this DependencyObject start, IEnumerable<DependencyProperty> properties)
             where T : class
         {
             DependencyObject result = null;
@@ -303,7 +303,7 @@ namespace PrilaDex.Common.Styles.Generic.Commons
             return result;
         }
 
-        public static List<DependencyObject> FindAttachedPropertyOwnersDown(DependencyObject start, DependencyProperty property)
+        public static List<DependencyObject> FindAttachedPropertyOwnersDown(this DependencyObject start, DependencyProperty property)
         {
             var results = new List<DependencyObject>();
 

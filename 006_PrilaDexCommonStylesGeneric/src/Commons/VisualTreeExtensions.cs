@@ -8,34 +8,8 @@ using System.Windows.Media;
 
 namespace PrilaDex.Common.Styles.Generic.Commons
 {
-    public static class VisualTreeExtensions
+    public static partial class VisualTreeExtensions
     {
-        /// <summary>
-        /// search in each upper parents up to the root for matching dependency property
-        /// </summary>
-        /// <typeparam name="T"></typeparam>
-        /// <param name="childControlObject"></param>
-        /// <param name="attachedProperty"></param>
-        /// <param name="value">if specified a value which will be matched against property value</param>
-        /// <returns></returns>
-        public static DependencyObject FindAttachedPropertyOwnerUp<T>(this DependencyObject childControlObject, DependencyProperty attachedProperty, T value = default(T))
-        {
-            // The element itself is never tested; the search starts at its visual parent and
-            // returns null past the root.
-            var currentParent = VisualTreeHelper.GetParent(childControlObject);
-
-            while (currentParent != null)
-            {
-                object currentParentPropertyValue = currentParent.GetValue(attachedProperty);
-                if (currentParentPropertyValue != null)//don't match value since sometimes its needed to find something for receiving it is expected return not the value but the object itself, e.g. find an attached property that must be != null
-                    return currentParent;
-
-                currentParent = VisualTreeHelper.GetParent(currentParent);
-            }
-
-            return null;
-        }
-
         /// <summary>
         /// search in each upper parents up to the root for matching list of dependency property
         /// </summary>
