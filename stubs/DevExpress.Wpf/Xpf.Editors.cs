@@ -167,6 +167,15 @@ namespace DevExpress.Xpf.Editors
         public string DisplayMember { get; set; }
     }
 
+    /// <summary>An item of a combo box that shows DisplayValue and stands for EditValue.</summary>
+    public class CustomComboBoxItem
+    {
+        public object DisplayValue { get; set; }
+        public object EditValue { get; set; }
+
+        public override string ToString() => DisplayValue?.ToString() ?? string.Empty;
+    }
+
     public class ComboBoxEdit : LookUpEditBase
     {
     }

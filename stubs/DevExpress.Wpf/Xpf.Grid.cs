@@ -7,10 +7,12 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Collections.Specialized;
 using System.ComponentModel;
+using System.IO;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
+using System.Xml.Linq;
 using DevExpress.Data;
 using DevExpress.Data.Filtering;
 using DevExpress.Xpf.Bars;
@@ -82,6 +84,9 @@ namespace DevExpress.Xpf.Grid
         public static readonly DependencyProperty AllowEditingProperty =
             DependencyProperty.Register(nameof(AllowEditing), typeof(bool), typeof(ColumnBase), new PropertyMetadata(true));
 
+        public static readonly DependencyProperty VisibleProperty =
+            DependencyProperty.Register(nameof(Visible), typeof(bool), typeof(ColumnBase), new PropertyMetadata(true));
+
         internal DataControlBase Owner;
 
         public string FieldName { get; set; }
@@ -98,6 +103,12 @@ namespace DevExpress.Xpf.Grid
         {
             get => (bool)GetValue(AllowEditingProperty);
             set => SetValue(AllowEditingProperty, value);
+        }
+
+        public bool Visible
+        {
+            get => (bool)GetValue(VisibleProperty);
+            set => SetValue(VisibleProperty, value);
         }
 
         public DataViewBase View => Owner?.View;
@@ -360,6 +371,8 @@ namespace DevExpress.Xpf.Grid
             return rowHandle >= 0 && rowHandle < rows.Count ? rows[rowHandle] : null;
         }
 
+        public object GetFocusedRow() => CurrentItem;
+
         public int GetRowHandleByVisibleIndex(int visibleIndex) => visibleIndex;
 
         public object GetCellValue(int rowHandle, GridColumn column)
@@ -381,6 +394,23 @@ namespace DevExpress.Xpf.Grid
         public void UnselectItem(int rowHandle) => SelectedItems.Remove(GetRow(rowHandle));
 
         public void SortBy(GridColumn column, ColumnSortOrder sortOrder) => column.SortOrder = sortOrder;
+
+        /// <summary>Writes the columns' state (visible, sort order) as XML.</summary>
+        public void SaveLayoutToStream(Stream stream)
+            => new XElement("GridLayout", Columns.Select(c => new XElement("Column", new XAttribute("FieldName", c.FieldName ?? string.Empty),
+                new XAttribute("Visible", c.Visible), new XAttribute("SortOrder", c.SortOrder)))).Save(stream);
+
+        /// <summary>Gives the columns of the same field names the state that SaveLayoutToStream wrote.</summary>
+        public void RestoreLayoutFromStream(Stream stream)
+        {
+            foreach (var saved in XElement.Load(stream).Elements("Column"))
+            {
+                var column = Columns[(string)saved.Attribute("FieldName")];
+                if (column == null) continue;
+                column.Visible = (bool)saved.Attribute("Visible");
+                column.SortOrder = (ColumnSortOrder)Enum.Parse(typeof(ColumnSortOrder), (string)saved.Attribute("SortOrder"));
+            }
+        }
 
         public void BeginDataUpdate() => dataUpdates++;
 
