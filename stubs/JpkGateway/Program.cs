@@ -117,7 +117,7 @@ namespace JpkGateway
         Reply Handle(string method, string[] path, byte[] body, string authority)
         {
             if (method == "POST" && path.Length == 1 && path[0] == "upload")
-                return Start(body, authority);
+                return Begin(body, authority);
             string upload = path.Length > 1 && Regex.IsMatch(path[1], "^[0-9a-f]{32}$") ? Path.Combine(folder, path[1]) : null;
             if (upload == null || !Directory.Exists(upload))
                 return new Reply(404, "Nieznany numer referencyjny");
@@ -134,7 +134,7 @@ namespace JpkGateway
         }
 
         /// <summary>Starts an upload: the metadata checked and kept under a new reference number.</summary>
-        Reply Start(byte[] body, string authority)
+        Reply Begin(byte[] body, string authority)
         {
             var document = new XmlDocument { PreserveWhitespace = true };
             try
