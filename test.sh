@@ -11,10 +11,12 @@ log=$(mktemp)
 MONO_IOMAP=all xvfb-run -a dotnet test tests/PrilaDex.Tests/PrilaDex.Tests.csproj --no-build -nologo "$@" 2>&1 | tee "$log"
 rc=${PIPESTATUS[0]}
 line=$(grep -E '(Passed|Failed)! +- +Failed: +[0-9]+, Passed: +[0-9]+, Skipped: +[0-9]+' "$log" | tail -n 1)
+aborted=$(grep -c 'Test Run Aborted' "$log")
 rm -f "$log"
+[ "$aborted" -gt 0 ] && echo "the test run was aborted (the test host crashed)" >&2
 if [ -z "$line" ]; then echo "0 passed, 0 failed, 0 skipped (the test run did not finish)"; exit 1; fi
 failed=$(sed -E 's/.*Failed: +([0-9]+).*/\1/' <<<"$line")
 passed=$(sed -E 's/.*Passed: +([0-9]+).*/\1/' <<<"$line")
 skipped=$(sed -E 's/.*Skipped: +([0-9]+).*/\1/' <<<"$line")
 echo "$passed passed, $failed failed, $skipped skipped"
-[ "$rc" -eq 0 ] && [ "$failed" -eq 0 ]
+[ "$rc" -eq 0 ] && [ "$failed" -eq 0 ] && [ "$aborted" -eq 0 ]
