@@ -117,7 +117,7 @@ namespace DevExpress.Xpf.Grid
         public bool IsLast => Owner != null && VisibleIndex == Owner.Columns.Count - 1;
     }
 
-    public class GridColumn : ColumnBase
+    public partial class GridColumn : ColumnBase
     {
         public ColumnSortMode SortMode { get; set; }
     }

@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Input;
 using PrilaDex.SDrive.Defs;
-using PrilaDex.Common.Styles.Generic.Grid.Commands;
 
 namespace PrilaDex.PWF.UI.Commands
 {

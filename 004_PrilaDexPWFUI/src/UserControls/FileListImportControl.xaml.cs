@@ -38,7 +38,7 @@ namespace PrilaDex.PWF.UI.UserControls
 
         private readonly string ElectronicForm_FieldName = "ElectronicForm_FieldName";
         private readonly string yes = "Tak";
-        private readonly string no = "No";
+        private readonly string no = "Nie";
 
         private readonly string bruttoFieldName = "Brutto";
         private readonly string nettoFieldName = "Netto";

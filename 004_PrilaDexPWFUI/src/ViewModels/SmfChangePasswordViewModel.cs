@@ -1,7 +1,6 @@
 #region Using Directives
 
 using PrilaDex.Common.Styles.Generic.Services;
-using PrilaDex.Common.Tools.MessageBoxPanel;
 using PrilaDex.PWF.Defs;
 using PrilaDex.PWF.UI.Commons;
 using PrilaDex.PWF.UI.Models;

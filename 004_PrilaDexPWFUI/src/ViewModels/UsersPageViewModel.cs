@@ -68,8 +68,17 @@ namespace PrilaDex.PWF.UI.ViewModels
         [EmailAddress]
         public virtual string SmfInvitedUser { get; set; }
 
-        [System.ComponentModel.DataAnnotations.Required(ErrorMessage = "Hasło nie może być puste")]
+        [System.ComponentModel.DataAnnotations.CustomValidation(typeof(UsersPageViewModel), nameof(InvitedPasswordRequired))]
         public virtual string SmfInvitedPassword { get; set; }
+
+        /// <summary>
+        /// The invited user's password is required in invited mode only: in login mode the page asks for no
+        /// password, and Next must not stop on it.
+        /// </summary>
+        public static System.ComponentModel.DataAnnotations.ValidationResult InvitedPasswordRequired(string password, System.ComponentModel.DataAnnotations.ValidationContext context)
+            => ((UsersPageViewModel)context.ObjectInstance).InvitedMode && string.IsNullOrEmpty(password)
+                ? new System.ComponentModel.DataAnnotations.ValidationResult("Hasło nie może być puste")
+                : System.ComponentModel.DataAnnotations.ValidationResult.Success;
 
         #endregion Properties
 
