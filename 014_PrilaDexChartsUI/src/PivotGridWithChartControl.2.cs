@@ -26,8 +26,6 @@ using DevExpress.XtraPrinting;
 using DevExpress.XtraPrinting.Localization;
 using PrilaDex.Charts.Definitions;
 using PrilaDex.Common.UI;
-using PrilaDex.Common.UI.Const;
-using PrilaDex.Common.UI.Forms;
 
 #endregion Using Directives
 

@@ -9,12 +9,10 @@ using System.Xml;
 
 using DevExpress.XtraPivotGrid;
 using DevExpress.XtraPivotGrid.Data;
-using DevExpress.XtraPivotGrid.ViewInfo;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraBars;
-using DevExpress.XtraBars.Docking;
 using DevExpress.XtraCharts;
 using DevExpress.Utils;
 using DevExpress.XtraLayout;
@@ -22,7 +20,6 @@ using DevExpress.XtraLayout.Utils;
 using DevExpress.Utils.Menu;
 using DevExpress.Data.Filtering;
 using DevExpress.XtraPrinting;
-using DevExpress.XtraPivotGrid.Localization;
 using DevExpress.XtraCharts.Wizard;
 
 using PrilaDex.Charts.Definitions;

@@ -10,7 +10,6 @@ using DevExpress.Utils.Menu;
 using DevExpress.XtraBars;
 using DevExpress.XtraCharts;
 using DevExpress.XtraCharts.Native;
-using DevExpress.XtraCharts.UI;
 using DevExpress.XtraEditors;
 using DevExpress.XtraPivotGrid;
 using DevExpress.XtraPivotGrid.Data;
@@ -615,8 +614,9 @@ namespace PrilaDex.Charts.UI
                                 string definedXml = ChartDescription.GetLayoutXmlForControl(pivotGrid.GetType().ToString());
                                 // The pivot grid, unlike the chart, must match the defined layout
                                 // exactly. Any difference in the full layout XML marks it as
-                                // changed.
-                                isPivotGridChanged = !definedXml.Equals(currentXml);
+                                // changed; the saved text is compared in the defined layout's
+                                // format (no declaration, indented as XElement writes it).
+                                isPivotGridChanged = !definedXml.Equals(System.Xml.Linq.XElement.Parse(currentXml).ToString());
                             }
                         }
                         catch (Exception ex)

@@ -4,7 +4,6 @@ using DevExpress.XtraCharts;
 using DevExpress.Utils;
 using DevExpress.XtraCharts.Wizard;
 
-using PrilaDex.Charts.UI.Resources;
 using PrilaDex.Charts.Definitions;
 using PrilaDex.Charts.UI;
 using SDef = PrilaDex.Charts.Definitions;
@@ -14,8 +13,6 @@ using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid;
 using PXL = DevExpress.XtraPivotGrid;
 using DevExpress.XtraPivotGrid;
-using DevExpress.Data.PivotGrid;
-using DevExpress.Data.Helpers;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;

@@ -1,7 +1,6 @@
 namespace PrilaDex.Charts.UI
 {
-    [global::Eldelor.Help.eldelorHelpSettings(Namespace = "Eldelor.chm", HelpKeyWord = "170001")]
-    public partial class PivotGridWithChartControl : DevExpress.XtraEditors.XtraUserControl, global::Eldelor.Help.IkgwHelp
+    public partial class PivotGridWithChartControl : DevExpress.XtraEditors.XtraUserControl, IkgwHelp
     {
         /// <summary>
         /// Required method for Designer support - do not modify
@@ -12,7 +11,7 @@ namespace PrilaDex.Charts.UI
             this.components = new System.ComponentModel.Container();
             DevExpress.XtraCharts.SideBySideBarSeriesLabel sideBySideBarSeriesLabel1 = new DevExpress.XtraCharts.SideBySideBarSeriesLabel();
             DevExpress.XtraPivotGrid.PivotGridStyleFormatCondition pivotGridStyleFormatCondition1 = new DevExpress.XtraPivotGrid.PivotGridStyleFormatCondition();
-            global::Eldelor.Charts.eldelorPivotGridStyleFormatCondition eldelorPivotGridStyleFormatCondition1 = new global::Eldelor.Charts.eldelorPivotGridStyleFormatCondition();
+            eldelorPivotGridStyleFormatCondition eldelorPivotGridStyleFormatCondition1 = new eldelorPivotGridStyleFormatCondition();
             DevExpress.XtraPivotGrid.PivotGridGroup pivotGridGroup1 = new DevExpress.XtraPivotGrid.PivotGridGroup();
             this.repositoryItemImageComboBox2 = new DevExpress.XtraEditors.Repository.RepositoryItemImageComboBox();
             this.layoutMain = new DevExpress.XtraLayout.LayoutControl();
@@ -25,7 +24,7 @@ namespace PrilaDex.Charts.UI
             this.layoutControlItemAppFilterDescription = new DevExpress.XtraLayout.LayoutControlItem();
             this.layoutPivot = new DevExpress.XtraLayout.LayoutControl();
             this.barDockControlPivot = new DevExpress.XtraBars.StandaloneBarDockControl();
-            this.pivotGrid = new Eldelor.Charts.eldelorPivotGridControl();
+            this.pivotGrid = new eldelorPivotGridControl();
             this.barManager = new DevExpress.XtraBars.BarManager(this.components);
             this.popMenuChart = new DevExpress.XtraBars.PopupMenu(this.components);
             this.barBtnChartType = new DevExpress.XtraBars.BarLargeButtonItem();

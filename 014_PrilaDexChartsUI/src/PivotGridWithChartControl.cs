@@ -7,7 +7,6 @@ namespace PrilaDex.Charts.UI
     using DevExpress.XtraBars;
     using DevExpress.LookAndFeel;
     using DevExpress.Skins;
-    using DevExpress.Skins.Info;
 
     [eldelorHelpSettings(Namespace = "Eldelor.chm", HelpKeyWord = "170001")]
     public partial class PivotGridWithChartControl : DevExpress.XtraEditors.XtraUserControl, IkgwHelp

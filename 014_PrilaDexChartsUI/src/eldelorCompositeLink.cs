@@ -1,6 +1,7 @@
 using System.ComponentModel;
 using System.Drawing.Printing;
 using System.IO;
+using DevExpress.XtraBars;
 using DevExpress.XtraPrinting;
 using DevExpress.XtraPrintingLinks;
 
@@ -95,6 +96,19 @@ namespace PrilaDex.Charts.UI
             //Generuj dokument PrintingSystemBase do podglądu wydruku i eksportu
             //(używany zarówno do wyświetlenia podglądu PolyMatrixa jak i jego eksportu)
             CreateDocument();
+        }
+
+        /// <summary>
+        /// Obsługa przycisku "Dostosuj..." podglądu: ustawienia wydruku wykresu i tabeli z łączy; po OK lub Zastosuj
+        /// dokument jest tworzony od nowa
+        /// </summary>
+        public void OnCustomizeItemClick(object sender, ItemClickEventArgs e)
+        {
+            using (formPrintPreviewCustomize form = new formPrintPreviewCustomize(Links))
+            {
+                form.CreateDocumentAction += () => CreateDocument();
+                form.ShowDialog();
+            }
         }
 
         #endregion Metody

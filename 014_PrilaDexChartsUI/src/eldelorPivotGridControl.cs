@@ -453,7 +453,6 @@ namespace PrilaDex.Charts.UI
             {
                 this.OptionsChartDataSource.EndUpdate();
             }
-            Console.ReadLine();
 
         }
         #endregion

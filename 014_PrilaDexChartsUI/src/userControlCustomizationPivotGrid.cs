@@ -8,7 +8,6 @@ using System.Windows.Forms;
 
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
-using DevExpress.Utils.Controls;
 using DevExpress.XtraPivotGrid;
 
 using PrilaDex.Charts.UI.PrintPreviewCustomization;

@@ -28,7 +28,7 @@ namespace DevExpress.XtraBars
         public bool AllowCustomization { get; set; } = true;
         public BarCollection<BarManagerCategory> Categories { get; } = new BarCollection<BarManagerCategory>();
         public Collection<BarDockControl> DockControls { get; } = new Collection<BarDockControl>();
-        public BarCollection<BarItem> Items { get; } = new BarCollection<BarItem>();
+        public BarManagerItems Items { get; } = new BarManagerItems();
         public Control Form { get; set; }
         public Bar MainMenu { get; set; }
         public int MaxItemId { get; set; }
@@ -84,20 +84,24 @@ namespace DevExpress.XtraBars
         public int DockRow { get; set; }
         public BarDockStyle DockStyle { get; set; }
         public DefaultBoolean HideWhenMerging { get; set; } = DefaultBoolean.Default;
-        public BarCollection<LinkPersistInfo> LinksPersistInfo { get; } = new BarCollection<LinkPersistInfo>();
+        public LinkPersistInfoCollection LinksPersistInfo { get; }
 
+        /// <summary>Shows the bar in its dock control (a standalone bar in its own), below or beside the bars there.</summary>
         internal void Show(BarManager manager)
         {
-            var dock = manager.DockControls.FirstOrDefault(d => d.Dock.ToString() == DockStyle.ToString());
+            var dock = DockStyle == BarDockStyle.Standalone ? StandaloneBarDockControl
+                : manager.DockControls.FirstOrDefault(d => d.Dock.ToString() == DockStyle.ToString());
             if (dock == null || strip != null) return;
-            strip = new ToolStrip { Dock = System.Windows.Forms.DockStyle.Fill, GripStyle = ToolStripGripStyle.Hidden, Text = Text, CanOverflow = !OptionsBar.MultiLine };
+            bool horizontal = dock.Dock != System.Windows.Forms.DockStyle.Left && dock.Dock != System.Windows.Forms.DockStyle.Right;
+            strip = new ToolStrip { Dock = horizontal ? System.Windows.Forms.DockStyle.Top : System.Windows.Forms.DockStyle.Left, GripStyle = ToolStripGripStyle.Hidden, Text = Text, CanOverflow = !OptionsBar.MultiLine };
             if (OptionsBar.MultiLine) strip.LayoutStyle = ToolStripLayoutStyle.Flow;
-            foreach (var info in LinksPersistInfo) strip.Items.Add(info.Item.CreateLink());
+            foreach (var link in ItemLinks) strip.Items.AddRange(link.CreateViews(false));
             dock.Controls.Add(strip);
+            strip.BringToFront();
             if (dock.Dock == System.Windows.Forms.DockStyle.Top || dock.Dock == System.Windows.Forms.DockStyle.Bottom)
-                dock.Height = strip.PreferredSize.Height;
-            else
-                dock.Width = strip.PreferredSize.Width;
+                dock.Height = dock.Controls.Cast<Control>().Sum(c => c.PreferredSize.Height);
+            else if (!horizontal)
+                dock.Width = dock.Controls.Cast<Control>().Sum(c => c.PreferredSize.Width);
         }
     }
 
@@ -150,20 +154,31 @@ namespace DevExpress.XtraBars
 
         public void PerformClick()
         {
-            ItemClick?.Invoke(this, new ItemClickEventArgs(this));
+            PerformClick(null);
         }
 
-        /// <summary>A new link of the item on a bar.</summary>
-        internal ToolStripItem CreateLink()
+        public void PerformClick(BarItemLink link)
         {
-            var link = new ToolStripButton();
-            link.Click += (s, e) => PerformClick();
+            ItemClick?.Invoke(this, new ItemClickEventArgs(this, link));
+        }
+
+        /// <summary>A new view of a link of the item, on a bar or in a menu.</summary>
+        internal ToolStripItem CreateLink(BarItemLink barLink, bool inMenu)
+        {
+            var link = NewView(barLink, inMenu);
             links.Add(link);
             UpdateLinks();
             return link;
         }
 
-        void UpdateLinks()
+        internal virtual ToolStripItem NewView(BarItemLink barLink, bool inMenu)
+        {
+            var link = inMenu ? (ToolStripItem)new ToolStripMenuItem() : new ToolStripButton();
+            link.Click += (s, e) => PerformClick(barLink);
+            return link;
+        }
+
+        internal void UpdateLinks()
         {
             foreach (var link in links)
             {
@@ -173,23 +188,30 @@ namespace DevExpress.XtraBars
                 link.Available = visibility == BarItemVisibility.Always;
                 link.Alignment = alignment == BarItemLinkAlignment.Right ? ToolStripItemAlignment.Right : ToolStripItemAlignment.Left;
                 link.ToolTipText = superTip?.ToString();
+                UpdateView(link);
                 link.Owner?.PerformLayout(); // Mono places an item shown again only on a new layout
             }
         }
     }
 
-    public partial class BarButtonItem : BarItem
+    public partial class BarButtonItem : BarBaseButtonItem
     {
     }
 
     public partial class ItemClickEventArgs : EventArgs
     {
-        public ItemClickEventArgs(BarItem item)
+        public ItemClickEventArgs(BarItem item) : this(item, null)
+        {
+        }
+
+        public ItemClickEventArgs(BarItem item, BarItemLink link)
         {
             Item = item;
+            Link = link;
         }
 
         public BarItem Item { get; }
+        public BarItemLink Link { get; }
     }
 
     public delegate void ItemClickEventHandler(object sender, ItemClickEventArgs e);
@@ -248,6 +270,8 @@ namespace DevExpress.XtraBars
     public enum BarItemPaintStyle
     {
         Standard,
+        Caption,
+        CaptionInMenu,
         CaptionGlyph
     }
 }

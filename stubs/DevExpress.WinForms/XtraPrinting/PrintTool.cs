@@ -29,6 +29,7 @@ namespace DevExpress.XtraPrinting
 
         internal virtual void OnBeforeShowPreview()
         {
+            BeforeShowPreview(PreviewForm, LookAndFeel.UserLookAndFeel.Default);
         }
 
         public void Dispose()

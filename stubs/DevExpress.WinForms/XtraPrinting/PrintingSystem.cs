@@ -162,6 +162,11 @@ namespace DevExpress.XtraPrinting
         /// <summary>Prints into the printing system anew: its pages become this link's.</summary>
         public void CreateDocument()
         {
+            CreateDocument(false);
+        }
+
+        public virtual void CreateDocument(bool buildPagesInBackground)
+        {
             PrintingSystem.Pages.Clear();
             PrintingSystem.Pages.AddRange(CreatePages());
         }
@@ -207,7 +212,7 @@ namespace DevExpress.XtraPrinting
         protected override void InsertItem(int index, LinkBase link)
         {
             base.InsertItem(index, link);
-            link.PrintingSystem = owner;
+            if (owner != null) link.PrintingSystem = owner;
         }
     }
 }
