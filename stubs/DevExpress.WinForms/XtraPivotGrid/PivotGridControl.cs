@@ -624,21 +624,15 @@ namespace DevExpress.XtraPivotGrid
             return new DevExpress.XtraPrinting.Page(shown.Select(f => f.ToString()).ToList(), lines);
         }
 
-        /// <summary>A PNG picture of the grid as its print options show it (lines, headers).</summary>
+        /// <summary>A PNG picture of the grid as it prints (a grid hidden from view still gives its picture).</summary>
         public void ExportToImage(Stream stream)
         {
-            if (!IsHandleCreated) CreateControl();
-            view.CellBorderStyle = OptionsPrint.PrintHorzLines == DefaultBoolean.False
-                ? (OptionsPrint.PrintVertLines == DefaultBoolean.False ? DataGridViewCellBorderStyle.None : DataGridViewCellBorderStyle.SingleVertical)
-                : (OptionsPrint.PrintVertLines == DefaultBoolean.False ? DataGridViewCellBorderStyle.SingleHorizontal : DataGridViewCellBorderStyle.Single);
-            view.ColumnHeadersVisible = OptionsPrint.PrintColumnHeaders != DefaultBoolean.False;
-            using (var picture = new Bitmap(Math.Max(1, Width), Math.Max(1, Height)))
+            var page = ((DevExpress.XtraPrinting.IPrintable)this).CreatePage();
+            using (var picture = new Bitmap(Math.Max(1, page.Size.Width), Math.Max(1, page.Size.Height)))
             {
-                DrawToBitmap(picture, new Rectangle(Point.Empty, picture.Size));
+                using (var g = Graphics.FromImage(picture)) page.Draw(g);
                 picture.Save(stream, ImageFormat.Png);
             }
-            view.CellBorderStyle = DataGridViewCellBorderStyle.Single;
-            view.ColumnHeadersVisible = true;
             stream.Position = 0;
         }
 
