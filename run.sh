@@ -22,7 +22,7 @@ case "${1:-}" in
     s=stubs/OnlineServicesServer; port=$(sed -n 's#.*key="SosUrl" value="http://127.0.0.1:\([0-9]*\)/".*#\1#p' host/PrilaDexHost/App.config)
     mono $s/bin/Debug/net48/OnlineServicesServer.exe "$port" $s/data/messages $s/data/registrations.json & pids+=($!)
     for i in $(seq 50); do (echo >/dev/tcp/127.0.0.1/$port) 2>/dev/null && break; sleep 0.1; done ;;
-  cloud-*) mono stubs/CloudServer/bin/Debug/net48/CloudServer.exe 18160 stubs/CloudServer/accounts.json "$(dirname "$exe")/cloud-server" >/dev/null & pids+=($!)
+  cloud-*|drive-*) mono stubs/CloudServer/bin/Debug/net48/CloudServer.exe 18160 stubs/CloudServer/accounts.json "$(dirname "$exe")/cloud-server" >/dev/null & pids+=($!)
     for i in $(seq 100); do (exec 3<>/dev/tcp/127.0.0.1/18160) 2>/dev/null && break; sleep 0.1; done ;;
   jpk-*)
     # The JPK gateway stand-in on the port of the host's JpkTestGatewayUrl (JpkGatewayUrl names it too); its uploads beside the host.

@@ -132,10 +132,12 @@ namespace PrilaDex.PWF.ApplicationLayer
 
         public PrilaDex.PWF.UI.UserControls.FileListImportControl GetFilesToImportControl()
         {
-            return new FileListImportControl(logRepository, Config.SDriveConfig.Company.CompanyVATNumber)
+            var control = new FileListImportControl(logRepository, Config.SDriveConfig.Company.CompanyVATNumber)
                        {
                            GetDataMethodEx = GetExistingFilesToImport
                        };
+            control.MarkAccepted += OnReceivedMark;
+            return control;
         }
 
         /// <summary>
@@ -525,9 +527,9 @@ namespace PrilaDex.PWF.ApplicationLayer
             var win = new System.Windows.Window();
             var helper = new System.Windows.Interop.WindowInteropHelper(win);
             helper.Owner = parent;
-            var control = new FileListImportControl(logRepository, Config.SDriveConfig.Company.CompanyVATNumber, true) { GetDataMethod = () => (from x in sdFileRepository.GetRecords(CompanyId)
+            var control = new FileListImportControl(logRepository, Config.SDriveConfig.Company.CompanyVATNumber, true) { GetDataMethodEx = filter => (from x in sdFileRepository.GetRecords(CompanyId)
                    where x.InternalState == (short)InternalState.Imported && x.Version != x.AcceptedVersion
-                   select x).ToList()};
+                   select new SDFileRecordUI(x)).ToList()};
             win.Content = control;
             win.SizeToContent = System.Windows.SizeToContent.WidthAndHeight;
             win.Width = System.Windows.Forms.Screen.PrimaryScreen.Bounds.Width - 20;
@@ -1230,7 +1232,7 @@ namespace PrilaDex.PWF.ApplicationLayer
             // are gone even if the download then fails.
             this.DeleteLocalFiles(Config.LocalFolder, item.RealName);
             fileRep.GetRecord(item.Id);
-            var downloadResult = guid == Guid.Empty ? drive.DownloadFile(item.FileName) : drive.DownloadFileByGuid(guid);
+            var downloadResult = guid == Guid.Empty ? drive.DownloadFile(item.GenerateSmfFileName()) : drive.DownloadFileByGuid(guid);
             // An unsuccessful result or a null payload leaves the record and the folder untouched.
             // A zero-length payload marks the record NotExistInStore. Anything else is unzipped
             // straight into the local folder.

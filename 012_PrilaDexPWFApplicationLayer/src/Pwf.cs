@@ -52,6 +52,7 @@ namespace PrilaDex.PWF.ApplicationLayer
                         TasksManager, fileRepository, taskRepository, importedDocuments, logRepository, drive, this.SecurityService);
 
                     documentService.CompanyId = SessionParameters.CompanyId;
+                    documentService.EdsInfo = SessionParameters.EdsInfo;
                 }
                 return documentService;
             }
@@ -183,10 +184,9 @@ namespace PrilaDex.PWF.ApplicationLayer
             EnvironmentParams.ReadConfig();
 
             this.apiUrl = EnvironmentParams.ServerUrl;
-            GetSmfConfig();
-            // The log repository is created after GetSmfConfig, so an exception there reaches a
-            // null log repository; Initialize later replaces this instance.
+            // Initialize later replaces this instance.
             logRepository = new LogRepository();
+            GetSmfConfig();
         }
 
         private void GetSmfConfig()
@@ -465,8 +465,8 @@ namespace PrilaDex.PWF.ApplicationLayer
             finally
             {
                 // The finally block applies the suspension requested through Initialize even when
-                // setup failed; drive is null there if the SmerfDrive constructor threw.
-                if (this.suspendComunication)
+                // setup failed, if a drive was made.
+                if (this.suspendComunication && this.drive != null)
                 {
                     this.drive.CommunicationSuspended = true;
                 }
@@ -1133,6 +1133,9 @@ namespace PrilaDex.PWF.ApplicationLayer
                     fileInDB = new SdFileRecord();
                     fileInDB.CopyFrom(fileOnDrive);
                     fileInDB.CompanyId = SessionParameters.CompanyId;
+                    // Saved with its download state, so a download that fails now is queued
+                    // again by the next synchronization.
+                    fileInDB.InternalState = (short)internalState;
 
                     if (internalState == InternalState.Downloading)
                     {
@@ -1938,9 +1941,9 @@ namespace PrilaDex.PWF.ApplicationLayer
                         }
                         else
                         {
-                            // A 401 error code gets its own message; other failures fall through
-                            // to the general configuration message.
-                            if (result.ErrorCode == "401")
+                            // An authentication error gets its own message; other failures fall
+                            // through to the general configuration message.
+                            if (result.ErrorCode == "AUTHENTICATION_ERROR")
                             {
                                 connection = StateSdConnection.NotConnected;
                                 System.Windows.MessageBox.Show($"Nieprawidłowy adres email lub hasło.",

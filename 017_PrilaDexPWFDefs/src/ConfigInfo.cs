@@ -123,7 +123,20 @@ namespace PrilaDex.PWF.Defs
             }
 
             DirectoryInfo di = new DirectoryInfo(LocalFolder);
-            var acl = di.GetAccessControl();
+            DirectorySecurity acl;
+            try
+            {
+                acl = di.GetAccessControl();
+            }
+            catch (PlatformNotSupportedException)
+            {
+                // No ACLs on this platform (Mono on Unix): the folder must be there and writable.
+                if (di.Exists && (di.Attributes & FileAttributes.ReadOnly) == 0)
+                {
+                    return;
+                }
+                throw new Exception(string.Format("Brak uprawnień do folderu wymiany plików z usługą Connect '{0}'.", LocalFolder));
+            }
 
             // Takes explicit and inherited rules for every account, not just those of the current
             // user.

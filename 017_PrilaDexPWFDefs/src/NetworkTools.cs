@@ -9,6 +9,12 @@ namespace PrilaDex.PWF.Defs
     public static class NetworkTools
     {
         /// <summary>
+        /// The page that the internet check opens: the program's setting "internetCheckUrl", by
+        /// default a public page.
+        /// </summary>
+        public static string InternetCheckUrl { get; set; } = Extensions.GetAppSettings<string>("internetCheckUrl") ?? "http://www.google.com";
+
+        /// <summary>
         /// Passes when any interface other than loopback or tunnel is up, and optionally when a web
         /// request also succeeds.
         /// </summary>
@@ -30,7 +36,7 @@ namespace PrilaDex.PWF.Defs
             //sprawdza dostępność netu jeszcze przez próbę pobrania strony
             if (checkInternetConnection)
             {
-                return connected && CheckForInternetConnection();
+                return connected && CheckForInternetConnection(InternetCheckUrl);
             }
 
             return connected;

@@ -19,7 +19,8 @@ namespace PrilaDex.SDrive.Defs
 		public String FileName { get; set; }
 
 		/// <summary>
-		/// Name of the local files: RealName.Version.txt, .edp and the _Files folder.
+		/// Name of the local files of this version ("FV.3" for version 3 of FV): RealName.txt,
+		/// RealName.edp and the RealName.txt_Files folder.
 		/// </summary>
 		public String RealName { get; set; }
 
@@ -162,7 +163,7 @@ namespace PrilaDex.SDrive.Defs
 		/// </summary>
 		public Boolean ExistsFileToImport(String folderPath)
 		{
-			var filePath = Path.Combine(folderPath, $"{RealName}.{Version}.txt");
+			var filePath = Path.Combine(folderPath, $"{RealName}.txt");
 			if (!File.Exists(filePath))
 			{
 				return false;
@@ -170,7 +171,7 @@ namespace PrilaDex.SDrive.Defs
 
 			if (HasElectronicForm)
 			{
-				filePath = Path.Combine(folderPath, $"{RealName}.{Version}.edp");
+				filePath = Path.Combine(folderPath, $"{RealName}.edp");
 				if (!File.Exists(filePath))
 				{
 					return false;

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.IO;
-using System.Reflection;
-using System.Reflection.Emit;
 using System.Threading.Tasks;
 using System.Windows;
 using DevExpress.Mvvm;
@@ -24,34 +22,12 @@ namespace PrilaDex.Tests
     /// (ViewModelSource), doing what the views' bindings and commands do. Mono has no WPF, and the view models'
     /// code names three of its types (MessageBoxResult of the message-box service, KeyEventArgs of the password
     /// window's key handler, IValueConverter of the enum converter whose helpers the filter uses): the two WPF
-    /// assemblies are given as placeholders holding just these names; nothing of WPF runs. The wizard's summary
-    /// page holds a WPF FlowDocument and is left out.
+    /// assemblies are given as placeholders holding just these names (stubs/WpfPlaceholders); nothing of WPF
+    /// runs. The wizard's summary page holds a WPF FlowDocument and is left out.
     /// </summary>
     public class PWFUITests
     {
-        static PWFUITests()
-        {
-            var placeholders = new Dictionary<string, Assembly>();
-            AppDomain.CurrentDomain.AssemblyResolve += (sender, e) =>
-            {
-                var name = new AssemblyName(e.Name).Name;
-                if (name != "PresentationFramework" && name != "PresentationCore") return null;
-                lock (placeholders)
-                {
-                    if (placeholders.TryGetValue(name, out var known)) return known;
-                    var assembly = AppDomain.CurrentDomain.DefineDynamicAssembly(new AssemblyName(name), AssemblyBuilderAccess.Run);
-                    var module = assembly.DefineDynamicModule(name);
-                    if (name == "PresentationFramework")
-                    {
-                        module.DefineEnum("System.Windows.MessageBoxResult", TypeAttributes.Public, typeof(int)).CreateType();
-                        module.DefineType("System.Windows.Data.IValueConverter", TypeAttributes.Public | TypeAttributes.Interface | TypeAttributes.Abstract).CreateType();
-                    }
-                    else
-                        module.DefineType("System.Windows.Input.KeyEventArgs", TypeAttributes.Public, typeof(EventArgs)).CreateType();
-                    return placeholders[name] = assembly;
-                }
-            };
-        }
+        static PWFUITests() => WpfPlaceholders.Wpf.Install();
 
         /// <summary>The application layer (012 Pwf) as the screens call it: what it is asked, and its answers.</summary>
         class Business : ISmfBusiness

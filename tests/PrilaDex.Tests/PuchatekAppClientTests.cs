@@ -47,6 +47,14 @@ namespace PrilaDex.Tests
             server.Start();
         }
 
+        /// <summary>Stops the server, lets the caller change the state it keeps (the state.json given), and starts it again.</summary>
+        public void Restart(Action<string> changeState)
+        {
+            server.Stop();
+            changeState(Path.Combine(folder, "data", "state.json"));
+            Start();
+        }
+
         /// <summary>The client as the host makes it: its endpoint, a configuration store, the login with the SHA-2 of its password.</summary>
         public IPuchatekService Client(string login, string password)
         {

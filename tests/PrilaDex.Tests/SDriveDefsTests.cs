@@ -36,7 +36,7 @@ namespace PrilaDex.Tests
             Directory.CreateDirectory(folder);
             try
             {
-                var record = new SdFileRecord { RealName = "FV_12", Version = 3 };
+                var record = new SdFileRecord { FileName = "FV_12", RealName = "FV_12.3", Version = 3 };
                 Assert.False(record.ExistsFileToImport(folder));
 
                 File.WriteAllText(Path.Combine(folder, "FV_12.3.txt"), "dokument");
@@ -47,7 +47,7 @@ namespace PrilaDex.Tests
                 File.WriteAllText(Path.Combine(folder, "FV_12.3.edp"), "e-faktura");
                 Assert.True(record.ExistsFileToImport(folder));
 
-                record.Version = 4;
+                record.RealName = "FV_12.4";
                 Assert.False(record.ExistsFileToImport(folder));
             }
             finally
