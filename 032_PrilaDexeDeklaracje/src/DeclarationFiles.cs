@@ -217,7 +217,7 @@ namespace PrilaDex.eDeklaracje
 
         /// <summary>
         /// Walks the tree depth first, putting subfolder results before the files of the folder
-        /// itself. Folders whose path contains "\Bramka" are skipped with everything below them. A
+        /// itself. Gate folders (GateFolderName) are skipped with everything below them. A
         /// subfolder that cannot be read is logged and skipped, but an unreadable top path throws
         /// to the caller. Returns an empty array for a null or empty path.
         /// </summary>
@@ -232,7 +232,7 @@ namespace PrilaDex.eDeklaracje
             {
                 foreach(string dir in topDir)
                 {
-                    if(dir.IndexOf("\\Bramka", StringComparison.OrdinalIgnoreCase) >= 0)
+                    if(dir.IndexOf(Path.DirectorySeparatorChar + DeclarationFilesRes.GateFolderName, StringComparison.OrdinalIgnoreCase) >= 0)
                         continue;
                     
                     try
@@ -392,7 +392,7 @@ namespace PrilaDex.eDeklaracje
                 {
                     // Only existing, active paths outside gate folders are scanned. Inactive
                     // archive paths are listed in settings but never searched here.
-                    if (Directory.Exists(p.Path) && p.Path.IndexOf("\\Bramka", StringComparison.OrdinalIgnoreCase) < 0 &&
+                    if (Directory.Exists(p.Path) && p.Path.IndexOf(Path.DirectorySeparatorChar + DeclarationFilesRes.GateFolderName, StringComparison.OrdinalIgnoreCase) < 0 &&
                         p.Active == 1)
                     {
                         string[] files = GetFiles(p.Path);

@@ -141,12 +141,12 @@ namespace PrilaDex.eDeklaracje
                 // being replaced.
                 System.IO.File.Copy(sourcefile, System.IO.Path.Combine(path, filename));
 
-                string statuspath = System.IO.Path.Combine(path, "bramka");
+                string statuspath = System.IO.Path.Combine(path, DeclarationFilesRes.GateFolderName);
                 if (!System.IO.Directory.Exists(statuspath))
                     System.IO.Directory.CreateDirectory(statuspath);
 
                 declarationId = System.IO.Path.GetFileNameWithoutExtension(filename);
-                SaveStatus(System.IO.Path.Combine(statuspath, declarationId + ".xml.status"), repository, module, 0, 0, string.Empty);
+                SaveStatus(System.IO.Path.Combine(statuspath, filename + DeclarationFilesRes.StatusExt), repository, module, 0, 0, string.Empty);
                 DeclarationsPathCache.LoadPath(module, repository, path);
 
                 DeclarationsSettings.AddNewDeclarationPath(path);
@@ -175,14 +175,14 @@ namespace PrilaDex.eDeklaracje
                     throw new DeclarationNotExistsException(sourcefile);
 
                 string path = System.IO.Path.GetDirectoryName(sourcefile);
-                string statuspath = System.IO.Path.Combine(path, "bramka");
+                string statuspath = System.IO.Path.Combine(path, DeclarationFilesRes.GateFolderName);
                 if (!System.IO.Directory.Exists(statuspath))
                     System.IO.Directory.CreateDirectory(statuspath);
 
                 declarationId = System.IO.Path.GetFileNameWithoutExtension(sourcefile);
                 // An existing status file is reset to the initial state, which drops any earlier
                 // signed or sent status text for this id.
-                SaveStatus(System.IO.Path.Combine(statuspath, declarationId + ".xml.status"), clientContext.Repository, clientContext.Module, 0, 0, string.Empty);
+                SaveStatus(System.IO.Path.Combine(statuspath, System.IO.Path.GetFileName(sourcefile) + DeclarationFilesRes.StatusExt), clientContext.Repository, clientContext.Module, 0, 0, string.Empty);
                 DeclarationsPathCache.LoadPath(clientContext.Module, clientContext.Repository, path);
 
                 DeclarationsSettings.AddNewDeclarationPath(path);
@@ -213,12 +213,12 @@ namespace PrilaDex.eDeklaracje
                     throw new ImproperDeclarationSubirectoryDescriptors();
 
                 // Without an explicit gateway folder, the side files are looked for in the
-                // "bramka" subfolder beside the source file; that folder need not exist, since
+                // gate subfolder beside the source file; that folder need not exist, since
                 // each copy below checks its file first.
                 if (string.IsNullOrEmpty(sourcegate))
                 {
                     sourcegate = System.IO.Path.GetDirectoryName(sourcefile);
-                    sourcegate = System.IO.Path.Combine(sourcegate, "bramka");
+                    sourcegate = System.IO.Path.Combine(sourcegate, DeclarationFilesRes.GateFolderName);
                 }
                 else if (!System.IO.Directory.Exists(sourcegate))
                     throw new DeclarationFolderNotExistsException(sourcegate);
@@ -235,14 +235,13 @@ namespace PrilaDex.eDeklaracje
                 System.IO.File.Copy(sourcefile, System.IO.Path.Combine(path, filename));
                 declarationId = System.IO.Path.GetFileNameWithoutExtension(filename);
 
-                path = System.IO.Path.Combine(path, "bramka");
+                path = System.IO.Path.Combine(path, DeclarationFilesRes.GateFolderName);
 
                 if (!System.IO.Directory.Exists(path))
                     System.IO.Directory.CreateDirectory(path, PrilaDex.eDeklaracje.ConfigBase.GetDirectorySecurity());
 
-                // Side files are named after the full file name including extension plus a suffix,
-                // unlike the status file written by AddDeclaration, which uses the name without
-                // extension plus ".xml.status".
+                // The status, signed and sent files are named after the full file name including
+                // extension plus a suffix, the receipt after the name without extension.
                 sourcefile = System.IO.Path.Combine(sourcegate, filename + DeclarationFilesRes.StatusExt);
                 string toname = System.IO.Path.GetFileName(sourcefile);
                 if (System.IO.File.Exists(sourcefile))
@@ -258,7 +257,7 @@ namespace PrilaDex.eDeklaracje
                 if (System.IO.File.Exists(sourcefile))
                     System.IO.File.Copy(sourcefile, System.IO.Path.Combine(path, toname));
 
-                sourcefile = System.IO.Path.Combine(sourcegate, filename + DeclarationFilesRes.UpoExt);
+                sourcefile = System.IO.Path.Combine(sourcegate, declarationId + DeclarationFilesRes.UpoExt);
                 toname = System.IO.Path.GetFileName(sourcefile);
                 if (System.IO.File.Exists(sourcefile))
                     System.IO.File.Copy(sourcefile, System.IO.Path.Combine(path, toname));
@@ -711,7 +710,7 @@ namespace PrilaDex.eDeklaracje
 
                 IRefId refId = null;
 
-                Result.Verify(EDKService.SendDeclaration(new SSigDok(signed), ref refId));
+                Result.Verify(EDKService.SendDeclaration(new SSigDok(signed), out refId));
                 // Without a reference number the receipt could never be fetched, so nothing is
                 // written and the declaration stays unsent.
                 if (refId == null || string.IsNullOrEmpty(refId.StringRefId))

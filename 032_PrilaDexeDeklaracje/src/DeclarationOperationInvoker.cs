@@ -89,7 +89,7 @@ namespace PrilaDex.eDeklaracje
 							if (settings.Verification == VerificationType.QualifiedCertificate)
 							{
 								//Wyszukiwanie certyfikatu
-								Result.Verify(EDKService.GetCertificate(ref cert));
+								Result.Verify(EDKService.GetCertificate(out cert));
 
 								if (!cert.IsProperlySet) return res;
 								verificationType = VerificationType.QualifiedCertificate;
@@ -150,7 +150,7 @@ namespace PrilaDex.eDeklaracje
 
 								//Wyszukiwanie poświadczenia
 								Result.Verify(EDKService.GetAutorizationData(
-									Path.Combine(settings.DeclarationsPath, repository), ref autorizationData));
+									Path.Combine(settings.DeclarationsPath, repository), out autorizationData));
 								// A null result here is treated as a user cancel: nothing is
 								// reported and nothing is signed.
 								if (autorizationData == null) return res;

@@ -469,7 +469,7 @@ namespace PrilaDex.eDeklaracje
             {
                 try
                 {
-                    string[] gpath = Directory.GetFiles(Path.Combine(path, "Bramka"), @"*.xml.status");
+                    string[] gpath = Directory.GetFiles(Path.Combine(path, DeclarationFilesRes.GateFolderName), "*" + DeclarationFilesRes.XmlExt + DeclarationFilesRes.StatusExt);
                     foreach (string file in gpath)
                     {
                         EdkStatus st = new EdkStatus();

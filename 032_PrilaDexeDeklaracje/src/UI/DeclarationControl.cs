@@ -110,7 +110,7 @@ namespace PrilaDex.eDeklaracje.UI
 						this.groupBox1.Text = @"Dane użyte do autoryzacji deklaracji";
 						this.lSubject.Text = "Imię i Nazwisko:";
 						this.txtSubject.Text = autorization.FName + " " + autorization.LName;
-						this.lIssuer.Text = (autorization.IdentifierType == IdentifierType.Pesel) ? "PESEL:" : "NIP:";
+						this.lIssuer.Text = (autorization.IdentifierType == IdentifierType.PESEL) ? "PESEL:" : "NIP:";
 						this.txtIssuer.Text = autorization.Identifier;
 						this.lValidFrom.Text = "Data urodzenia:";
 						this.txtNotBefore.Text = autorization.DateOfBirth.ToShortDateString();
@@ -135,10 +135,10 @@ namespace PrilaDex.eDeklaracje.UI
 
 			switch (this.Declaration.SubmittingPurpose)
 			{
-				case SubmittingPurpose.None: this.txtPurpose.Text = string.Empty; break;
-				case SubmittingPurpose.SubmittingInformation:
+				case (int)FormSubmittingPurpose.Unknown: this.txtPurpose.Text = string.Empty; break;
+				case (int)FormSubmittingPurpose.SubmittingInformation:
 					this.txtPurpose.Text = Resources.SubmittingInformationFull; break;
-				case SubmittingPurpose.CorrectionOfInformation:
+				case (int)FormSubmittingPurpose.CorrectionOfInformation:
 					this.txtPurpose.Text = Resources.CorrectionOfInformationFull; break;
 			}
 

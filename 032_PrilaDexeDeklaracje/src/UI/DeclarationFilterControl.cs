@@ -315,7 +315,7 @@ namespace PrilaDex.eDeklaracje.UI
 			// 
 			// iDeclarationFilterBindingSource
 			// 
-			this.iDeclarationFilterBindingSource.DataSource = typeof(PrilaDex.eDeklaracje.UI.IDeclarationFilter);
+			this.iDeclarationFilterBindingSource.DataSource = typeof(PrilaDex.eDeklaracje.IDeclarationFilter);
 			// 
 			// lModule
 			// 
@@ -469,7 +469,7 @@ namespace PrilaDex.eDeklaracje.UI
 			this.monthsControl1.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.monthsControl1.Location = new System.Drawing.Point(3, 183);
 			this.monthsControl1.MinimumSize = new System.Drawing.Size(357, 192);
-			this.monthsControl1.Months = PrilaDex.eDeklaracje.UI.Months.None;
+			this.monthsControl1.Months = PrilaDex.eDeklaracje.Months.None;
 			this.monthsControl1.Name = "monthsControl1";
 			this.monthsControl1.Size = new System.Drawing.Size(359, 192);
 			this.monthsControl1.TabIndex = 12;
