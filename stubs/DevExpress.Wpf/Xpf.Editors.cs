@@ -176,7 +176,7 @@ namespace DevExpress.Xpf.Editors
         public override string ToString() => DisplayValue?.ToString() ?? string.Empty;
     }
 
-    public class ComboBoxEdit : LookUpEditBase
+    public partial class ComboBoxEdit : LookUpEditBase
     {
     }
 

@@ -5,6 +5,11 @@ using System.Linq;
 using System.Threading.Tasks;
 using PrilaDex.JPK.ApplicationLayer.Domain;
 using PrilaDex.JPK.ApplicationLayer.Helpers;
+using PrilaDex.JPK.ApplicationLayer.Serializers;
+using PrilaDex.JPK.ApplicationLayer.Serializers.Models;
+using PrilaDex.JPK.ApplicationLayer.Services;
+using PrilaDex.JPK.Infrastructure;
+using PrilaDex.JPK_SF.Interfaces.DTO;
 using Xunit;
 
 namespace PrilaDex.Tests
@@ -143,6 +148,58 @@ namespace PrilaDex.Tests
             Assert.True(service.IsExist("FkControl"));
             service.ReadSettings("FkControl", out MemoryStream read);
             Assert.Equal("<layout/>", new StreamReader(read).ReadToEnd());
+        }
+        [Fact]
+        public void TemplateReader_GivesTheSchemaOfThePeriod_OrTheMostRecentOne()
+        {
+            int Version(DateTime period, bool recent) => new JpkTemplateReader(new JpkSchemaParams(period, recent), "JpkVatTemplate", "JPK_VAT", false).SchemaVersion;
+            Assert.Equal(2, Version(new DateTime(2017, 12, 1), false));
+            Assert.Equal(3, Version(new DateTime(2018, 1, 1), false));
+            Assert.Equal(3, Version(new DateTime(2017, 12, 1), true));
+            Assert.Equal(0, Version(new DateTime(2016, 6, 1), false));
+            Assert.Throws<InvalidOperationException>(() => new JpkTemplateReader(new JpkSchemaParams(new DateTime(2019, 1, 1), false), "JpkV7Template", "JPK_V7M", true));
+        }
+
+        [Fact]
+        public void Export_WritesEachFileAskedFor_AndTheModulesSendListShowsIt()
+        {
+            string folder = Dir("JPK", "R1", "FK");
+            var settings = new JpkSettingsService(Dir("cfg"));
+            settings.SaveSettings(new SendJpkSettings { DocumentsPath = Dir("JPK") });
+            var export = new ExportJpkToXmlService(new CompanyData { Nip = "5250000002", Name = "Firma A" }, new JpkFileRepository(settings, new ClientContext("FK", "R1")));
+
+            export.ExportJpkReportsToXml(new List<JpkExportParams>
+            {
+                new JpkV7ExportParams { Type = ReportType.JPK_V7M, DataOd = new DateTime(2021, 7, 1), DataDo = new DateTime(2021, 7, 31), Folder = folder,
+                    ControlType = ControlType.CyclicJpkTransmission, IsNaturalPerson = true, NaturalPersonFirstName = "Jan", NaturalPersonSurname = "Kowalski" },
+                new JpkExportParams { Type = ReportType.JPK_VAT, DataOd = new DateTime(2018, 3, 1), DataDo = new DateTime(2018, 3, 31), Folder = folder,
+                    Korekta = true, NumerKolejny = 2, ControlType = ControlType.CyclicJpkTransmission },
+                new JpkExportParams { Type = ReportType.JPK_MAG, DataOd = new DateTime(2021, 1, 1), DataDo = new DateTime(2021, 3, 31), Folder = folder,
+                    MagazynId = 2, Magazyn = "HURT", ControlType = ControlType.OnRequestJpkTransmission }
+            }, out bool all);
+            Assert.True(all);
+
+            // The send list of the module and data set, as it loads its folders.
+            JpkReportsPathCache.LoadPaths("FK", "R1", settings.ReadSettings());
+            var records = new JpkFileRepository(settings, new ClientContext("FK", "R1")).GetRecords().OrderBy(r => r.SystemCode).ToList();
+            Assert.Equal(new[] { "JPK_MAG", "JPK_V7M", "JPK_VAT" }, records.Select(r => r.SystemCode));
+            Assert.All(records, r => Assert.Equal("5250000002", r.TaxPayerNip));
+            Assert.Equal(ControlType.OnRequestJpkTransmission, records[0].Control);
+            Assert.Contains("<Magazyn>HURT</Magazyn>", File.ReadAllText(records[0].GetFilePath()));
+            Assert.Equal("JPK_VAT", records[1].FormCode);
+            Assert.Equal(new DateTime(2021, 7, 1), records[1].FromDate);
+            Assert.True(records[1].OsobaFizyczna);
+            Assert.Equal("Jan Kowalski", records[1].TaxPayerName);
+            // JPK_VAT(3) numbers its corrections.
+            Assert.Equal((short)2, records[2].Sequence);
+            Assert.Equal("Firma A", records[2].TaxPayerName);
+
+            // No JPK_V7 before October 2020: nothing is written.
+            Assert.Throws<InvalidOperationException>(() => export.ExportJpkReportsToXml(new List<JpkExportParams>
+            {
+                new JpkV7ExportParams { Type = ReportType.JPK_V7M, DataOd = new DateTime(2019, 1, 1), DataDo = new DateTime(2019, 1, 31), Folder = folder }
+            }, out all));
+            Assert.Equal(3, Directory.GetFiles(folder, "*.xml").Length);
         }
     }
 }

@@ -51,8 +51,8 @@ namespace PrilaDex.JPK.ViewLayer.Services
                 catch (Exception ex)
                 {
                     MessageBoxResult diagResult = MessageBoxResult.None;
-                    DispatchService.Invoke(new Action(() => diagResult = DXMessageBox.Show(string.Format(Properties.Resources.IncorrectAuthorizationDataMessage, ex.Message),
-                        Properties.Resources.IncorrectAuthorizationDataTitle,
+                    DispatchService.Invoke(new Action(() => diagResult = DXMessageBox.Show(string.Format(Resources.IncorrectAuthorizationDataMessage, ex.Message),
+                        Resources.IncorrectAuthorizationDataTitle,
                         MessageBoxButton.YesNoCancel,
                         MessageBoxImage.Exclamation,
                         defaultResult: MessageBoxResult.Cancel)));

@@ -166,7 +166,7 @@ namespace PrilaDex.JPK.ViewLayer.Services
                     // Only the type, dates, office, folder and control type are copied, not
                     // buffer, correction, sequence or system name. An empty selection adds
                     // nothing.
-                    foreach (var i in model.SelectedInventories)
+                    foreach (Tuple<int, string> i in model.SelectedInventories)
                     {
                         exportParamsList.Add(new JpkExportParams
                         {

@@ -448,10 +448,10 @@ namespace PrilaDex.JPK.ViewLayer.ViewModels
             }
         }
 
-        public DelegateCommand BrowseDirectoryCommand;
-        public DelegateCommand SaveSettingsCommand;
-        public DelegateCommand LoadSettingsCommand;
-        public DelegateCommand<bool> ValidateCommand;
+        public DelegateCommand BrowseDirectoryCommand { get; private set; }
+        public DelegateCommand SaveSettingsCommand { get; private set; }
+        public DelegateCommand LoadSettingsCommand { get; private set; }
+        public DelegateCommand<bool> ValidateCommand { get; private set; }
 
         public bool IsValid
         {

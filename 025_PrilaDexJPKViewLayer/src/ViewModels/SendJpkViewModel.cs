@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Input;
 using PrilaDex.JPK.ApplicationLayer.Domain;
-using PrilaDex.JPK.ApplicationLayer.Exception;
 using PrilaDex.JPK.ApplicationLayer.Helpers;
 using PrilaDex.JPK.ApplicationLayer.Interface;
 using DevExpress.Xpf.Core;
@@ -339,7 +338,7 @@ namespace PrilaDex.JPK.ViewLayer.ViewModels
                                 e.Cancel = true;
                             }
 
-                            if (result != null && (MessageBoxResult)result.Id == MessageBoxResult.No && messageBoxViewModel.IsChecked)
+                            if (result != null && (MessageBoxResult)result.Id == MessageBoxResult.OK && messageBoxViewModel.IsChecked)
                             {
                                 messagesManagerForSend.Add(message, true);
                             }
@@ -392,7 +391,7 @@ namespace PrilaDex.JPK.ViewLayer.ViewModels
                             {
                                 e.Cancel = true;
                             }
-                            if (result != null && (MessageBoxResult)result.Id == MessageBoxResult.No && messageBoxViewModel.IsChecked)
+                            if (result != null && (MessageBoxResult)result.Id == MessageBoxResult.OK && messageBoxViewModel.IsChecked)
                             {
                                 messagesManagerForSend.Add(message, true);
                             }
@@ -922,7 +921,7 @@ namespace PrilaDex.JPK.ViewLayer.ViewModels
                                             {
                                                 cancel = true;
                                             }
-                                            if (result != null && (MessageBoxResult)result.Id == MessageBoxResult.No && viewModel.IsChecked)
+                                            if (result != null && (MessageBoxResult)result.Id == MessageBoxResult.OK && viewModel.IsChecked)
                                             {
                                                 messagesManager.Add(message, true);
                                             }
@@ -958,7 +957,7 @@ namespace PrilaDex.JPK.ViewLayer.ViewModels
                                             {
                                                 cancel = true;
                                             }
-                                            if (result != null && (MessageBoxResult)result.Id == MessageBoxResult.No && viewModel.IsChecked)
+                                            if (result != null && (MessageBoxResult)result.Id == MessageBoxResult.OK && viewModel.IsChecked)
                                             {
                                                 messagesManager.Add(message, true);
                                             }
@@ -1205,6 +1204,7 @@ namespace PrilaDex.JPK.ViewLayer.ViewModels
 
                 foreach (var jpkRecord in JpkRecords)
                 {
+                    jpkRecord.MetadataFilenameChanged += ForceChangeSelectedItem;
                     if (jpkRecord.InternalState == JpkStatus.Sending && ((DateTime.Now - (jpkRecord?.StartSendingDate ?? DateTime.MinValue)) > new TimeSpan(1, 0, 0)))
                         jpkRecord.InternalState = JpkStatus.ErrorWhileSending;
                 }
@@ -1278,7 +1278,7 @@ namespace PrilaDex.JPK.ViewLayer.ViewModels
                                         {
                                             cancel = true;
                                         }
-                                        if (result != null && (MessageBoxResult)result.Id == MessageBoxResult.No && viewModel.IsChecked)
+                                        if (result != null && (MessageBoxResult)result.Id == MessageBoxResult.OK && viewModel.IsChecked)
                                         {
                                             messagesManager.Add(message, true);
                                         }
@@ -1315,7 +1315,7 @@ namespace PrilaDex.JPK.ViewLayer.ViewModels
                                         {
                                             cancel = true;
                                         }
-                                        if (result != null && (MessageBoxResult)result.Id == MessageBoxResult.No && viewModel.IsChecked)
+                                        if (result != null && (MessageBoxResult)result.Id == MessageBoxResult.OK && viewModel.IsChecked)
                                         {
                                             messagesManager.Add(message, true);
                                         }
@@ -1353,7 +1353,7 @@ namespace PrilaDex.JPK.ViewLayer.ViewModels
                                         {
                                             cancel = true;
                                         }
-                                        if (result != null && (MessageBoxResult)result.Id == MessageBoxResult.No && viewModel.IsChecked)
+                                        if (result != null && (MessageBoxResult)result.Id == MessageBoxResult.OK && viewModel.IsChecked)
                                         {
                                             messagesManager.Add(message, true);
                                         }

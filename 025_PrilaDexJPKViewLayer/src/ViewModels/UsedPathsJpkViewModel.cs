@@ -32,9 +32,7 @@ namespace PrilaDex.JPK.ViewLayer.ViewModels
                 if (value != documentsPathsArchivalList)
                 {
                     documentsPathsArchivalList = value;
-                    // The raised name differs from the property name UsedPathsList, so bindings to
-                    // UsedPathsList are not refreshed by this.
-                    OnPropertyChanged("DocumentsPathsArchivalList");
+                    OnPropertyChanged("UsedPathsList");
                 }
             }
         }
