@@ -1,8 +1,7 @@
-using System;
 using System.Drawing;
-using System.Windows;
+using System.Drawing.Imaging;
+using System.IO;
 using System.Windows.Controls;
-using System.Windows.Interop;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
 
@@ -24,7 +23,10 @@ namespace PrilaDex.JPK.ViewLayer.Views
 
         private static ImageSource ToImageSource(Bitmap bitmap)
         {
-            return Imaging.CreateBitmapSourceFromHBitmap(bitmap.GetHbitmap(), IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+            var stream = new MemoryStream();
+            bitmap.Save(stream, ImageFormat.Png);
+            stream.Position = 0;
+            return BitmapFrame.Create(stream, BitmapCreateOptions.None, BitmapCacheOption.OnLoad);
         }
     }
 }
