@@ -109,12 +109,14 @@ namespace PrilaDexHost
 
         /// <summary>
         /// The company's NIP and name (settings CompanyNip, CompanyName) and its card (company.xml
-        /// beside the program) for the files' taxpayer; the files go to the module's folders.
+        /// beside the program) for the files' taxpayer; the files go to the module's folder.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         static int ShowParams(ClientContext context)
         {
             var settings = new JpkSettingsService();
+            if (settings.ReadSettings() == null)
+                settings.SaveSettings(settings.GetDefaultSettings());
             var repository = new JpkFileRepository(settings, context);
             var company = new CompanyData { Nip = ConfigurationManager.AppSettings["CompanyNip"], Name = ConfigurationManager.AppSettings["CompanyName"] };
             string folder = Path.GetDirectoryName(typeof(JpkVerbs).Assembly.Location);
@@ -127,7 +129,8 @@ namespace PrilaDexHost
                 DateTime year = new DateTime(DateTime.Today.Year, 1, 1);
                 service.ShowParamsWindow(new JpkParamsViewArgs
                 {
-                    path = settings.ReadSettings()?.DocumentsPath,
+                    // The module's folder: main folder\data set\module.
+                    path = context.IsEmpty() ? settings.ReadSettings().DocumentsPath : Path.Combine(settings.ReadSettings().DocumentsPath, context.Repository, context.Module),
                     show = ReportTypeToShow.DeclarationsEditor | ReportTypeToShow.Creator | ReportTypeToShow.ReportsCreator,
                     period = new DatePeriod(year.Year.ToString(), year.AddYears(-1), year.AddYears(1).AddDays(-1)),
                     helpParams = new HelpParams { ProductLine = "ERP" },
