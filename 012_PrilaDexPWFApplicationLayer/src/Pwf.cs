@@ -95,6 +95,8 @@ namespace PrilaDex.PWF.ApplicationLayer
         private DateTime SdSynchronzationStartDate;
         private bool ignoreMissingFiles;
         private bool taskManagerStoped;
+        private SessionTasksCollection mySessionTasks;
+        private SessionTasksCollection otherSessionsTasks;
 
         public event EventHandler Deinitializing;
         public event SessionEndingEventHandler OnSystemLogout;
@@ -815,6 +817,9 @@ namespace PrilaDex.PWF.ApplicationLayer
                 drive.CommunicationSuspended = true;
                 drive.Dispose();
             }
+            mySessionTasks?.Dispose();
+            otherSessionsTasks?.Dispose();
+            mySessionTasks = otherSessionsTasks = null;
             taskRepository = null;
             configRepository = null;
             fileRepository = null;
@@ -954,6 +959,28 @@ namespace PrilaDex.PWF.ApplicationLayer
         public PrilaDex.PWF.UI.UserControls.SmfConfiguration GetConfigControl(bool editable)
         {
             return GetSmfConfigurationControl(editable);
+        }
+
+        /// <summary>
+        /// The task grid of this session. Its rows are the session's: one collection, shared by every
+        /// task control of the session and ended with it.
+        /// </summary>
+        public TasksControl GetTasksControl()
+        {
+            var control = new TasksControl();
+            control.MySessionTasks.WorkingTasksCollection = mySessionTasks ?? (mySessionTasks = new SessionTasksCollection(this, false, control.Dispatcher));
+            return control;
+        }
+
+        /// <summary>
+        /// The task grids of this session and of the company's other sessions.
+        /// </summary>
+        public TasksAllSessionsControl GetTasksAllSessionsControl()
+        {
+            var control = new TasksAllSessionsControl();
+            control.MySessionTasks.WorkingTasksCollection = mySessionTasks ?? (mySessionTasks = new SessionTasksCollection(this, false, control.Dispatcher));
+            control.OtherSessionsTasks.WorkingTasksCollection = otherSessionsTasks ?? (otherSessionsTasks = new SessionTasksCollection(this, true, control.Dispatcher));
+            return control;
         }
 
         private void SystemEvents_SessionEnding(object sender, SessionEndingEventArgs e)

@@ -245,32 +245,40 @@ namespace PrilaDexHost
         }
 
         [Verb("drive-config", "")]
-        static int Config(string[] args)
+        static int Config(string[] args) => ShowScreen("drive-config", "The configuration page", pwf => ShowDialog(pwf.GetConfigControl(true), "Connect"));
+
+        /// <summary>The task grid of the sender's session (with "all": also the company's other sessions), to watch and cancel its tasks.</summary>
+        [Verb("drive-tasks", "[all]")]
+        static int Tasks(string[] args) => ShowScreen("drive-tasks", "The task screen",
+            pwf => args.Length > 0 && args[0] == "all" ? ShowDialog(pwf.GetTasksAllSessionsControl(), "Zadania") : ShowDialog(pwf.GetTasksControl(), "Zadania"));
+
+        static int ShowScreen(string verb, string screen, Func<Pwf, int> show)
         {
             using (var session = new DriveSession(DriveSession.Sender))
             {
                 try
                 {
-                    return ShowConfiguration(session.Pwf);
+                    return show(session.Pwf);
                 }
                 catch (Exception e) when (e is FileNotFoundException || e is TypeLoadException)
                 {
-                    Console.Error.WriteLine("drive-config: WPF is missing in this runtime (" + e.Message + ")."
-                        + " The configuration page is a WPF screen: it needs the .NET Framework on Windows; Mono has no WPF.");
+                    Console.Error.WriteLine(verb + ": WPF is missing in this runtime (" + e.Message + ")."
+                        + " " + screen + " is a WPF screen: it needs the .NET Framework on Windows; Mono has no WPF.");
                     return 1;
                 }
             }
         }
 
-        // Kept apart: the runtime loads WPF when it compiles this method.
+        // Kept apart, its WPF types out of its signature: the runtime loads WPF when it compiles a method that
+        // names them, and when the verbs are looked up.
         [MethodImpl(MethodImplOptions.NoInlining)]
-        static int ShowConfiguration(Pwf pwf)
+        static int ShowDialog(object screen, string title)
         {
-            var control = pwf.GetConfigControl(true);
+            var control = (System.Windows.Controls.UserControl)screen;
             WpfInterop.StartWinFormsInterop("pack://application:,,,/PrilaDex.Common.Styles.Generic;component/All.xaml");
             try
             {
-                Interaction.GetBehaviors(control).Add(new DialogBehavior { Title = "Connect" });
+                Interaction.GetBehaviors(control).Add(new DialogBehavior { Title = title });
                 DialogProvider.ShowDialog(control);
                 return 0;
             }

@@ -190,6 +190,73 @@ namespace PrilaDex.Tests
             }
         }
 
+        /// <summary>
+        /// The task grids' rows as Pwf hands them to the task controls (the collection the controls get;
+        /// the controls themselves are WPF): the session's own tasks apart from another session's, merged
+        /// as the repository changes; cancelling the selected rows reaches the task manager.
+        /// </summary>
+        [Fact]
+        public void TaskGrids_ShowThisSessionsAndOtherSessionsTasks_AndCancelTheSelectedOnes()
+        {
+            using (var session = new Session(Folder("grids"), true, user: null))
+            {
+                var manager = session.Pwf.TasksManager;
+                manager.Run(session.Pwf);
+                manager.IsManagerPaused = true;
+                var document = new SdFileRecord { CompanyId = 1, FileName = "FV_3", DocumentNumber = "FV/3", Version = 1 };
+                session.Files.SaveRecord(document);
+                var running = new ManualResetEventSlim();
+                var uploads = 0;
+                manager.RegisterTask(TypeTask.Synchronize, new TaskAction(t => { running.Set(); t.WaitHandle.WaitOne(); t.ThrowIfCancellationRequested(); }), null);
+                manager.RegisterTask(TypeTask.UploadFile, new TaskAction(t => uploads++), null);
+                manager.RegisterTask(TypeTask.GetFile, new SdFileTaskAction(document, (r, t) => { }), new SdFileTaskAdequacy(session.Files, document));
+                session.Tasks.SaveRecord(new PwfTaskRecord { CompanyId = 1, SessionId = 7, TypeTask = (short)TypeTask.Synchronize, State = (short)TaskStatus.Running, UpdateDate = DateTime.Now });
+
+                var mine = new SessionTasksCollection(session.Pwf, false, null);
+                var others = new SessionTasksCollection(session.Pwf, true, null);
+                try
+                {
+                    Assert.Equal(new[] { 3, 0 }, Until(() => new[] { mine.WaitingCount, mine.CompletedCount }, c => true));
+                    Assert.Equal("FV/3", Until(() => mine.Single(p => p.TaskRecord.TypeTask == (short)TypeTask.GetFile).FileRecord.DocumentNumber, n => true));
+                    Assert.Equal(7, Until(() => others.Single().TaskRecord.SessionId, n => true));
+
+                    manager.IsManagerPaused = false;
+                    Assert.True(running.Wait(10000));
+                    mine.CancelTasks(Until(() => mine.Where(p => p.TaskRecord.TypeTask != (short)TypeTask.GetFile).ToArray(), a => true));
+                    others.CancelTasks(Until(() => others.ToArray(), a => true));
+                    session.Tasks.SaveRecord(new PwfTaskRecord { CompanyId = 1, SessionId = 8, State = (short)TaskStatus.Created, UpdateDate = DateTime.Now });
+                    session.Wait();
+
+                    Assert.Equal(0, uploads);
+                    Assert.Equal(new[] { TaskStatus.Canceled, TaskStatus.Canceled, TaskStatus.RanToCompletion, TaskStatus.Running, TaskStatus.Created },
+                        session.Tasks.GetRecords(1).OrderBy(r => r.Id).Select(r => (TaskStatus)r.State).ToArray());
+                    var shown = Until(() => mine.Select(p => (TaskStatus)p.TaskRecord.State).OrderBy(s => s).ToArray(), a => a.Length == 3 && a[0] == TaskStatus.RanToCompletion);
+                    Assert.Equal(new[] { TaskStatus.RanToCompletion, TaskStatus.Canceled, TaskStatus.Canceled }, shown);
+                    Assert.Equal(1, mine.CompletedCount);
+                    Assert.Equal(new[] { 7, 8 }, Until(() => others.Select(p => p.TaskRecord.SessionId).OrderBy(i => i).ToArray(), a => a.Length == 2));
+                }
+                finally
+                {
+                    mine.Dispose();
+                    others.Dispose();
+                }
+            }
+        }
+
+        /// <summary>Reads the rows, which a timer merges meanwhile, until they are as expected (or 10 s pass).</summary>
+        static T Until<T>(Func<T> read, Func<T, bool> done)
+        {
+            for (var until = DateTime.Now.AddSeconds(10); ; Thread.Sleep(50))
+            {
+                try
+                {
+                    var value = read();
+                    if (done(value) || DateTime.Now > until) return value;
+                }
+                catch (Exception) when (DateTime.Now < until) { }
+            }
+        }
+
         [Fact]
         public void ReduceExpiredData_DeletesOnTheDriveOnlyTheAcceptedFilesOlderThanThePeriod()
         {

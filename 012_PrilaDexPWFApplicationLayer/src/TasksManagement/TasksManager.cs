@@ -12,7 +12,8 @@ namespace PrilaDex.PWF.ApplicationLayer.TasksManagement
     /// Runs the session's registered tasks one after another on a background thread. Each task has
     /// its row in the task repository, whose State holds a TaskStatus: Created when registered,
     /// Running, then RanToCompletion, Faulted or Canceled. While the manager is paused (the drive is
-    /// not connected) the tasks wait; Stop cancels the running task and the waiting ones.
+    /// not connected) the tasks wait; Stop cancels the running task and the waiting ones, CancelTasks
+    /// those of the ids given (the rows selected in the task grid).
     /// </summary>
     public class TasksManager
     {
@@ -134,6 +135,29 @@ namespace PrilaDex.PWF.ApplicationLayer.TasksManagement
             }
         }
 
+        /// <summary>
+        /// A waiting task of these ids is not run; the running one has its token cancelled. Ids of
+        /// other sessions' tasks are not this manager's and stay as they are.
+        /// </summary>
+        public void CancelTasks(IEnumerable<Guid> taskIds)
+        {
+            lock (gate)
+            {
+                var ids = new HashSet<Guid>(taskIds);
+                var keep = waiting.Where(t => !ids.Contains(t.Record.GuidId)).ToList();
+                foreach (var task in waiting.Where(t => ids.Contains(t.Record.GuidId)))
+                {
+                    Save(task.Record, TaskStatus.Canceled);
+                }
+                waiting.Clear();
+                keep.ForEach(waiting.Enqueue);
+                if (current != null && ids.Contains(current.Record.GuidId))
+                {
+                    current.Cancellation.Cancel();
+                }
+            }
+        }
+
         public void RegisterTasks(TypeTask typeTask, Tuple<ITaskAction, ITaskAdequacy>[] tasks)
         {
             foreach (var task in tasks)
@@ -166,13 +190,15 @@ namespace PrilaDex.PWF.ApplicationLayer.TasksManagement
                     }
 
                     task = current = waiting.Dequeue();
+                    task.Cancellation = CancellationTokenSource.CreateLinkedTokenSource(cancellation.Token);
                 }
 
-                Execute(task, cancellation.Token);
+                Execute(task, task.Cancellation.Token);
 
                 lock (gate)
                 {
                     current = null;
+                    task.Cancellation.Dispose();
                 }
             }
         }
@@ -202,15 +228,21 @@ namespace PrilaDex.PWF.ApplicationLayer.TasksManagement
                 pwf?.LogRepository?.SaveException(e);
             }
 
-            task.Record.EndDate = DateTime.Now;
             task.Record.Progress = 100;
             Save(task.Record, state);
         }
 
+        /// <summary>
+        /// An ended task gets its end date, which the task grid keeps its row by for a while.
+        /// </summary>
         private void Save(PwfTaskRecord record, TaskStatus state)
         {
             record.State = (short)state;
             record.UpdateDate = DateTime.Now;
+            if (state >= TaskStatus.RanToCompletion)
+            {
+                record.EndDate = record.UpdateDate;
+            }
             try
             {
                 pwf?.TaskRepository?.SaveRecord(record);
@@ -226,6 +258,7 @@ namespace PrilaDex.PWF.ApplicationLayer.TasksManagement
             public ITaskAction Action;
             public ITaskAdequacy Adequacy;
             public PwfTaskRecord Record;
+            public CancellationTokenSource Cancellation;
         }
     }
 }
