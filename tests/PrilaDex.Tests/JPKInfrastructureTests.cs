@@ -57,7 +57,7 @@ namespace PrilaDex.Tests
             return path;
         }
 
-        static void State(string folder, string name, JpkReportState state)
+        internal static void State(string folder, string name, JpkReportState state)
         {
             Directory.CreateDirectory(Path.Combine(folder, "Bramka"));
             using (var writer = new StreamWriter(Path.Combine(folder, "Bramka", name + ".xml.state")))

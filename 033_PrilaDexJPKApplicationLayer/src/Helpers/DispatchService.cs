@@ -8,7 +8,8 @@ namespace PrilaDex.JPK.ApplicationLayer.Helpers
     {
         /// <summary>
         /// Runs the action on the UI thread and waits for it; on the UI thread itself, or with no
-        /// WPF application, it runs at once.
+        /// WPF application, it runs at once. (Dispatcher.Invoke(Delegate, params object[]): Mono's
+        /// WindowsBase has no Invoke(Action), and a method naming it does not compile there.)
         /// </summary>
         public static void Invoke(Action action)
         {
@@ -16,7 +17,7 @@ namespace PrilaDex.JPK.ApplicationLayer.Helpers
             if (dispatcher == null || dispatcher.CheckAccess())
                 action();
             else
-                dispatcher.Invoke(action);
+                dispatcher.Invoke((Delegate)action);
         }
     }
 }
