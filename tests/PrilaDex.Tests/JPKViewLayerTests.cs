@@ -552,7 +552,7 @@ namespace PrilaDex.Tests
         }
 
         [Fact]
-        public void Settings_TheOutputFolderMustBeAbsolute_AndAMissingOneIsCreatedWhenTheUserAgrees()
+        public void Settings_TheOutputFolderMustBeAbsolute_AndAMissingOneIsCreatedAndSavedWhenTheUserAgrees()
         {
             var settings = new JpkSettingsService(Path.Combine(root, "cfg"));
             settings.SaveSettings(new SendJpkSettings { DocumentsPath = root });
@@ -572,10 +572,10 @@ namespace PrilaDex.Tests
             Assert.False(Directory.Exists(missing));
             Assert.Equal(root, settings.ReadSettings().DocumentsPath);
 
-            // The rights to the folder are read from its ACL next, which Mono does not have: saving the page is for Windows.
             answers.Enqueue((int)MessageBoxResult.Yes);
-            Click(folder, "Zapisz");
+            Assert.True(Click(folder, "Zapisz"));
             Assert.True(Directory.Exists(missing));
+            Assert.Equal(missing, settings.ReadSettings().DocumentsPath);
             Assert.Equal(Enumerable.Repeat("Podany katalog nie istnieje. Czy utworzyć katalog w podanej lokalizacji?", 2), shown);
         }
     }

@@ -219,6 +219,11 @@ namespace PrilaDex.JPK.ViewLayer.ViewModels
                 diAuth.GetAccessControl();
                 uaReadPermissions = true;
             }
+            catch (PlatformNotSupportedException)
+            {
+                // No ACLs on this platform (Mono on Unix): a folder that can be listed is readable.
+                try { Directory.GetFileSystemEntries(path); uaReadPermissions = true; } catch { }
+            }
             catch
             { }
 
