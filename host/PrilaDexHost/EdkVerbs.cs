@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Windows.Forms;
 using PrilaDex.EDK.Definition;
 using PrilaDex.eDeklaracje;
 using PrilaDex.eDeklaracje.UI;
@@ -99,5 +100,35 @@ namespace PrilaDexHost
                 return read.Success ? new DeclarationOperationInvoker().DoDeclarationOperation(null, type, new IDeclaration[] { declaration }, out deleted) : read;
             }, () => deleted != null ? "deleted" : "edk-operation " + a[0] + ": " + declaration.StatusDescription);
         }
+
+        /// <summary>The program's main window, shown while the part's dialog is open over it as its owner.</summary>
+        static T OverHostWindow<T>(Func<IWin32Window, T> show)
+        {
+            using (var window = new Form { Text = "PrilaDexHost", StartPosition = FormStartPosition.CenterScreen, Width = 1000, Height = 700 })
+            {
+                window.Show();
+                return show(window);
+            }
+        }
+
+        /// <summary>The details dialog of a declaration; prints the status it returns (Deleted when the dialog deleted it).</summary>
+        [Verb("edk-show", "NAME REPO MODULE")]
+        static int Show(string[] a)
+        {
+            DeclarationStatus status = DeclarationStatus.Unknown;
+            return Run("edk-show", a, 3, () =>
+            {
+                status = OverHostWindow(owner => eDeklaracjeUI.ShowDeclaration(owner, a[0], a[1], a[2]));
+                return new SResult();
+            }, () => status.ToString());
+        }
+
+        /// <summary>The list dialog of a register's and module's declarations (an empty one leaves that choice to the filter).</summary>
+        [Verb("edk-list", "REPO MODULE")]
+        static int List(string[] a) => Run("edk-list", a, 2, () =>
+        {
+            OverHostWindow(owner => { eDeklaracjeUI.ShowDeclarationList(owner, a[0], a[1]); return 0; });
+            return new SResult();
+        }, () => "edk-list: closed");
     }
 }

@@ -275,6 +275,6 @@ namespace PrilaDex.Tests
         static bool Sleep() { Thread.Sleep(100); return true; }
 
         /// <summary>Mono's message box: its buttons are known by their text.</summary>
-        static void Press(Form box, string button) => All(box).OfType<Button>().Single(b => b.Text == button).PerformClick();
+        internal static void Press(Form box, string button) => All(box).OfType<Button>().Single(b => b.Text == button).PerformClick();
     }
 }

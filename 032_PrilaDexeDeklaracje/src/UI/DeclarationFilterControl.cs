@@ -134,6 +134,7 @@ namespace PrilaDex.eDeklaracje.UI
 		public DeclarationFilterControl()
 		{
 			InitializeComponent();
+			BindNullValues();
 			cbNip.DropDownStyle = ComboBoxStyle.Simple;
 			Filter = new DeclarationFilter();
 			FillYears();
@@ -152,6 +153,22 @@ namespace PrilaDex.eDeklaracje.UI
 			: this(repositories, modules, declarationTypes)
 		{
 			this.NIPs = NIPs;
+		}
+
+		/// <summary>
+		/// The conversions that the framework's binding makes and Mono's does not: a three-state
+		/// box's Indeterminate is a null flag (any state), and a combo box's "any value" entry is no
+		/// value.
+		/// </summary>
+		private void BindNullValues()
+		{
+			foreach (CheckBox box in new[] { cValid, cSigned, cSent, cConfirmed })
+			{
+				box.DataBindings[0].Format += (s, e) => e.Value = e.Value == null ? CheckState.Indeterminate : (bool)e.Value ? CheckState.Checked : CheckState.Unchecked;
+				box.DataBindings[0].Parse += (s, e) => e.Value = (CheckState)e.Value == CheckState.Indeterminate ? null : (object)((CheckState)e.Value == CheckState.Checked);
+			}
+			foreach (ComboBox box in new[] { cbRepository, cbModule, cbNip, cbType, cbYear })
+				box.DataBindings[0].Parse += (s, e) => e.Value = Equals(e.Value, DeclarationFilter.AnyValueName) ? null : e.Value;
 		}
 
 		private void FillYears()

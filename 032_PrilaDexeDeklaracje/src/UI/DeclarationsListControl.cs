@@ -345,6 +345,7 @@ namespace PrilaDex.eDeklaracje.UI
             InitializeComponent();
 
             listView.DoubleClick += new EventHandler(listView_DoubleClick);
+            listView.SelectedIndexChanged += new EventHandler(listView_SelectedIndexChanged);
         }
 
         private void listView_DoubleClick(object sender, EventArgs e)
