@@ -93,10 +93,10 @@ namespace PrilaDex.EDK.UI
                 {
                     switch ((InternalDeclarationStatus)declaration.StatusCode)
                     {
-                        case InternalDeclarationStatus.Correct:
+                        case InternalDeclarationStatus.Valid:
                             value = "Poprawna";
                             break;
-                        case InternalDeclarationStatus.Incorrect:
+                        case InternalDeclarationStatus.Invalid:
                             value = "Niepoprawna";
                             break;
                         case InternalDeclarationStatus.Signed:

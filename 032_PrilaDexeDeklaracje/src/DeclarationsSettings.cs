@@ -218,6 +218,9 @@ namespace PrilaDex.eDeklaracje
                 return appDatabasePath;
             }
         }
+        /// <summary>The settings file that Load reads and Save writes.</summary>
+        public static string ConfigFile => Path.Combine(AppSettingsPath, SettingsRes.ConfigFileName);
+
         /// <summary>
         /// May return null when the file is missing or invalid. The cache is adjusted only when the
         /// file's timestamp moves forward, so repeated loads of an unchanged file cost no re-scan.

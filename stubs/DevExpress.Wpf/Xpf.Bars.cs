@@ -17,7 +17,7 @@ namespace DevExpress.Xpf.Bars
 
     public delegate void ItemClickEventHandler(object sender, ItemClickEventArgs e);
 
-    public abstract class BarItem : FrameworkContentElement
+    public abstract partial class BarItem : FrameworkContentElement
     {
         public static readonly DependencyProperty ContentProperty =
             DependencyProperty.Register(nameof(Content), typeof(object), typeof(BarItem));

@@ -58,7 +58,7 @@ namespace PrilaDex.Tests
     [Collection("e-declarations store")]
     public class eDeklaracjeTests
     {
-        const string Repo = "FIRMA1", Module = "FK";
+        internal const string Repo = "FIRMA1", Module = "FK";
         readonly EdkStore store;
         readonly string main, files;
 
@@ -71,7 +71,7 @@ namespace PrilaDex.Tests
         }
 
         /// <summary>A declaration (EDKServiceSignatureTests') naming a schema in a local file by xsi:schemaLocation.</summary>
-        string Declaration(string name, string nip = "5260000005", string schema = "deklaracja.xsd", string folder = null)
+        internal string Declaration(string name, string nip = "5260000005", string schema = "deklaracja.xsd", string folder = null)
         {
             const string ns = "http://crd.gov.pl/wzor/2023/12/29/13064/";
             File.WriteAllText(Path.Combine(files, "deklaracja.xsd"),
@@ -87,7 +87,7 @@ namespace PrilaDex.Tests
             return file;
         }
 
-        string Add(string name)
+        internal string Add(string name)
         {
             Assert.True(eDeklaracjeUI.AddDeclaration(Declaration(name), Repo, Module, out string id).Success);
             Assert.Equal(name, id);
@@ -104,7 +104,7 @@ namespace PrilaDex.Tests
         const string Upo = "<Potwierdzenie><NumerReferencyjny>0123456789abcdef</NumerReferencyjny><DataWplyniecia>2024-01-15T10:00:00</DataWplyniecia></Potwierdzenie>";
 
         /// <summary>A declaration signed, sent and confirmed elsewhere, with its side files in a gate folder of its own.</summary>
-        string Confirmed(string name, out string gate)
+        internal string Confirmed(string name, out string gate)
         {
             string file = Declaration(name, folder: Path.Combine(files, "history"));
             gate = Directory.CreateDirectory(Path.Combine(files, "history", "Bramka")).FullName;

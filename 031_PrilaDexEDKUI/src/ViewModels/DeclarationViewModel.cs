@@ -33,7 +33,7 @@ namespace PrilaDex.EDK.UI.ViewModels
     /// filter and the client context, and turns grid commands into declaration operations with
     /// status and progress reporting.
     /// </summary>
-    public class DeclarationViewModel : ViewModelBase
+    public class DeclarationViewModel : DevExpress.Mvvm.ViewModelBase
     {
         #region Private Members
 
@@ -194,14 +194,16 @@ namespace PrilaDex.EDK.UI.ViewModels
         {
             string jpkConfig = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), @"Sage\Config\");
 
-            string edkDirectory = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), @"Sage\Config\EDK\");
+            // The settings file that DeclarationsSettings reads and writes.
+            string settingsFile = DeclarationsSettings.ConfigFile;
+            string edkDirectory = Path.GetDirectoryName(settingsFile);
             if (!Directory.Exists(edkDirectory))
                 Directory.CreateDirectory(edkDirectory);
 
-            // The short-circuit matters here. An existing EdkSettings.xml, or one just copied from
+            // The short-circuit matters here. An existing settings file, or one just copied from
             // eDeklaracje.config, is cleaned up. Default settings are written only when neither
             // file exists.
-            if (!File.Exists(Path.Combine(edkDirectory, "EdkSettings.xml")) && !this.CopyFile(Path.Combine(jpkConfig, "eDeklaracje.config"), Path.Combine(edkDirectory, "EdkSettings.xml")))
+            if (!File.Exists(settingsFile) && !this.CopyFile(Path.Combine(jpkConfig, "eDeklaracje.config"), settingsFile))
                 DeclarationsSettings.GetDefaultSettings().Save();
             else
                 DeclarationsSettings.CleanupSettings();
@@ -212,7 +214,7 @@ namespace PrilaDex.EDK.UI.ViewModels
             if (File.Exists(oldFilePath))
             {
                 // File.Copy without overwrite throws if the target exists. The caller only reaches
-                // this when EdkSettings.xml is absent.
+                // this when the settings file is absent.
                 File.Copy(oldFilePath, newFilePath);
                 return true;
             }
@@ -342,7 +344,10 @@ namespace PrilaDex.EDK.UI.ViewModels
                 Task.Factory.StartNew(() => DispatchService.Invoke(() =>
                 {
                     if (this.AskFilterCriteria())
+                    {
+                        this.AdjustFilterCriteria(obj);
                         LoadCollection(true);
+                    }
                 }));
             }
             else
@@ -357,6 +362,7 @@ namespace PrilaDex.EDK.UI.ViewModels
 
             if (this.AskFilterCriteria())
             {
+                this.AdjustFilterCriteria(obj);
                 var reload = true;
                 // When the set and module did not change, the already-loaded declarations are only
                 // filtered again. A fixed context always reloads.
@@ -421,15 +427,16 @@ namespace PrilaDex.EDK.UI.ViewModels
             if (!string.IsNullOrEmpty(this.DeclarationFilter.NIP))
                 expressions.Add(new BinaryOperator("NIP", this.DeclarationFilter.NIP, BinaryOperatorType.Equal));
 
-            // Nullable flags: null means "any"; true or false restricts to that state.
+            // Nullable flags: null means "any"; true or false restricts to that state. The row shows
+            // them as text, so they are compared on the declaration it wraps.
             if (this.DeclarationFilter.Signed.HasValue)
-                expressions.Add(new BinaryOperator("Signed", this.DeclarationFilter.Signed, BinaryOperatorType.Equal));
+                expressions.Add(new BinaryOperator("Declaration.Signed", this.DeclarationFilter.Signed, BinaryOperatorType.Equal));
 
             if (this.DeclarationFilter.Sent.HasValue)
-                expressions.Add(new BinaryOperator("Sent", this.DeclarationFilter.Sent, BinaryOperatorType.Equal));
+                expressions.Add(new BinaryOperator("Declaration.Sent", this.DeclarationFilter.Sent, BinaryOperatorType.Equal));
 
             if (this.DeclarationFilter.Confirmed.HasValue)
-                expressions.Add(new BinaryOperator("Confirmed", this.DeclarationFilter.Confirmed, BinaryOperatorType.Equal));
+                expressions.Add(new BinaryOperator("Declaration.Confirmed", this.DeclarationFilter.Confirmed, BinaryOperatorType.Equal));
 
             if (expressions.Count == 0)
                 obj.FilterCriteria = null;
@@ -466,7 +473,7 @@ namespace PrilaDex.EDK.UI.ViewModels
                 this.declarationLoader = new DeclarationLoader();
                 // The loader fills the set, module and taxpayer number lists in place. These feed
                 // the filter form.
-                this.declarationLoader.LoadDeclarations(this.clientContext, ref this.repositories, ref this.modules, ref this.nips);
+                this.declarationLoader.LoadDeclarations(this.clientContext, out this.repositories, out this.modules, out this.nips);
             }
 
             var declarations = new ObservableCollection<DeclarationWraper>();
@@ -554,7 +561,7 @@ namespace PrilaDex.EDK.UI.ViewModels
 
         private void OnDownloadUpo(GridControl obj)
         {
-            this.DoDeclarationOperation(obj, DeclarationOperationType.Upo);
+            this.DoDeclarationOperation(obj, DeclarationOperationType.Confirm);
         }
 
         private void OnSign(GridControl obj)
@@ -564,7 +571,7 @@ namespace PrilaDex.EDK.UI.ViewModels
 
         private void OnDelete(GridControl obj)
         {
-            this.DoDeclarationOperation(obj, DeclarationOperationType.Remove);
+            this.DoDeclarationOperation(obj, DeclarationOperationType.Delete);
         }
 
         private void OnSend(GridControl obj)
@@ -574,7 +581,7 @@ namespace PrilaDex.EDK.UI.ViewModels
 
         private void OnVerify(GridControl obj)
         {
-            this.DoDeclarationOperation(obj, DeclarationOperationType.Verify);
+            this.DoDeclarationOperation(obj, DeclarationOperationType.Validate);
         }
 
         private void DoDeclarationOperation(GridControl obj, DeclarationOperationType operationType)
@@ -583,32 +590,36 @@ namespace PrilaDex.EDK.UI.ViewModels
             {
                 var items = new DeclarationWraper[obj.SelectedItems.Count];
                 obj.SelectedItems.CopyTo(items, 0);
-
-                var invoker = new DeclarationOperationInvoker();
-                invoker.BeginAction += new ProgressActionEventHandler(this.invoker_BeginAction);
-                invoker.ActionProgress += new ProgressActionEventHandler(this.invoker_ActionProgress);
-                invoker.EndAction += new ProgressActionEventHandler(this.invoker_EndAction);
-
-                IDeclaration[] declToRemove;
-                // Runs synchronously on the calling thread. Progress arrives through the three
-                // handlers, and declarations the operation deleted come back in declToRemove.
-                invoker.DoDeclarationOperation(null, operationType, items.Select(x => x.Declaration).ToArray(), out declToRemove);
-
-                if (declToRemove != null)
-                {
-                    foreach (var declaration in declToRemove)
-                    {
-                        var wrapper = this.Declarations.FirstOrDefault(x => x.Declaration == declaration);
-                        if (wrapper != null)
-                            this.Declarations.Remove(wrapper);
-                    }
-                }
-
-                // All processed rows raise change notifications, since any of their status flags
-                // may have changed.
-                foreach (var declaration in items)
-                    declaration.RiseAllPropertyChanged();
+                this.DoDeclarationOperation(items, operationType);
             }
+        }
+
+        private void DoDeclarationOperation(DeclarationWraper[] items, DeclarationOperationType operationType)
+        {
+            var invoker = new DeclarationOperationInvoker();
+            invoker.BeginAction += new ProgressActionEventHandler(this.invoker_BeginAction);
+            invoker.ActionProgress += new ProgressActionEventHandler(this.invoker_ActionProgress);
+            invoker.EndAction += new ProgressActionEventHandler(this.invoker_EndAction);
+
+            IDeclaration[] declToRemove;
+            // Runs synchronously on the calling thread. Progress arrives through the three
+            // handlers, and declarations the operation deleted come back in declToRemove.
+            invoker.DoDeclarationOperation(null, operationType, items.Select(x => x.Declaration).ToArray(), out declToRemove);
+
+            if (declToRemove != null)
+            {
+                foreach (var declaration in declToRemove)
+                {
+                    var wrapper = this.Declarations.FirstOrDefault(x => x.Declaration == declaration);
+                    if (wrapper != null)
+                        this.Declarations.Remove(wrapper);
+                }
+            }
+
+            // All processed rows raise change notifications, since any of their status flags
+            // may have changed.
+            foreach (var declaration in items)
+                declaration.RiseAllPropertyChanged();
         }
 
         private void invoker_EndAction(object sender, ProgressActionEventArgs e)
