@@ -32,14 +32,16 @@ namespace PrilaDex.Tests
             files = Directory.CreateDirectory(Path.Combine(store.Root, Guid.NewGuid().ToString("N"))).FullName;
         }
 
-        /// <summary>A declaration of a taxpayer (Podmiot1 as Podatnik) copied into the store.</summary>
-        void Add(string name, string taxpayer)
+        /// <summary>A declaration of a taxpayer (Podmiot1 as Podatnik).</summary>
+        string Declaration(string name, string taxpayer)
         {
             string file = Path.Combine(files, name + ".xml");
             File.WriteAllText(file, "<Deklaracja xmlns=\"http://crd.gov.pl/wzor/2023/12/29/13064/\"><Naglowek><KodFormularza>" + name +
                 "</KodFormularza><Rok>2024</Rok></Naglowek><Podmiot1 rola=\"Podatnik\">" + taxpayer + "</Podmiot1></Deklaracja>");
-            Assert.True(eDeklaracjeUI.AddDeclaration(file, Repo, Module, out string id).Success);
+            return file;
         }
+
+        void Add(string name, string taxpayer) => Assert.True(eDeklaracjeUI.AddDeclaration(Declaration(name, taxpayer), Repo, Module, out _).Success);
 
         /// <summary>The part finds the store's folders in the background: wait until a load lists them all.</summary>
         static void WaitForStore(int count)
@@ -92,12 +94,14 @@ namespace PrilaDex.Tests
         [Fact]
         public void ShowDeclaration_ShowsTheTaxpayerAndTheState()
         {
-            Add("PIT-37", Person);
-            string gate = Path.Combine(main, Repo, Module, "Bramka");
+            // Signed, sent and confirmed elsewhere: attached with its side files.
+            string file = Declaration("PIT-37", Person);
+            string gate = Directory.CreateDirectory(Path.Combine(files, "Bramka")).FullName;
             File.WriteAllText(Path.Combine(gate, "PIT-37.xml.status"), Repo + ";" + Module + ";2;200;Przyjęto");
-            File.WriteAllText(Path.Combine(gate, "PIT-37.xml.signed"), File.ReadAllText(Path.Combine(main, Repo, Module, "PIT-37.xml")));
+            File.WriteAllText(Path.Combine(gate, "PIT-37.xml.signed"), File.ReadAllText(file));
             File.WriteAllText(Path.Combine(gate, "PIT-37.xml.sent"), "0123456789abcdef");
             File.WriteAllText(Path.Combine(gate, "PIT-37.upo.xml"), "<Potwierdzenie><NumerReferencyjny>0123456789abcdef</NumerReferencyjny></Potwierdzenie>");
+            Assert.True(eDeklaracjeUI.AttachDeclaration(file, gate, Repo, Module, out _).Success);
             string[] taxpayer = null;
             string state = null;
             var unexpected = new List<string>();
