@@ -8,7 +8,7 @@ root=$(cd "$(dirname "$0")" && pwd)
 cd "$root"
 . ./scripts/setup.sh
 exe=host/PrilaDexHost/bin/Debug/net48/PrilaDexHost.exe
-if [ ! -f "$exe" ] || [ -n "$(find . -path ./.git -prune -o \( -name '*.cs' -o -name '*.csproj' -o -name '*.resx' -o -name '*.xaml' -o -name '*.config' -o -name '*.props' -o -name '*.c' \) -newer "$exe" -print -quit)" ]; then
+if [ ! -f "$exe" ] || [ -n "$(find . \( -path ./.git -o -name bin -o -name obj \) -prune -o \( -name '*.cs' -o -name '*.csproj' -o -name '*.resx' -o -name '*.xaml' -o -name '*.config' -o -name '*.props' -o -name '*.c' \) -newer "$exe" -print -quit)" ]; then
   dotnet build PrilaDex.sln -nologo -v q >/dev/null || { echo "build failed"; exit 1; }
 fi
 
