@@ -11,7 +11,6 @@ using System.Net;
 using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
 using System.Text.RegularExpressions;
-using System.Threading;
 using System.Threading.Tasks;
 using Mono.WebBrowser;
 using Mono.WebBrowser.DOM;
@@ -21,10 +20,13 @@ namespace Mono.WebKit
     public class WebBrowser : IWebBrowser, INavigation
     {
         IDocument document;
+        /// <summary>The browser control (Load's handle): pages are handed to its thread. Not SynchronizationContext.Current:
+        /// under Mono that posts to the thread of the process's first control, which need not be the browser's.</summary>
+        System.Windows.Forms.Control window;
         /// <summary>Counts the loads started or stopped: a page that arrives after another load began is dropped.</summary>
         int load;
 
-        public bool Load(IntPtr handle, int width, int height) { return true; }
+        public bool Load(IntPtr handle, int width, int height) { window = System.Windows.Forms.Control.FromHandle(handle); return true; }
         public void Shutdown() { load++; }
         public void FocusIn(FocusOption focus) { }
         public void FocusOut() { }
@@ -74,7 +76,6 @@ namespace Mono.WebKit
             LoadStarted?.Invoke(this, started);
             if (started.Cancel) return;
             int mine = ++load;
-            var ui = SynchronizationContext.Current;
             Task.Run(() =>
             {
                 string html = "", address = url;
@@ -93,14 +94,14 @@ namespace Mono.WebKit
                     html = $"<title>{WebUtility.HtmlEncode(e.Message)}</title>";
                     address = "about:blank";
                 }
-                ui.Post(_ =>
+                window.BeginInvoke((Action)(() =>
                 {
                     if (mine != load) return;
                     var title = Regex.Match(html, "<title>(.*?)</title>", RegexOptions.IgnoreCase | RegexOptions.Singleline).Groups[1].Value;
                     document = (IDocument)new Page(WebUtility.HtmlDecode(title.Trim()), address).GetTransparentProxy();
                     LoadCommited?.Invoke(this, new LoadCommitedEventArgs(address));
                     LoadFinished?.Invoke(this, new LoadFinishedEventArgs(address));
-                }, null);
+                }));
             });
         }
 
