@@ -69,6 +69,10 @@ namespace PrilaDex.Tests
 
         public void Dispose()
         {
+            // The card certificates that the tests leave log out and close their sessions in their finalizers: let those
+            // run now, while the library is loaded, not on the finalizer thread while Deinitialize unloads it.
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
             FCryptoki.Deinitialize();
             Registry.LocalMachine.DeleteSubKeyTree(RegKey, false);
             Directory.Delete(Folder, true);
