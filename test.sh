@@ -8,11 +8,14 @@ cd "$(dirname "$0")"
 dotnet build PrilaDex.sln -nologo -v q || { echo "build failed"; exit 1; }
 
 log=$(mktemp)
+# Mono's registry private to this run: the tests write HKLM keys, and /etc/mono/registry is shared by every run on the machine.
+export MONO_REGISTRY_PATH=$(mktemp -d)
 MONO_IOMAP=all xvfb-run -a dotnet test tests/PrilaDex.Tests/PrilaDex.Tests.csproj --no-build -nologo "$@" 2>&1 | tee "$log"
 rc=${PIPESTATUS[0]}
 line=$(grep -E '(Passed|Failed)! +- +Failed: +[0-9]+, Passed: +[0-9]+, Skipped: +[0-9]+' "$log" | tail -n 1)
 aborted=$(grep -c 'Test Run Aborted' "$log")
 rm -f "$log"
+rm -rf "$MONO_REGISTRY_PATH"
 [ "$aborted" -gt 0 ] && echo "the test run was aborted (the test host crashed)" >&2
 if [ -z "$line" ]; then echo "0 passed, 0 failed, 0 skipped (the test run did not finish)"; exit 1; fi
 failed=$(sed -E 's/.*Failed: +([0-9]+).*/\1/' <<<"$line")
