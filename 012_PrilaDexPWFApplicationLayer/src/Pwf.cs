@@ -52,6 +52,7 @@ namespace PrilaDex.PWF.ApplicationLayer
                         TasksManager, fileRepository, taskRepository, importedDocuments, logRepository, drive, this.SecurityService);
 
                     documentService.CompanyId = SessionParameters.CompanyId;
+                    documentService.EdsInfo = SessionParameters.EdsInfo;
                 }
                 return documentService;
             }
@@ -94,6 +95,8 @@ namespace PrilaDex.PWF.ApplicationLayer
         private DateTime SdSynchronzationStartDate;
         private bool ignoreMissingFiles;
         private bool taskManagerStoped;
+        private SessionTasksCollection mySessionTasks;
+        private SessionTasksCollection otherSessionsTasks;
 
         public event EventHandler Deinitializing;
         public event SessionEndingEventHandler OnSystemLogout;
@@ -183,10 +186,9 @@ namespace PrilaDex.PWF.ApplicationLayer
             EnvironmentParams.ReadConfig();
 
             this.apiUrl = EnvironmentParams.ServerUrl;
-            GetSmfConfig();
-            // The log repository is created after GetSmfConfig, so an exception there reaches a
-            // null log repository; Initialize later replaces this instance.
+            // Initialize later replaces this instance.
             logRepository = new LogRepository();
+            GetSmfConfig();
         }
 
         private void GetSmfConfig()
@@ -465,8 +467,8 @@ namespace PrilaDex.PWF.ApplicationLayer
             finally
             {
                 // The finally block applies the suspension requested through Initialize even when
-                // setup failed; drive is null there if the SmerfDrive constructor threw.
-                if (this.suspendComunication)
+                // setup failed, if a drive was made.
+                if (this.suspendComunication && this.drive != null)
                 {
                     this.drive.CommunicationSuspended = true;
                 }
@@ -815,6 +817,9 @@ namespace PrilaDex.PWF.ApplicationLayer
                 drive.CommunicationSuspended = true;
                 drive.Dispose();
             }
+            mySessionTasks?.Dispose();
+            otherSessionsTasks?.Dispose();
+            mySessionTasks = otherSessionsTasks = null;
             taskRepository = null;
             configRepository = null;
             fileRepository = null;
@@ -954,6 +959,28 @@ namespace PrilaDex.PWF.ApplicationLayer
         public PrilaDex.PWF.UI.UserControls.SmfConfiguration GetConfigControl(bool editable)
         {
             return GetSmfConfigurationControl(editable);
+        }
+
+        /// <summary>
+        /// The task grid of this session. Its rows are the session's: one collection, shared by every
+        /// task control of the session and ended with it.
+        /// </summary>
+        public TasksControl GetTasksControl()
+        {
+            var control = new TasksControl();
+            control.MySessionTasks.WorkingTasksCollection = mySessionTasks ?? (mySessionTasks = new SessionTasksCollection(this, false, control.Dispatcher));
+            return control;
+        }
+
+        /// <summary>
+        /// The task grids of this session and of the company's other sessions.
+        /// </summary>
+        public TasksAllSessionsControl GetTasksAllSessionsControl()
+        {
+            var control = new TasksAllSessionsControl();
+            control.MySessionTasks.WorkingTasksCollection = mySessionTasks ?? (mySessionTasks = new SessionTasksCollection(this, false, control.Dispatcher));
+            control.OtherSessionsTasks.WorkingTasksCollection = otherSessionsTasks ?? (otherSessionsTasks = new SessionTasksCollection(this, true, control.Dispatcher));
+            return control;
         }
 
         private void SystemEvents_SessionEnding(object sender, SessionEndingEventArgs e)
@@ -1133,6 +1160,9 @@ namespace PrilaDex.PWF.ApplicationLayer
                     fileInDB = new SdFileRecord();
                     fileInDB.CopyFrom(fileOnDrive);
                     fileInDB.CompanyId = SessionParameters.CompanyId;
+                    // Saved with its download state, so a download that fails now is queued
+                    // again by the next synchronization.
+                    fileInDB.InternalState = (short)internalState;
 
                     if (internalState == InternalState.Downloading)
                     {
@@ -1938,9 +1968,9 @@ namespace PrilaDex.PWF.ApplicationLayer
                         }
                         else
                         {
-                            // A 401 error code gets its own message; other failures fall through
-                            // to the general configuration message.
-                            if (result.ErrorCode == "401")
+                            // An authentication error gets its own message; other failures fall
+                            // through to the general configuration message.
+                            if (result.ErrorCode == "AUTHENTICATION_ERROR")
                             {
                                 connection = StateSdConnection.NotConnected;
                                 System.Windows.MessageBox.Show($"Nieprawidłowy adres email lub hasło.",

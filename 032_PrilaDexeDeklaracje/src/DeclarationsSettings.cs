@@ -134,11 +134,11 @@ namespace PrilaDex.eDeklaracje
         }
 
         /// <summary>
-        /// Defaults are the RPT_Gateway gate, Unappender verification and 0 for
+        /// Defaults are the production gate (GateOfficialJpk), Unappender verification and 0 for
         /// DontShowDeclarationsAtSigning.
         /// </summary>
         public DeclarationsSettings(string declarationsPath): 
-            this(declarationsPath, JPK.ApplicationLayer.Domain.GateType.RPT_Gateway, EDK.Service.Send.VerificationType.Unappender, 0)
+            this(declarationsPath, JPK.ApplicationLayer.Domain.GateType.GateOfficialJpk, EDK.Service.Send.VerificationType.Unappender, 0)
         {}
         /// <summary>
         /// XmlSerializer needs this constructor. The path starts as null until the XML supplies
@@ -218,6 +218,9 @@ namespace PrilaDex.eDeklaracje
                 return appDatabasePath;
             }
         }
+        /// <summary>The settings file that Load reads and Save writes.</summary>
+        public static string ConfigFile => Path.Combine(AppSettingsPath, SettingsRes.ConfigFileName);
+
         /// <summary>
         /// May return null when the file is missing or invalid. The cache is adjusted only when the
         /// file's timestamp moves forward, so repeated loads of an unchanged file cost no re-scan.
@@ -469,7 +472,7 @@ namespace PrilaDex.eDeklaracje
             {
                 try
                 {
-                    string[] gpath = Directory.GetFiles(Path.Combine(path, "Bramka"), @"*.xml.status");
+                    string[] gpath = Directory.GetFiles(Path.Combine(path, DeclarationFilesRes.GateFolderName), "*" + DeclarationFilesRes.XmlExt + DeclarationFilesRes.StatusExt);
                     foreach (string file in gpath)
                     {
                         EdkStatus st = new EdkStatus();
