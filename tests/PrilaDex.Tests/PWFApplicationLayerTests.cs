@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net.NetworkInformation;
 using System.Threading;
 using System.Threading.Tasks;
 using Newtonsoft.Json.Linq;
@@ -29,7 +30,15 @@ namespace PrilaDex.Tests
         readonly string folder = Path.Combine(Path.GetTempPath(), "pwf-" + Guid.NewGuid().ToString("N"));
         readonly EnvironmentVariable configHome;
 
-        static PWFApplicationLayerTests() => WpfPlaceholders.Wpf.Install();
+        static PWFApplicationLayerTests()
+        {
+            WpfPlaceholders.Wpf.Install();
+            // Pwf attaches to NetworkChange.NetworkAvailabilityChanged and Deinitialize detaches. When the last handler goes,
+            // Mono closes its netlink socket, and that socket's handle closes the same number again when finalized: the file
+            // or socket that has the number by then (the WinForms wake socket, an HTTP connection, a file being written)
+            // breaks. A handler of the tests' own stays attached, so Mono never closes that socket during the run.
+            NetworkChange.NetworkAvailabilityChanged += (sender, e) => { };
+        }
 
         public PWFApplicationLayerTests()
         {
