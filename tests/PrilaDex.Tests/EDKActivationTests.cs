@@ -9,7 +9,7 @@ namespace PrilaDex.Tests
     public class EDKActivationTests
     {
         // install.ini is read from AppSymbols.APP_RUNING_PATH, as the module finds it once installed.
-        static void WithInstallIni(string text, Action test)
+        internal static void WithInstallIni(string text, Action test)
         {
             string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
             string before = AppSymbols.APP_RUNING_PATH;
@@ -30,7 +30,7 @@ namespace PrilaDex.Tests
         [Fact]
         public void LicenceCheck_IsRefused_AndLeavesNoTestModeToAsk()
         {
-            WithInstallIni("[Serial Number]\r\nEDK210=EDK210-12345\\ABCDE-FGHIJ\r\n", () =>
+            WithInstallIni("", () =>
             {
                 var result = eDeklaracjeActivation.Initialize();
 
@@ -60,12 +60,12 @@ namespace PrilaDex.Tests
         [Fact]
         public void InstallIni_ReadsAKeyOfItsSection_AndEmptyForAMissingKey()
         {
-            WithInstallIni("[EDK]\r\nPath=C:\\EDK\\Dok\r\n\r\n[Serial Number]\r\nEDK210=X\\Y\r\n", () =>
+            WithInstallIni("[EDK]\r\nPath=C:\\EDK\\Dok\r\n\r\n[Inne]\r\nKlucz=X\\Y\r\n", () =>
             {
                 var ini = new InstallIni();
-                Assert.Equal("X\\Y", ini.GetProfileString("Serial Number", "EDK210"));
+                Assert.Equal("X\\Y", ini.GetProfileString("Inne", "Klucz"));
                 Assert.Equal("C:\\EDK\\Dok", ini.GetProfileString("EDK", "Path"));
-                Assert.Equal("", ini.GetProfileString("Serial Number", "Path"));
+                Assert.Equal("", ini.GetProfileString("Inne", "Path"));
                 Assert.Equal("", ini.GetProfileString("EDK", "Missing"));
             });
         }

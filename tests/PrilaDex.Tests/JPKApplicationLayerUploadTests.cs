@@ -22,7 +22,8 @@ namespace PrilaDex.Tests
     /// Sending JPK files (033 SendManager) to the gateway stand-in (stubs/JpkGateway) on a free port,
     /// the test gate of the settings. The send screen (025, WPF) refuses the production gate with the
     /// licence stand-in; these tests start where it calls SendManager, with the files of 013's
-    /// repository, and do with the events what it does: a file's state goes to the repository.
+    /// repository, and do with the events what it does: a file's state goes to the repository. The
+    /// manager's signing is refused there too, so the files go with the metadata the user signed.
     /// </summary>
     [Collection("SoftHSM2 token")]
     public class JPKApplicationLayerUploadTests : IDisposable, IAuthorizationDataProvider
@@ -58,7 +59,7 @@ namespace PrilaDex.Tests
             manager.SendSendingReport += (s, e) =>
             {
                 Log("before " + e.Status.InternalState + (manager.IsJpkReportRecordInQueue(running.Single(r => r.Id == e.Status.Id)) ? " queued" : ""));
-                e.Cancel = e.Count == cancelAt;
+                e.Cancel = e.Count == cancelAt && e.Info == "Wysyłanie plików JPK";
             };
             manager.ProgresInfo += (s, e) =>
             {
@@ -146,18 +147,70 @@ namespace PrilaDex.Tests
   <Ewidencja/>
 </JPK>";
 
+        /// <summary>
+        /// Sends the named files as the program allows behind the licence check: the metadata that
+        /// GenerateMetadataEpuap writes, signed by the user through 024's signer, sent with SendWithEpuap.
+        /// </summary>
+        JpkReportRecord[] SendSigned(X509Certificate2 certificate, params string[] names)
+        {
+            Run(records => manager.GenerateMetadataEpuap(records), names);
+            string signed = Path.Combine(root, "podpisane");
+            Directory.CreateDirectory(signed);
+            foreach (JpkReportRecord record in running)
+            {
+                var signer = new eSignature();
+                Assert.False(signer.Sign(new SDokument(File.ReadAllText(record.MetadataFilename)), new SCert(certificate)).Error);
+                File.WriteAllBytes(Path.Combine(signed, record.FileName + ".metadata.xml.xades"), signer.SigXMLDok.SignedDocumentData);
+            }
+            return Run(records =>
+            {
+                foreach (JpkReportRecord record in records)
+                    record.SignedMetadataFilename = SendService.FindSignedMetadataFilename(record.GetPossibleMetadataFilenameList(signed));
+                manager.SendWithEpuap(records);
+            }, names);
+        }
+
         [Fact]
-        public void Send_WithACertificate_GivesAReferenceNumber_AndTheStatusBringsTheUpoIntoTheRepository()
+        public void Send_AndSendWithAuthorizationData_AreRefusedByTheLicenceCheck_AndNothingReachesTheGate()
+        {
+            JpkVat(folder, "vat", "2018-01-01", 0, "1111111111");
+            foreach (string name in new[] { "v7", "pominiety" })
+                Write(folder, name, V7("2222222222"));
+
+            X509Certificate2 certificate = Pfx("Licencja");
+
+            // The module installed, as the program finds it, with no serial number.
+            EDKActivationTests.WithInstallIni("", () =>
+            {
+                Run(records => manager.Send(records, certificate), "vat");
+                Assert.Equal(new[] { "begin", "before Signed queued", "0%", "Sending", "ErrorWhileSending error", "end Complete" }, events);
+                Run(records => manager.SendWithAuthorizationData(records), "v7", "pominiety");
+            });
+
+            // The NIP and the names come from the file and are not to be edited; the user adds the rest before the signing.
+            Assert.Equal(2, asked.Count);
+            Assert.All(asked, a => Assert.Equal((IdentifierType.NIP, "2222222222", "Jan", "Nowak", true),
+                (a.IdentifierType, a.Identifier, a.FirstName, a.LastName, a.HasDataFromDeclaration)));
+            List<JpkReportRecord> records = Records();
+            Assert.Equal(JpkStatus.Signed, records.Single(r => r.FileName == "pominiety").InternalState);
+            Assert.All(records.Where(r => r.FileName != "pominiety"), r => Assert.Equal((JpkStatus.ErrorWhileSending, "Błąd podczas inicjalizacji obiektów zabezpieczeń (errcode = 1).", null),
+                (r.InternalState, r.Description, r.ReferenceNumber)));
+            Assert.Empty(seen);
+            Assert.Empty(Directory.GetFileSystemEntries(Path.Combine(root, "bramka")));
+        }
+
+        [Fact]
+        public void SendWithEpuap_GivesAReferenceNumber_AndTheStatusBringsTheUpoIntoTheRepository()
         {
             JpkVat(folder, "vat", "2018-01-01", 0, "1111111111");
 
-            JpkReportRecord record = Run(records => manager.Send(records, Pfx("Wysylka")), "vat").Single();
+            JpkReportRecord record = SendSigned(Pfx("Wysylka"), "vat").Single();
 
             Assert.Equal(new[] { "begin", "before Signed queued", "0%", "Sending", "Sent", "end Complete" }, events);
             Assert.False(manager.IsJpkReportRecordInQueue(record));
             Assert.Contains("<Metadane>", seen.Single().Dokument);
             JpkReportRecord sent = Records().Single();
-            Assert.Equal((JpkStatus.Sent, AuthorizationType.AuthJpk, (short)301), (sent.InternalState, sent.Authorization, sent.Code));
+            Assert.Equal((JpkStatus.Sent, AuthorizationType.AuthProfile, (short)301), (sent.InternalState, sent.Authorization, sent.Code));
             Assert.Matches("^[0-9a-f]{32}$", sent.ReferenceNumber);
             Assert.NotNull(sent.SentDate);
 
@@ -179,34 +232,11 @@ namespace PrilaDex.Tests
         }
 
         [Fact]
-        public void SendWithAuthorizationData_CarriesTheTaxpayersData_AndTheGateChecksThem()
-        {
-            foreach (string name in new[] { "v7", "inny", "pominiety" })
-                Write(folder, name, V7("2222222222"));
-
-            Run(records => manager.SendWithAuthorizationData(records), "v7", "inny", "pominiety");
-
-            // The NIP and the names come from the file and are not to be edited; the user adds the rest.
-            Assert.All(asked, a => Assert.Equal((IdentifierType.NIP, "2222222222", "Jan", "Nowak", true),
-                (a.IdentifierType, a.Identifier, a.FirstName, a.LastName, a.HasDataFromDeclaration)));
-            Assert.Equal(3, asked.Count);
-            string kept = string.Concat(Directory.GetFiles(Path.Combine(root, "bramka"), "metadata.xml", SearchOption.AllDirectories).Select(File.ReadAllText));
-            Assert.Contains("<podp:DataUrodzenia>1970-05-01</podp:DataUrodzenia><podp:Kwota>12345.50</podp:Kwota>", kept);
-            List<JpkReportRecord> records = Records();
-            JpkReportRecord v7 = records.Single(r => r.FileName == "v7"), other = records.Single(r => r.FileName == "inny");
-            Assert.Equal((JpkStatus.Sent, AuthorizationType.AuthString), (v7.InternalState, v7.Authorization));
-            Assert.Equal((JpkStatus.OperationCompleted, (short)401, "NIP danych autoryzujących nie jest NIP-em podatnika"), (other.InternalState, other.Code, other.Details));
-            Assert.Equal(JpkStatus.Signed, records.Single(r => r.FileName == "pominiety").InternalState);
-            Assert.Equal(new[] { "begin", "before Signed queued", "0%", "Sending", "Sent", "before Signed queued", "33%", "Sending", "OperationCompleted error",
-                "before Signed queued", "66%", "end Complete" }, events);
-        }
-
-        [Fact]
         public void AMalformedFile_EndsWithTheGatesCodeInItsState()
         {
             Write(folder, "zly", V7("2222222222").Replace("<Ewidencja/>", "<Ewidencja>"));
 
-            Run(records => manager.Send(records, Pfx("Zly")), "zly");
+            SendSigned(Pfx("Zly"), "zly");
 
             JpkReportRecord record = Records().Single();
             Assert.Equal((JpkStatus.XsdErrors, (short)406, "Plik nie jest poprawnym dokumentem XML"), (record.InternalState, record.Code, record.Description));
@@ -254,13 +284,13 @@ namespace PrilaDex.Tests
             X509Certificate2 certificate = Pfx("Przerwanie");
             cancelAt = 1;
 
-            Run(records => manager.Send(records, certificate), "a", "b");
+            SendSigned(certificate, "a", "b");
 
             Assert.Equal(new[] { "begin", "before Signed queued", "0%", "Sending", "Sent", "before Signed queued", "end Cancel" }, events);
             Assert.Equal(new[] { JpkStatus.Sent, JpkStatus.Signed }, Records().Select(r => r.InternalState).ToArray());
 
             gateway.Stop();
-            Run(records => manager.Send(records, certificate), "b");
+            SendSigned(certificate, "b");
 
             Assert.Equal(new[] { "begin", "before Signed queued", "0%", "Sending", "ServerConnectionInterrupt error", "end Complete" }, events);
             Assert.Equal(JpkStatus.ServerConnectionInterrupt, Records()[1].InternalState);

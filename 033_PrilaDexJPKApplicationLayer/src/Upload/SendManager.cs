@@ -277,16 +277,17 @@ namespace PrilaDex.JPK.ApplicationLayer.Upload
         }
 
         /// <summary>
-        /// The metadata of a file signed through 024's signer (eSignature) with a certificate
-        /// (ICert) or authorisation data (SAutorizationData). 024 stands on the licence part 001,
-        /// which stands on this part, so the signer is found by its name when the program runs.
+        /// The metadata of a file signed through 024's signer (Signer.SignDeclaration, behind the
+        /// licence check) with a certificate (ICert) or authorisation data (SAutorizationData). 024
+        /// stands on the licence part 001, which stands on this part, so the signer is found by its
+        /// name when the program runs.
         /// </summary>
         static byte[] Sign(JpkReportRecord record, object credential, Type credentialType)
         {
-            Type signer = Type.GetType("PrilaDex.EDK.Service.Signature.eSignature, PrilaDex.EDK.Service.Signature", true);
-            var dokument = new SDokument(Metadata(record)) { Path = record.GetFilePath() };
-            var result = (IResult)signer.GetMethod("Sign", new[] { typeof(IDokument), credentialType }).Invoke(Activator.CreateInstance(signer), new[] { dokument, credential });
-            return ((ISigDok)((SResult)Result.Verify(result)).Resultat).SignedDocumentData;
+            Type signer = Type.GetType("PrilaDex.EDK.Service.Signature.Signer, PrilaDex.EDK.Service.Signature", true);
+            var arguments = new object[] { new SDokument(Metadata(record)) { Path = record.GetFilePath() }, credential, null };
+            Result.Verify((IResult)signer.GetMethod("SignDeclaration", new[] { typeof(IDokument), credentialType, typeof(ISigDok).MakeByRefType() }).Invoke(null, arguments));
+            return ((ISigDok)arguments[2]).SignedDocumentData;
         }
 
         /// <summary>
