@@ -18,9 +18,9 @@ trap stop_servers EXIT
 
 case "${1:-}" in
   messages-new|messages-history|vat-check|vies-check)
-    # 022's online services: the stand-in on the port of the host's SosUrl setting, with its sample data.
+    # 022's online services: the stand-in on the port of the host's SosUrl setting, with its sample data; the displays reported beside the host.
     s=stubs/OnlineServicesServer; port=$(sed -n 's#.*key="SosUrl" value="http://127.0.0.1:\([0-9]*\)/".*#\1#p' host/PrilaDexHost/App.config)
-    mono $s/bin/Debug/net48/OnlineServicesServer.exe "$port" $s/data/messages $s/data/registrations.json & pids+=($!)
+    mono $s/bin/Debug/net48/OnlineServicesServer.exe "$port" $s/data/messages $s/data/registrations.json "$(dirname "$exe")/online-services-displays.txt" & pids+=($!)
     for i in $(seq 50); do (echo >/dev/tcp/127.0.0.1/$port) 2>/dev/null && break; sleep 0.1; done ;;
   cloud-*|drive-*) mono stubs/CloudServer/bin/Debug/net48/CloudServer.exe 18160 stubs/CloudServer/accounts.json "$(dirname "$exe")/cloud-server" >/dev/null & pids+=($!)
     for i in $(seq 100); do (exec 3<>/dev/tcp/127.0.0.1/18160) 2>/dev/null && break; sleep 0.1; done ;;

@@ -2,8 +2,8 @@
 // (sendDocument, sendUnsignDocument, requestUPO), written from the client's calls.
 //   GateServer.exe PORT DATA_FOLDER
 // serves http://127.0.0.1:PORT/ until it is stopped. Each document sent is kept in DATA_FOLDER as
-// REFID.xml under a new reference number and answered with status 300 (processing); the first status
-// request after that answers 300 too, later ones 200 with a UPO naming the reference number, the time
+// REFID.xml under a new reference number and answered with status 301 (processing); the first status
+// request after that answers 301 too, later ones 200 with a UPO naming the reference number, the time
 // the document arrived and its digest. A document that is not well-formed XML gets status 400, an
 // unknown reference number 404 (gateway statuses in the SOAP answer; a request that is no SOAP call
 // gets a SOAP fault).
@@ -156,7 +156,7 @@ namespace GateServer
         }
 
         static string[] Processing(Document document) => document.WellFormed
-            ? new[] { "300", "Dokument w trakcie przetwarzania, sprawdź wynik następnej weryfikacji dokumentu." }
+            ? new[] { "301", "Dokument w trakcie przetwarzania, sprawdź wynik następnej weryfikacji dokumentu." }
             : new[] { "400", "Dokument nie jest poprawnym dokumentem XML." };
     }
 }

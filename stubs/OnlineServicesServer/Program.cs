@@ -1,9 +1,10 @@
 // Stand-in for the vendor's online-services server (NetworkHelper.SosUrl of PrilaDex.Lorvomex.Online.Services.Client):
 // answers the client's JSON POSTs on http://127.0.0.1:PORT/ from the data it is started with, and serves each
-// message's page. Usage: OnlineServicesServer PORT MESSAGES_DIR REGISTRATIONS_FILE
+// message's page. Usage: OnlineServicesServer PORT MESSAGES_DIR REGISTRATIONS_FILE DISPLAYS_FILE
 //   MESSAGES_DIR: one message per ID.json ({Subject, StartDate, ExpiredDate, Timestamp}) with its page ID.html.
 //   REGISTRATIONS_FILE: a JSON list of VAT registrations ({CountryCode, VatNumber, VatStatus, Valid, Name, Address,
 //   CompanyType, Postcode, Street, City}; Valid: registered in VIES).
+//   DISPLAYS_FILE: the displays reported, a line "hash id" each, loaded at the start and added to (made when missing).
 // POST /communications  the messages in force (started, not expired) not yet displayed for the body's Hash
 // POST /history         every started message, newest first
 // POST /displayInfo     records that the message CommunicationId was displayed for HashInfo
@@ -47,21 +48,24 @@ namespace OnlineServicesServer
 
     static class Program
     {
-        static string prefix, messagesDir;
+        static string prefix, messagesDir, displaysFile;
         static List<Registration> registrations;
         /// <summary>The displays reported: "hash id".</summary>
         static readonly HashSet<string> displays = new HashSet<string>();
 
         static int Main(string[] args)
         {
-            if (args.Length != 3)
+            if (args.Length != 4)
             {
-                Console.Error.WriteLine("Usage: OnlineServicesServer PORT MESSAGES_DIR REGISTRATIONS_FILE");
+                Console.Error.WriteLine("Usage: OnlineServicesServer PORT MESSAGES_DIR REGISTRATIONS_FILE DISPLAYS_FILE");
                 return 2;
             }
             prefix = $"http://127.0.0.1:{args[0]}/";
             messagesDir = args[1];
             registrations = JsonConvert.DeserializeObject<List<Registration>>(File.ReadAllText(args[2]));
+            displaysFile = args[3];
+            if (File.Exists(displaysFile))
+                displays.UnionWith(File.ReadAllLines(displaysFile));
             var listener = new HttpListener();
             listener.Prefixes.Add(prefix);
             listener.Start();
@@ -110,7 +114,9 @@ namespace OnlineServicesServer
                     answer = Messages().Where(m => m.StartDate <= now).OrderByDescending(m => m.StartDate).ToList();
                     break;
                 case "displayInfo/0":
-                    displays.Add((string)json["HashInfo"] + " " + (string)json["CommunicationId"]);
+                    string display = (string)json["HashInfo"] + " " + (string)json["CommunicationId"];
+                    if (displays.Add(display))
+                        File.AppendAllLines(displaysFile, new[] { display });
                     Console.WriteLine($"OnlineServicesServer: displayed {json["CommunicationId"]} for {json["HashInfo"]}");
                     answer = "";
                     break;

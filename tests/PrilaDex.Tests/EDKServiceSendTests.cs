@@ -91,8 +91,8 @@ namespace PrilaDex.Tests
             SResult unsigned = Sent(second.SendUnsign());
 
             Assert.True(result.Success, result.ToString());
-            Assert.Equal(300, result.OperationsState);
-            Assert.Equal(300, unsigned.OperationsState);
+            Assert.Equal(301, result.OperationsState);
+            Assert.Equal(301, unsigned.OperationsState);
             Assert.NotEqual(first.RefId.StringRefId, second.RefId.StringRefId);
             Assert.Equal(signed.SignedDocumentData, File.ReadAllBytes(Path.Combine(folder, first.RefId.StringRefId + ".xml")));
             Assert.Contains("DaneAutoryzujace", File.ReadAllText(Path.Combine(folder, second.RefId.StringRefId + ".xml")));
@@ -111,7 +111,7 @@ namespace PrilaDex.Tests
             var done = new eSender(refId);
             SResult second = Sent(done.GetUPO());
 
-            Assert.Equal(300, first.OperationsState);
+            Assert.Equal(301, first.OperationsState);
             Assert.Equal("", processing.UPO.StringUPO);
             Assert.Equal(200, second.OperationsState);
             var upo = new XmlDocument();

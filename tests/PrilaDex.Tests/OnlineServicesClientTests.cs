@@ -22,7 +22,9 @@ namespace PrilaDex.Tests
     public sealed class OnlineServicesServer : IDisposable
     {
         readonly string folder = Path.Combine(Path.GetTempPath(), "sos-" + Guid.NewGuid().ToString("N"));
-        readonly Process server;
+        readonly string exe;
+        readonly int port;
+        Process server;
 
         public OnlineServicesServer()
         {
@@ -36,18 +38,31 @@ namespace PrilaDex.Tests
 
             var free = new TcpListener(IPAddress.Loopback, 0);
             free.Start();
-            int port = ((IPEndPoint)free.LocalEndpoint).Port;
+            port = ((IPEndPoint)free.LocalEndpoint).Port;
             free.Stop();
             string root = AppDomain.CurrentDomain.BaseDirectory;
             while (!Directory.Exists(Path.Combine(root, "stubs", "OnlineServicesServer")))
                 root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar));
-            string exe = Path.Combine(root, "stubs", "OnlineServicesServer", "bin", "Debug", "net48", "OnlineServicesServer.exe");
-            server = Process.Start(new ProcessStartInfo("mono", $"\"{exe}\" {port} \"{Path.Combine(folder, "messages")}\" \"{Path.Combine(folder, "vat.json")}\"") { UseShellExecute = false, RedirectStandardOutput = true });
-            Assert.StartsWith("OnlineServicesServer: listening", server.StandardOutput.ReadLine());
-            new Thread(() => server.StandardOutput.ReadToEnd()) { IsBackground = true }.Start();
+            exe = Path.Combine(root, "stubs", "OnlineServicesServer", "bin", "Debug", "net48", "OnlineServicesServer.exe");
+            Start();
             NetworkHelper.SosUrl = $"http://127.0.0.1:{port}/";
             // The browser engine that Mono's WebBrowser loads (stubs/mono-webkit), as scripts/setup.sh sets it.
             Environment.SetEnvironmentVariable("MONO_BROWSER_ENGINE", "webkit");
+        }
+
+        void Start()
+        {
+            server = Process.Start(new ProcessStartInfo("mono", $"\"{exe}\" {port} \"{Path.Combine(folder, "messages")}\" \"{Path.Combine(folder, "vat.json")}\" \"{Path.Combine(folder, "displays.txt")}\"") { UseShellExecute = false, RedirectStandardOutput = true });
+            Assert.StartsWith("OnlineServicesServer: listening", server.StandardOutput.ReadLine());
+            new Thread(() => server.StandardOutput.ReadToEnd()) { IsBackground = true }.Start();
+        }
+
+        /// <summary>Stops the server and starts it again on the same port and data, as each run of the host does.</summary>
+        public void Restart()
+        {
+            server.Kill();
+            server.WaitForExit();
+            Start();
         }
 
         void Message(string id, string subject, string start, string expires)
@@ -67,6 +82,13 @@ namespace PrilaDex.Tests
     [Collection("WinForms")]
     public class OnlineServicesClientTests : IClassFixture<OnlineServicesServer>
     {
+        readonly OnlineServicesServer server;
+
+        public OnlineServicesClientTests(OnlineServicesServer server)
+        {
+            this.server = server;
+        }
+
         static UserInfo User(string hash)
         {
             return new UserInfo(hash, "", "1.0");
@@ -97,6 +119,7 @@ namespace PrilaDex.Tests
                 Pump(() => form.Text == "Nowa wersja programu");
                 Assert.Equal("Nowa wersja programu", form.Text);
             }
+            server.Restart();
             Assert.Empty(NetworkHelper.DownloadNewCommunications(User(Helper.GetHash())));
             Assert.Single(NetworkHelper.DownloadNewCommunications(User("another user")));
         }
