@@ -227,7 +227,7 @@ namespace PrilaDex.eDeklaracje
         /// </summary>
         public static IDeclarationsSettings Load()
         {
-            string cfgFile = Path.Combine(AppSettingsPath, SettingsRes.ConfigFileName);
+            string cfgFile = ConfigFile;
             IDeclarationsSettings ret = (DeclarationsSettings)LoadFromConfig(cfgFile, typeof(DeclarationsSettings));
             if (ret != null)
             {
@@ -244,7 +244,7 @@ namespace PrilaDex.eDeklaracje
         {
             // Paths are re-adjusted only after a successful write, so the cache never reflects
             // settings that were not persisted.
-            if (!SaveConfig(Path.Combine(AppSettingsPath, SettingsRes.ConfigFileName))) return false;
+            if (!SaveConfig(ConfigFile)) return false;
             DeclarationsPathCache.AdjustPaths(this);
             return true;
         }

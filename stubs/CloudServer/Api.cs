@@ -688,7 +688,6 @@ namespace CloudServer
         /// <summary>
         /// The archive search: exact file name, creation dates, whether the content is there, an
         /// exact label, a phrase in the chosen areas (names, labels, group names); sorted and paged.
-        /// Archive items carry no document or contractor, so a filter on those matches none.
         /// </summary>
         object Query(Call x)
         {
@@ -703,7 +702,6 @@ namespace CloudServer
             if ((bool?)P(q, "FileExists") is bool exists) items = items.Where(a => a.Exists == exists);
             var label = (string)P(q, "LabelText");
             if (!string.IsNullOrEmpty(label)) items = items.Where(a => a.Labels.Any(l => Same(l, label)));
-            if (new[] { "Nip", "ContractorPhrase", "DocumentUUID" }.Any(f => !string.IsNullOrEmpty((string)P(q, f)))) items = items.Where(a => false);
             var text = (string)P(P(q, "Phrase"), "Text");
             if (!string.IsNullOrEmpty(text))
             {

@@ -24,8 +24,6 @@ namespace DevExpress.Mvvm.UI.Interactivity
 
         public DependencyObject AssociatedObject { get; private set; }
 
-        public bool IsAttached => AssociatedObject != null;
-
         public void Attach(DependencyObject obj)
         {
             if (!associatedType.IsInstanceOfType(obj))

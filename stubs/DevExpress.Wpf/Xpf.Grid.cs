@@ -147,7 +147,6 @@ namespace DevExpress.Xpf.Grid
 
     public class CurrentItemChangedEventArgs : RoutedEventArgs
     {
-        public object OldItem { get; internal set; }
         public object NewItem { get; internal set; }
     }
 
@@ -155,7 +154,6 @@ namespace DevExpress.Xpf.Grid
 
     public class CurrentColumnChangedEventArgs : RoutedEventArgs
     {
-        public GridColumn OldColumn { get; internal set; }
         public GridColumn NewColumn { get; internal set; }
     }
 
@@ -267,10 +265,10 @@ namespace DevExpress.Xpf.Grid
             typeof(DataControlBase), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
         public static readonly DependencyProperty CurrentItemProperty = DependencyProperty.Register(nameof(CurrentItem), typeof(object),
             typeof(DataControlBase), new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault,
-                (d, e) => ((DataControlBase)d).CurrentItemChanged?.Invoke(d, new CurrentItemChangedEventArgs { OldItem = e.OldValue, NewItem = e.NewValue })));
+                (d, e) => ((DataControlBase)d).CurrentItemChanged?.Invoke(d, new CurrentItemChangedEventArgs { NewItem = e.NewValue })));
         public static readonly DependencyProperty CurrentColumnProperty = DependencyProperty.Register(nameof(CurrentColumn), typeof(GridColumn),
             typeof(DataControlBase), new PropertyMetadata(null, (d, e) => ((DataControlBase)d).CurrentColumnChanged?.Invoke(d,
-                new CurrentColumnChangedEventArgs { OldColumn = (GridColumn)e.OldValue, NewColumn = (GridColumn)e.NewValue })));
+                new CurrentColumnChangedEventArgs { NewColumn = (GridColumn)e.NewValue })));
         public static readonly DependencyProperty ColumnsSourceProperty =
             DependencyProperty.Register(nameof(ColumnsSource), typeof(object), typeof(DataControlBase));
         public static readonly DependencyProperty ViewProperty = DependencyProperty.Register(nameof(View), typeof(DataViewBase),

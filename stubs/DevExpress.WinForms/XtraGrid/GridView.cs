@@ -35,13 +35,11 @@ namespace DevExpress.XtraGrid.Views.Base
 
     public partial class FocusedRowChangedEventArgs : EventArgs
     {
-        public FocusedRowChangedEventArgs(int prevFocusedRowHandle, int focusedRowHandle)
+        public FocusedRowChangedEventArgs(int focusedRowHandle)
         {
-            PrevFocusedRowHandle = prevFocusedRowHandle;
             FocusedRowHandle = focusedRowHandle;
         }
 
-        public int PrevFocusedRowHandle { get; }
         public int FocusedRowHandle { get; }
     }
 }
@@ -206,10 +204,9 @@ namespace DevExpress.XtraGrid.Views.Grid
         void FocusRow(int rowHandle)
         {
             if (rowHandle == focusedRowHandle && GetRow(rowHandle) == focusedRecord) return;
-            int previous = focusedRowHandle;
             focusedRowHandle = rowHandle;
             focusedRecord = GetRow(rowHandle);
-            FocusedRowChanged?.Invoke(this, new FocusedRowChangedEventArgs(previous, rowHandle));
+            FocusedRowChanged?.Invoke(this, new FocusedRowChangedEventArgs(rowHandle));
         }
 
         void Grid_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
