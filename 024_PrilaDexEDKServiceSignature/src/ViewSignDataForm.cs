@@ -18,7 +18,7 @@ namespace PrilaDex.EDK.Service.Signature
             viewSignData = new ViewSignData { Dock = DockStyle.Fill };
             buttonOK = new Button { Text = "OK", DialogResult = DialogResult.OK, Anchor = AnchorStyles.Bottom | AnchorStyles.Right, Location = new System.Drawing.Point(456, 8) };
             buttonAnuluj = new Button { Text = "&Anuluj", DialogResult = DialogResult.Cancel, Anchor = AnchorStyles.Bottom | AnchorStyles.Right, Location = new System.Drawing.Point(537, 8) };
-            Panel panelButtons = new Panel { Dock = DockStyle.Bottom, Height = 39 };
+            Panel panelButtons = new Panel { Dock = DockStyle.Bottom, Size = new System.Drawing.Size(620, 39) };
             panelButtons.Controls.Add(buttonOK);
             panelButtons.Controls.Add(buttonAnuluj);
             Controls.Add(viewSignData);

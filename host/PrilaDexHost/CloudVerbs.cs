@@ -156,7 +156,10 @@ namespace PrilaDexHost
                 case "accept": return Done(service.AcceptDocument(uuid));
                 case "reject": return Done(service.RejectDocument(uuid, args.Length > 2 ? args[2] : "odrzucony"));
                 case "cancel": return Done(service.CancelDocument(uuid));
-                default: return Done(service.ArchiveDocument(uuid));
+                case "archive": return Done(service.ArchiveDocument(uuid));
+                default:
+                    Console.Error.WriteLine("usage: cloud-decide accept|reject|cancel|archive UUID [REASON]");
+                    return 2;
             }
         }
 

@@ -139,6 +139,11 @@ namespace PrilaDexHost
         [Verb("drive-sync", "[sender|receiver]")]
         static int Sync(string[] args)
         {
+            if (args.Length > 1 || args.Length == 1 && args[0] != DriveSession.Sender && args[0] != DriveSession.Receiver)
+            {
+                Console.Error.WriteLine("usage: drive-sync [sender|receiver]");
+                return 2;
+            }
             foreach (var role in args.Length > 0 ? args : new[] { DriveSession.Sender, DriveSession.Receiver })
                 using (var session = new DriveSession(role))
                 {

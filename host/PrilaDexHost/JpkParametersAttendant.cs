@@ -12,7 +12,8 @@ namespace PrilaDexHost
     /// The accounting module's side of the JPK parameters dialog, as the program hands it in: its
     /// tax offices, bank accounts, inventories and currencies (a few fixed ones here), the dialog's
     /// last choices kept in an XML file, and the sequence numbers of the company's files in the
-    /// report repository. The host has no chart of accounts or declarations, so it announces none.
+    /// report repository. The host has no chart of accounts, so it announces no account; the
+    /// declaration that the verb names is announced as the user's pick.
     /// </summary>
     class JpkParametersAttendant : IJpkParametersAttendant
     {
@@ -30,6 +31,8 @@ namespace PrilaDexHost
         public event EventHandler<AnnounceAccountEventArgs> AnnounceAccount;
 
         public event EventHandler<SelectDeclarationEventArgs> DeclarationSelected;
+
+        public void SelectDeclaration(int declarationId) => DeclarationSelected?.Invoke(this, new SelectDeclarationEventArgs { DeclarationId = declarationId });
 
         public bool UseRecentSchema() => false;
 

@@ -4,6 +4,7 @@ using System.IO;
 using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Threading;
 using DevExpress.Mvvm.UI.Interactivity;
 using DevExpress.Xpf.Core;
 using PrilaDex.App.Interfaces;
@@ -47,10 +48,10 @@ namespace PrilaDexHost
             return Wpf("jpk-send-list", () => ShowSendList(args[0], args[1]));
         }
 
-        [Verb("jpk-params", "[MODULE REPO]")]
+        [Verb("jpk-params", "[MODULE REPO [DECLARATION-ID]]")]
         static int Params(string[] args)
         {
-            return Wpf("jpk-params", () => ShowParams(args.Length == 2 ? new ClientContext(args[0], args[1]) : new ClientContext()));
+            return Wpf("jpk-params", () => ShowParams(args.Length >= 2 ? new ClientContext(args[0], args[1]) : new ClientContext(), args.Length == 3 ? int.Parse(args[2]) : 0));
         }
 
         [Verb("jpk-settings", "[folder|sign|store|gate|control|paths]")]
@@ -109,10 +110,11 @@ namespace PrilaDexHost
 
         /// <summary>
         /// The company's NIP and name (settings CompanyNip, CompanyName) and its card (company.xml
-        /// beside the program) for the files' taxpayer; the files go to the module's folder.
+        /// beside the program) for the files' taxpayer; the files go to the module's folder. The module's
+        /// VAT declarations are declarations.xml beside the program; the one named is the user's pick.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        static int ShowParams(ClientContext context)
+        static int ShowParams(ClientContext context, int declarationId)
         {
             var settings = new JpkSettingsService();
             if (settings.ReadSettings() == null)
@@ -122,10 +124,13 @@ namespace PrilaDexHost
             string folder = Path.GetDirectoryName(typeof(JpkVerbs).Assembly.Location);
             var subject = new JpkSubjectRepository(new CompanyCard(Path.Combine(folder, "company.xml")));
             var attendant = new JpkParametersAttendant(Path.Combine(folder, "jpk-params.xml"), repository, company.Nip);
-            var service = new JpkParametersUIService(new ExportJpkToXmlService(company, repository), attendant, subject, new HostShell(), null);
+            var service = new JpkParametersUIService(new ExportJpkToXmlService(company, repository), attendant, subject, new HostShell(), new VatDeclarations(Path.Combine(folder, "declarations.xml")));
             WpfInterop.StartWinFormsInterop(ThemeDictionary);
             try
             {
+                // The program announces the declaration its user picks; the host, the one named, once the dialog is open.
+                if (declarationId != 0)
+                    Dispatcher.CurrentDispatcher.BeginInvoke(DispatcherPriority.ApplicationIdle, new Action(() => attendant.SelectDeclaration(declarationId)));
                 DateTime year = new DateTime(DateTime.Today.Year, 1, 1);
                 service.ShowParamsWindow(new JpkParamsViewArgs
                 {
