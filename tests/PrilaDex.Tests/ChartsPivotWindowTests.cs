@@ -148,19 +148,27 @@ namespace PrilaDex.Tests
         }
 
         [Fact]
-        public void Open_OnTheHostsData_RestoresTheGridAndChartLayoutsOfTheDescription()
+        public void Open_OnTheHostsData_PivotsItAsTheDescriptionLaysItOut_AndClosingWritesTheWindowsSettings()
         {
-            using (var window = new PivotChartWindow(PivotChartWindow.RegionRevenue(), User()))
+            var layout = "<XtraSerializer><Fields>" + PivotChartWindow.Field("fRegion", "Region", "RowArea") + PivotChartWindow.Field("fProdukt", "Produkt", "ColumnArea")
+                + PivotChartWindow.Field("fPrzychod", "Przychód", "DataArea") + "</Fields></XtraSerializer>";
+            var description = PivotChartWindow.Description("Przychód", layout, "<ChartControl><ViewType>Line</ViewType><Legend><Visible>False</Visible></Legend></ChartControl>");
+            string settings = Path.Combine(ChartsListWindow.DataFolder, "PrilaDex", "UIConfig", "UIConf.xml");
+            if (File.Exists(settings)) File.Delete(settings);
+            using (var window = new PivotChartWindow(description, User()))
             {
-                Assert.Equal("PrilaDex 1.0 - Firma - Przychód wg regionów", window.Form.Text);
-                Assert.Equal(new[] { "Region" }, window.FieldsOf(PivotArea.RowArea));
-                Assert.Equal(new[] { "Przychód" }, window.FieldsOf(PivotArea.DataArea));
+                Assert.Equal("PrilaDex 1.0 - Firma - Przychód", window.Form.Text);
                 Assert.All(window.Grid.Fields, f => Assert.IsType<eldelorPivotGridField>(f));
-                Assert.Equal(300m, window.Grid.Cells.GetCellInfo(0, 2).Value);
+                // lines Północ, Zachód, grand total; columns Sok, Woda, grand total
+                Assert.Equal(new object[] { 100m, 200m, 300m, null, 300m, 300m, 100m, 500m, 600m }, Enumerable.Range(0, 9).Select(i => window.Grid.Cells.GetCellInfo(i % 3, i / 3).Value));
                 Assert.Equal(ViewType.Line, SeriesViewFactory.GetViewType(window.Chart.SeriesTemplate.View));
                 Assert.False(window.Chart.Legend.Visible);
-                Assert.Equal(3, window.Chart.Series.Sum(s => s.Points.Count));
+                // a series per product, a point per region
+                Assert.Equal(new[] { "Sok: Północ 100", "Woda: Północ 200", "Woda: Zachód 300" }, window.Chart.Series.SelectMany(s => s.Points.Select(p => s.Name + ": " + p.Argument + " " + p.Values[0])));
+
+                Assert.Empty(ChartsListWindow.Answer(window.Form.Close, DialogResult.OK));
             }
+            Assert.True(File.Exists(settings));
         }
 
         [Fact]
@@ -269,11 +277,11 @@ namespace PrilaDex.Tests
                 + "</Fields></XtraSerializer>";
             using (var window = new PivotChartWindow(PivotChartWindow.Description("Marża", layout, "<ChartControl />"), User()))
             {
-                // Zysk / Przychód * 100 per row: 50/200, 20/100, -30/300
-                Assert.Equal(new[] { 25d, 20d, -10d }, Enumerable.Range(0, 3).Select(y => (double)window.Grid.Cells.GetCellInfo(0, y).Value).OrderByDescending(v => v));
-                // the profit's values shown as the ranges they fall in, ranges in their order
-                var points = window.Chart.Series.Select(s => s.Name).OrderBy(n => n, StringComparer.Ordinal).ToList();
-                Assert.Equal(new[] { "Do 0", "Od 0 do 40", "Od 40" }, points);
+                // Zysk / Przychód * 100 over a cell's rows: Północ 20/100 (Od 0 do 40), 50/200 (Od 40), both 70/300; Zachód -30/300 (Do 0)
+                Assert.Equal(new object[] { null, 20d, 25d, 70d / 300 * 100 }, Enumerable.Range(0, 4).Select(x => window.Grid.Cells.GetCellInfo(x, 0).Value));
+                Assert.Equal(-10d, window.Grid.Cells.GetCellInfo(0, 1).Value);
+                // the profit's values shown as the ranges they fall in, ranges in their order (no range selected: the total too)
+                Assert.Equal(new[] { "Do 0", "Od 0 do 40", "Od 40", "Suma końcowa" }, window.Chart.Series.Select(s => s.Name));
             }
         }
     }

@@ -1,12 +1,14 @@
-// Stand-in for DevExpress.XtraPivotGrid.PivotGridControl (commercial DevExpress library). The pivot engine is not
-// rebuilt: the grid shows the rows of its data source plainly, one line per data row that its filters let through, the
-// fields of the row, column and data areas as columns in area order, sorted by the row and column fields (with
-// CustomFieldSort) and cut to the first N values of the first row field (TopValueCount). The events a pivot raises for
-// its values are raised for these lines: CustomGroupInterval and FieldValueDisplayText for field values,
-// CustomSummary (over the line's own data row), CustomCellDisplayText and CustomDrawCell for data cells, whose format
-// conditions colour them. A cell of the data area is (x, y) = (data field, line). Its layout (fields, groups, options
-// and what a derived grid marks as serializable) is written to XML and read back (Utils.Serializing.Helpers.LayoutXml);
-// a change of it raises GridLayout. A chart bound to the grid shows the selected data cells (all when none is selected).
+// Stand-in for DevExpress.XtraPivotGrid.PivotGridControl (commercial DevExpress library). The grid pivots the rows of its
+// data source that its filters let through: the values of the row fields (in area order, sorted, with CustomFieldSort;
+// the first cut to its first N values, TopValueCount) make the lines, those of the column fields the columns, each
+// with a grand total line or column where the options show it (always where the area holds no field). A data cell is
+// the Sum of its data field over the rows of its line and column (its drill-down source), which CustomSummary may
+// replace. The events a pivot raises for its values are raised: CustomGroupInterval and FieldValueDisplayText for field
+// values, CustomSummary, CustomCellDisplayText and CustomDrawCell for data cells, whose format conditions colour them.
+// A cell of the data area is (x, y) = (column, line), the data fields innermost in the columns; a column's header
+// holds its column-field values, then its data field. Its layout (fields, groups, options and what a derived grid
+// marks as serializable) is written to XML and read back (Utils.Serializing.Helpers.LayoutXml); a change of it raises
+// GridLayout. A chart bound to the grid shows the selected data cells (all when none is selected).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -38,10 +40,10 @@ namespace DevExpress.XtraPivotGrid
         };
         object dataSource;
         int updates;
-        bool dirty, restoring;
+        bool dirty, restoring, rebuilding;
         Point clickedCellCoord = new Point(-1000, -1000);
-        List<DataRow> rows = new List<DataRow>();
-        List<PivotGridField> shown = new List<PivotGridField>();
+        List<PivotLine> lines = new List<PivotLine>(), columns = new List<PivotLine>();
+        List<PivotGridField> rowFields = new List<PivotGridField>(), columnFields = new List<PivotGridField>(), dataFields = new List<PivotGridField>();
         int dataStart;
         object[,] values = new object[0, 0];
         string[,] texts = new string[0, 0];
@@ -66,11 +68,7 @@ namespace DevExpress.XtraPivotGrid
             OptionsChartDataSource.Changed = () => ChartDataChanged?.Invoke(this, EventArgs.Empty);
             Controls.Add(view);
             view.CellFormatting += FormatCell;
-            view.SelectionChanged += (s, e) =>
-            {
-                CellSelectionChanged?.Invoke(this, EventArgs.Empty);
-                ChartDataChanged?.Invoke(this, EventArgs.Empty);
-            };
+            view.SelectionChanged += (s, e) => OnSelectionChanged();
             view.MouseDown += ViewMouseDown;
             view.MouseClick += (s, e) => OnMouseClick(new MouseEventArgs(e.Button, e.Clicks, e.X + view.Left, e.Y + view.Top, e.Delta));
             view.ColumnWidthChanged += (s, e) =>
@@ -81,6 +79,13 @@ namespace DevExpress.XtraPivotGrid
                     GridLayout?.Invoke(this, EventArgs.Empty);
                 }
             };
+        }
+
+        internal void OnSelectionChanged()
+        {
+            if (rebuilding) return;
+            CellSelectionChanged?.Invoke(this, EventArgs.Empty);
+            ChartDataChanged?.Invoke(this, EventArgs.Empty);
         }
 
         protected virtual PivotGridViewInfoData CreateData()
@@ -238,7 +243,9 @@ namespace DevExpress.XtraPivotGrid
             ChartDataChanged?.Invoke(this, EventArgs.Empty);
         }
 
-        #region The lines shown
+        #region The pivot shown
+
+        const string GrandTotalText = "Suma końcowa";
 
         internal static readonly IComparer<object> ValueComparer = Comparer<object>.Create((a, b) =>
         {
@@ -262,9 +269,8 @@ namespace DevExpress.XtraPivotGrid
             return e.GroupValue;
         }
 
-        string FieldText(DataRow row, PivotGridField field)
+        string FieldText(object value, PivotGridField field)
         {
-            object value = GroupValue(row, field);
             var e = new PivotFieldDisplayTextEventArgs(field, value, Format(value));
             FieldValueDisplayText?.Invoke(this, e);
             return e.DisplayText;
@@ -284,89 +290,123 @@ namespace DevExpress.XtraPivotGrid
             return Groups.All(g => g.Shows(row));
         }
 
-        void Rebuild()
+        /// <summary>The sum of a field's numbers in the rows (a double of doubles, else a decimal); null when there are none.</summary>
+        static object Sum(IEnumerable<DataRow> rows, PivotGridFieldBase field)
         {
-            var table = Table;
-            var rowFields = GetFieldsByArea(PivotArea.RowArea);
-            var columnFields = GetFieldsByArea(PivotArea.ColumnArea);
-            var dataFields = GetFieldsByArea(PivotArea.DataArea);
-            shown = rowFields.Concat(columnFields).Concat(dataFields).ToList();
-            dataStart = rowFields.Count + columnFields.Count;
-            rows = table == null ? new List<DataRow>() : table.Rows.Cast<DataRow>().Where(Shows).ToList();
-            var index = rows.Select((r, i) => new { r, i = table.Rows.IndexOf(r) }).ToDictionary(p => p.r, p => p.i);
-            var sortFields = rowFields.Concat(columnFields).ToList();
-            rows = rows.OrderBy(r => r, Comparer<DataRow>.Create((a, b) =>
+            var numbers = rows.Select(r => Value(r, field)).Where(v => v != null && Type.GetTypeCode(v.GetType()) >= TypeCode.SByte && Type.GetTypeCode(v.GetType()) <= TypeCode.Decimal).ToList();
+            if (numbers.Count == 0) return null;
+            return numbers.All(v => v is double || v is float) ? (object)numbers.Sum(v => Convert.ToDouble(v)) : numbers.Sum(v => Convert.ToDecimal(v));
+        }
+
+        /// <summary>The lines (or columns) that the values of the fields make of the rows, sorted, the first field cut to its
+        /// first TopValueCount values; then the grand total over them, when asked or when there is no field.</summary>
+        List<PivotLine> Group(List<PivotGridField> fields, List<DataRow> rows, Dictionary<DataRow, int> index, bool grandTotal)
+        {
+            var keyed = rows.Select(r => Tuple.Create(r, fields.Select(f => GroupValue(r, f)).ToArray())).OrderBy(k => k, Comparer<Tuple<DataRow, object[]>>.Create((a, b) =>
             {
-                foreach (var field in sortFields)
+                for (int i = 0; i < fields.Count; i++)
                 {
-                    object valueA = GroupValue(a, field), valueB = GroupValue(b, field);
                     if (CustomFieldSort != null)
                     {
-                        var e = new PivotGridCustomFieldSortEventArgs(field, index[a], index[b], valueA, valueB);
+                        var e = new PivotGridCustomFieldSortEventArgs(fields[i], index[a.Item1], index[b.Item1], a.Item2[i], b.Item2[i]);
                         CustomFieldSort(this, e);
                         if (e.Handled && e.Result != 0) return e.Result;
                         if (e.Handled) continue;
                     }
-                    int order = ValueComparer.Compare(valueA, valueB);
+                    int order = ValueComparer.Compare(a.Item2[i], b.Item2[i]);
                     if (order != 0) return order;
                 }
                 return 0;
             })).ToList();
-            var first = rowFields.FirstOrDefault();
-            if (first != null && first.TopValueCount > 0)
+            if (fields.Count > 0 && fields[0].TopValueCount > 0)
             {
-                var kept = rows.Select(r => GroupValue(r, first)).Distinct().Take(first.TopValueCount).ToList();
-                rows = rows.Where(r => kept.Contains(GroupValue(r, first))).ToList();
+                var kept = keyed.Select(k => k.Item2[0]).Distinct().Take(fields[0].TopValueCount).ToList();
+                keyed = keyed.Where(k => kept.Contains(k.Item2[0])).ToList();
             }
+            var made = fields.Count == 0 ? new List<PivotLine>() : keyed.GroupBy(k => string.Join("\u0001", k.Item2.Select(v => Convert.ToString(v))))
+                .Select(g => new PivotLine(g.First().Item2, g.First().Item2.Select((v, i) => FieldText(v, fields[i])).ToArray(), g.Select(k => k.Item1), PivotGridValueType.Value)).ToList();
+            if (grandTotal || fields.Count == 0) made.Add(new PivotLine(new object[0], new[] { GrandTotalText }, keyed.Select(k => k.Item1), PivotGridValueType.GrandTotal));
+            return made;
+        }
 
-            values = new object[rows.Count, dataFields.Count];
-            texts = new string[rows.Count, shown.Count];
-            for (int y = 0; y < rows.Count; y++)
+        /// <summary>Pivots the data again; the data cells selected stay selected.</summary>
+        void Rebuild()
+        {
+            var selected = Cells.MultiSelection.SelectedCells;
+            var table = Table;
+            rowFields = GetFieldsByArea(PivotArea.RowArea);
+            columnFields = GetFieldsByArea(PivotArea.ColumnArea);
+            dataFields = GetFieldsByArea(PivotArea.DataArea);
+            dataStart = Math.Max(1, rowFields.Count);
+            var all = table == null ? new List<DataRow>() : table.Rows.Cast<DataRow>().ToList();
+            var index = all.Select((r, i) => new { r, i }).ToDictionary(p => p.r, p => p.i);
+            var rows = all.Where(Shows).ToList();
+            lines = Group(rowFields, rows, index, OptionsView.ShowRowGrandTotals);
+            columns = Group(columnFields, rows, index, OptionsView.ShowColumnGrandTotals);
+            int n = dataFields.Count, width = columns.Count * n;
+            values = new object[lines.Count, width];
+            texts = new string[lines.Count, dataStart + width];
+            for (int y = 0; y < lines.Count; y++)
             {
-                for (int i = 0; i < dataStart; i++) texts[y, i] = FieldText(rows[y], shown[i]);
-                for (int x = 0; x < dataFields.Count; x++)
+                for (int i = 0; i < dataStart; i++) texts[y, i] = i < lines[y].Texts.Length ? lines[y].Texts[i] : "";
+                for (int x = 0; x < width; x++)
                 {
-                    var drillDown = new PivotDrillDownDataSource(new[] { rows[y] }, index);
-                    object value = Value(rows[y], dataFields[x]);
+                    var cellRows = lines[y].Rows.Where(columns[x / n].Set.Contains).ToList();
+                    texts[y, dataStart + x] = "";
+                    if (cellRows.Count == 0) continue;
+                    var drillDown = new PivotDrillDownDataSource(cellRows, index);
+                    object value = Sum(cellRows, dataFields[x % n]);
                     if (CustomSummary != null)
                     {
-                        var summary = new PivotGridCustomSummaryEventArgs(dataFields[x], value, drillDown);
+                        var summary = new PivotGridCustomSummaryEventArgs(dataFields[x % n], value, drillDown);
                         CustomSummary(this, summary);
                         value = summary.CustomValue;
                     }
                     values[y, x] = value;
-                    var e = new PivotCellDisplayTextEventArgs(dataFields[x], value, Format(value), x, y, drillDown);
+                    var e = new PivotCellDisplayTextEventArgs(dataFields[x % n], value, Format(value), x, y, drillDown) { ColumnValueType = columns[x / n].Type, RowValueType = lines[y].Type };
                     CustomCellDisplayText?.Invoke(this, e);
                     texts[y, dataStart + x] = e.DisplayText;
                 }
             }
 
+            rebuilding = true;
             view.SuspendLayout();
             view.Rows.Clear();
             view.Columns.Clear();
-            foreach (var field in shown)
-                view.Columns.Add(new DataGridViewTextBoxColumn { HeaderText = field.ToString(), Width = field.Width, Tag = field, SortMode = DataGridViewColumnSortMode.NotSortable });
-            for (int y = 0; y < rows.Count && shown.Count > 0; y++)
-                view.Rows.Add(Enumerable.Range(0, shown.Count).Select(i => (object)texts[y, i]).ToArray());
+            for (int i = 0; i < dataStart; i++)
+                AddColumn(i < rowFields.Count ? rowFields[i] : null, i < rowFields.Count ? rowFields[i].ToString() : "");
+            for (int x = 0; x < width; x++)
+                AddColumn(dataFields[x % n], string.Join("\n", (columnFields.Count > 0 ? columns[x / n].Texts : new string[0]).Concat(new[] { dataFields[x % n].ToString() })));
+            view.ColumnHeadersHeight = (columnFields.Count + 1) * (view.ColumnHeadersDefaultCellStyle.Font ?? Font).Height + 8;
+            for (int y = 0; y < lines.Count; y++)
+                view.Rows.Add(Enumerable.Range(0, dataStart + width).Select(i => (object)texts[y, i]).ToArray());
             view.ResumeLayout();
+            Cells.Select(selected, false);
+            rebuilding = false;
+        }
+
+        void AddColumn(PivotGridField field, string header)
+        {
+            view.Columns.Add(new DataGridViewTextBoxColumn { HeaderText = header, Width = field?.Width ?? 100, Tag = field, SortMode = DataGridViewColumnSortMode.NotSortable });
         }
 
         void FormatCell(object sender, DataGridViewCellFormattingEventArgs e)
         {
             int x = e.ColumnIndex - dataStart, y = e.RowIndex;
-            if (x < 0 || y < 0 || y >= rows.Count) return;
-            var field = shown[e.ColumnIndex];
-            object value = values[y, x];
+            if (x < 0 || y < 0 || y >= lines.Count) return;
+            var info = CellInfo(x, y);
+            bool total = info.RowValueType != PivotGridValueType.Value || info.ColumnValueType != PivotGridValueType.Value;
             foreach (PivotGridStyleFormatCondition condition in FormatConditions)
             {
-                bool forField = condition.Field == null && string.IsNullOrEmpty(condition.FieldName) || condition.Field == field || condition.FieldName == field.FieldName;
-                if (!condition.ApplyToCell || !forField || !condition.Holds(value)) continue;
+                bool forField = condition.Field == null && string.IsNullOrEmpty(condition.FieldName) || condition.Field == info.DataField || condition.FieldName == info.DataField.FieldName;
+                if (!(total ? condition.ApplyToGrandTotalCell : condition.ApplyToCell) || !forField || !condition.Holds(info.Value)) continue;
                 if (condition.Appearance.Options.UseForeColor) e.CellStyle.ForeColor = condition.Appearance.ForeColor;
                 if (condition.Appearance.Options.UseBackColor) e.CellStyle.BackColor = condition.Appearance.BackColor;
             }
             if (CustomDrawCell == null) return;
             var cell = view.Rows[y].Cells[e.ColumnIndex];
-            var draw = new PivotCustomDrawCellEventArgs(field, value, texts[y, e.ColumnIndex], x, y, view.CurrentCell == cell, cell.Selected, e.CellStyle);
+            var draw = new PivotCustomDrawCellEventArgs(info.DataField, info.Value, info.DisplayText, x, y, view.CurrentCell == cell, cell.Selected, e.CellStyle)
+                { ColumnValueType = info.ColumnValueType, RowValueType = info.RowValueType };
             CustomDrawCell(this, draw);
             e.CellStyle.BackColor = draw.Appearance.BackColor;
             e.CellStyle.Font = draw.Appearance.Font;
@@ -375,46 +415,53 @@ namespace DevExpress.XtraPivotGrid
         /// <summary>The cell's value and text; a cell outside the data area is empty.</summary>
         internal PivotCellEventArgs CellInfo(int x, int y)
         {
-            if (y < 0 || y >= rows.Count || x < 0 || x >= values.GetLength(1)) return new PivotCellEventArgs(null, null, "", x, y);
-            return new PivotCellEventArgs(shown[dataStart + x], values[y, x], texts[y, dataStart + x], x, y);
+            if (y < 0 || y >= lines.Count || x < 0 || x >= values.GetLength(1)) return new PivotCellEventArgs(null, null, "", x, y);
+            return new PivotCellEventArgs(dataFields[x % dataFields.Count], values[y, x], texts[y, dataStart + x], x, y)
+                { ColumnValueType = columns[x / dataFields.Count].Type, RowValueType = lines[y].Type };
         }
 
         internal int DataStart { get { return dataStart; } }
 
-        /// <summary>The display texts of a line's field values (row and column fields).</summary>
+        /// <summary>The display texts of a line's row-field values.</summary>
         internal IEnumerable<string> FieldTexts(int y, int from, int count)
         {
             return Enumerable.Range(from, count).Select(i => texts[y, i]);
         }
 
-        /// <summary>The lines whose column-field values begin with the given values.</summary>
-        internal IEnumerable<int> LinesOfColumnValues(object[] columnValues)
+        /// <summary>The data cells of the columns (isColumn) or lines whose field values begin with the given values; of
+        /// the grand total where its area holds no field.</summary>
+        internal IEnumerable<Point> CellsOfValues(bool isColumn, object[] fieldValues)
         {
-            var columnFields = GetFieldsByArea(PivotArea.ColumnArea);
-            return Enumerable.Range(0, rows.Count).Where(y => columnValues.Select((v, i) => i >= columnFields.Count || Equals(GroupValue(rows[y], columnFields[i]), v)).All(b => b));
+            Func<PivotLine, bool> matches = line => line.Type == PivotGridValueType.Value
+                ? fieldValues.Select((v, i) => i >= line.Values.Length || Equals(line.Values[i], v)).All(b => b) : (isColumn ? columnFields : rowFields).Count == 0;
+            return from y in Enumerable.Range(0, lines.Count) from x in Enumerable.Range(0, values.GetLength(1))
+                   where matches(isColumn ? columns[x / dataFields.Count] : lines[y]) select new Point(x, y);
         }
 
-        /// <summary>The points of a bound chart: per shown data cell (the selected ones, all when none is), the series of
-        /// its column-field values (and data field), the argument of its row-field values.</summary>
+        /// <summary>The points of a bound chart, column by column: per data cell with a value (the selected ones, all when
+        /// none is), leaving out grand totals unless the chart options provide them (or their area holds no field), the
+        /// series of its column-field values (and data field), the argument of its row-field values.</summary>
         internal List<PivotChartPoint> ChartPoints()
         {
-            var rowFields = GetFieldsByArea(PivotArea.RowArea);
-            var columnFields = GetFieldsByArea(PivotArea.ColumnArea);
-            var dataFields = GetFieldsByArea(PivotArea.DataArea);
-            var selected = Cells.MultiSelection.SelectedCells;
+            var selected = new HashSet<Point>(Cells.MultiSelection.SelectedCells);
+            var options = OptionsChartDataSource;
+            bool custom = options.DataProvideMode == PivotChartDataProvideMode.UseCustomSettings;
+            Func<PivotLine, int, bool, bool> provided = (line, fields, totals) => line.Type == PivotGridValueType.Value || fields == 0 || custom && totals;
             var points = new List<PivotChartPoint>();
-            for (int y = 0; y < rows.Count; y++)
-                for (int x = 0; x < dataFields.Count; x++)
+            for (int x = 0; x < values.GetLength(1); x++)
+                for (int y = 0; y < lines.Count; y++)
                 {
-                    if (selected.Count > 0 && !selected.Contains(new Point(x, y))) continue;
+                    PivotLine line = lines[y], column = columns[x / dataFields.Count];
+                    if (selected.Count > 0 && !selected.Contains(new Point(x, y)) || values[y, x] == null) continue;
+                    if (!provided(line, rowFields.Count, options.ProvideRowGrandTotals) || !provided(column, columnFields.Count, options.ProvideColumnGrandTotals)) continue;
                     double number;
                     try { number = Convert.ToDouble(values[y, x]); }
                     catch (Exception) { continue; }
-                    var series = string.Join(" | ", FieldTexts(y, rowFields.Count, columnFields.Count)
-                        .Concat(dataFields.Count > 1 || columnFields.Count == 0 ? new[] { dataFields[x].ToString() } : new string[0]));
-                    string argument = string.Join(" | ", FieldTexts(y, 0, rowFields.Count));
-                    object argumentValue = OptionsChartDataSource.FieldValuesProvideMode != PivotChartFieldValuesProvideMode.DisplayText && rowFields.Count == 1
-                        ? GroupValue(rows[y], rowFields[0]) : argument;
+                    var series = string.Join(" | ", (columnFields.Count > 0 ? column.Texts : new string[0])
+                        .Concat(dataFields.Count > 1 || columnFields.Count == 0 ? new[] { dataFields[x % dataFields.Count].ToString() } : new string[0]));
+                    string argument = string.Join(" | ", line.Texts);
+                    object argumentValue = options.FieldValuesProvideMode != PivotChartFieldValuesProvideMode.DisplayText && rowFields.Count == 1 && line.Type == PivotGridValueType.Value
+                        ? line.Values[0] : argument;
                     points.Add(new PivotChartPoint(series, argument, argumentValue, number, x, y));
                 }
             return points;
@@ -429,9 +476,8 @@ namespace DevExpress.XtraPivotGrid
             if (e.Button != MouseButtons.Right) return;
             var hit = view.HitTest(e.X, e.Y);
             clickedCellCoord = new Point(-1000, -1000);
-            if (hit.Type == DataGridViewHitTestType.ColumnHeader && hit.ColumnIndex >= 0)
+            if (hit.Type == DataGridViewHitTestType.ColumnHeader && hit.ColumnIndex >= 0 && HeaderField(hit.ColumnIndex, e.Y) is PivotGridField field)
             {
-                var field = shown[hit.ColumnIndex];
                 var menu = new DXPopupMenu();
                 menu.Items.Add(new DXMenuItem("Odśwież dane", (s, a) => RefreshData()));
                 menu.Items.Add(new DXMenuItem("Ukryj", (s, a) => field.Visible = false));
@@ -446,6 +492,16 @@ namespace DevExpress.XtraPivotGrid
                 view.CurrentCell = view.Rows[hit.RowIndex].Cells[hit.ColumnIndex];
                 clickedCellCoord = hit.ColumnIndex >= dataStart ? new Point(hit.ColumnIndex - dataStart, hit.RowIndex) : new Point(-2000, -2000);
             }
+        }
+
+        /// <summary>The field of a column header: a row field's; over a data column, by the header's line at y, a column
+        /// field's or the data field's.</summary>
+        PivotGridField HeaderField(int column, int y)
+        {
+            int x = column - dataStart, levels = columnFields.Count + 1;
+            if (x < 0) return column < rowFields.Count ? rowFields[column] : null;
+            int level = Math.Min(levels - 1, y * levels / Math.Max(1, view.ColumnHeadersHeight));
+            return level < columnFields.Count && columns[x / dataFields.Count].Type == PivotGridValueType.Value ? columnFields[level] : dataFields[x % dataFields.Count];
         }
 
         /// <summary>Shows the field list; a ShowingCustomizationForm handler may place it in a control of its own.</summary>
@@ -616,12 +672,12 @@ namespace DevExpress.XtraPivotGrid
             view.AutoResizeColumns();
         }
 
-        /// <summary>Printed: the captions of the fields shown, then the lines (field values as shown, data as values).</summary>
+        /// <summary>Printed: the column headers, then the lines (field values as shown, data as values).</summary>
         DevExpress.XtraPrinting.Page DevExpress.XtraPrinting.IPrintable.CreatePage()
         {
-            var lines = Enumerable.Range(0, rows.Count).Select(y => Enumerable.Range(0, shown.Count)
+            var printed = Enumerable.Range(0, lines.Count).Select(y => Enumerable.Range(0, texts.GetLength(1))
                 .Select(i => i < dataStart ? texts[y, i] : values[y, i - dataStart]).ToArray()).ToList();
-            return new DevExpress.XtraPrinting.Page(shown.Select(f => f.ToString()).ToList(), lines);
+            return new DevExpress.XtraPrinting.Page(view.Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText.Replace("\n", " | ")).ToList(), printed);
         }
 
         /// <summary>A PNG picture of the grid as it prints (a grid hidden from view still gives its picture).</summary>
@@ -658,6 +714,25 @@ namespace DevExpress.XtraPivotGrid
         public double Value { get; }
         public int CellX { get; }
         public int CellY { get; }
+    }
+
+    /// <summary>A line or column of the pivot: its fields' values and their texts, and the data rows behind it.</summary>
+    internal class PivotLine
+    {
+        public PivotLine(object[] values, string[] texts, IEnumerable<DataRow> rows, PivotGridValueType type)
+        {
+            Values = values;
+            Texts = texts;
+            Rows = rows.ToList();
+            Set = new HashSet<DataRow>(Rows);
+            Type = type;
+        }
+
+        public object[] Values { get; }
+        public string[] Texts { get; }
+        public List<DataRow> Rows { get; }
+        public HashSet<DataRow> Set { get; }
+        public PivotGridValueType Type { get; }
     }
 
     public class PivotGridCells
@@ -701,14 +776,14 @@ namespace DevExpress.XtraPivotGrid
             foreach (var p in cells)
                 if (p.Y >= 0 && p.Y < view.RowCount && grid.DataStart + p.X < view.ColumnCount)
                     view.Rows[p.Y].Cells[grid.DataStart + p.X].Selected = true;
+            grid.OnSelectionChanged(); // Mono's grid does not tell of a selection made in code
         }
 
-        /// <summary>Adds to the selection the data cells of the lines with these column-field values (isColumn), or row-field values.</summary>
+        /// <summary>Adds to the selection the data cells of the columns with these column-field values (isColumn), or of the
+        /// lines with these row-field values.</summary>
         public void SetSelectionByFieldValues(bool isColumn, object[] values)
         {
-            var lines = isColumn ? grid.LinesOfColumnValues(values) : Enumerable.Range(0, view.RowCount);
-            int dataFields = view.ColumnCount - grid.DataStart;
-            Select(lines.SelectMany(y => Enumerable.Range(0, dataFields).Select(x => new Point(x, y))), true);
+            Select(grid.CellsOfValues(isColumn, values), true);
         }
 
         /// <summary>Copies the selected data cells, a line of text per grid line, tab between cells (after the line's field values when asked).</summary>

@@ -100,8 +100,8 @@ namespace DevExpress.XtraPivotGrid
         public string DisplayText { get; protected set; }
         public int ColumnIndex { get; }
         public int RowIndex { get; }
-        public PivotGridValueType ColumnValueType { get { return PivotGridValueType.Value; } }
-        public PivotGridValueType RowValueType { get { return PivotGridValueType.Value; } }
+        public PivotGridValueType ColumnValueType { get; internal set; }
+        public PivotGridValueType RowValueType { get; internal set; }
     }
 
     public class PivotCellDisplayTextEventArgs : PivotCellEventArgs

@@ -208,7 +208,7 @@ namespace DevExpress.XtraPivotGrid
         }
     }
 
-    /// <summary>A filter on summaries; the stand-in computes no summaries, so it holds nothing.</summary>
+    /// <summary>A filter on summaries; the code only clears it, so it holds nothing.</summary>
     public class PivotSummaryFilter
     {
         public void Clear()

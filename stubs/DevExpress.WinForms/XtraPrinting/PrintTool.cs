@@ -9,6 +9,7 @@ namespace DevExpress.XtraPrinting
         public PrintTool(PrintingSystemBase printingSystem)
         {
             PrintingSystem = printingSystem;
+            PreviewForm.PrintingSystem = printingSystem;
         }
 
         public PrintingSystemBase PrintingSystem { get; }
