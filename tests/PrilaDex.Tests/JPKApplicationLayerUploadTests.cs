@@ -162,10 +162,16 @@ namespace PrilaDex.Tests
                 Assert.False(signer.Sign(new SDokument(File.ReadAllText(record.MetadataFilename)), new SCert(certificate)).Error);
                 File.WriteAllBytes(Path.Combine(signed, record.FileName + ".metadata.xml.xades"), signer.SigXMLDok.SignedDocumentData);
             }
+            return SendWithEpuap(names);
+        }
+
+        /// <summary>Sends the named files with SendWithEpuap, each with the signed metadata the screen finds for it.</summary>
+        JpkReportRecord[] SendWithEpuap(params string[] names)
+        {
             return Run(records =>
             {
                 foreach (JpkReportRecord record in records)
-                    record.SignedMetadataFilename = SendService.FindSignedMetadataFilename(record.GetPossibleMetadataFilenameList(signed));
+                    record.SignedMetadataFilename = SendService.FindSignedMetadataFilename(record.GetPossibleMetadataFilenameList(Path.Combine(root, "podpisane")));
                 manager.SendWithEpuap(records);
             }, names);
         }
@@ -263,13 +269,7 @@ namespace PrilaDex.Tests
             File.WriteAllBytes(Path.Combine(root, "podpisane", "profil.metadata.xml.xades"), signer.SigXMLDok.SignedDocumentData);
             File.Copy(generated[0].MetadataFilename, Path.Combine(root, "podpisane", "bez-podpisu.metadata.xades"));
 
-            // As the screen finds the signed metadata before it sends.
-            Run(records =>
-            {
-                foreach (JpkReportRecord record in records)
-                    record.SignedMetadataFilename = SendService.FindSignedMetadataFilename(record.GetPossibleMetadataFilenameList(Path.Combine(root, "podpisane")));
-                manager.SendWithEpuap(records);
-            }, "profil", "bez-podpisu");
+            SendWithEpuap("profil", "bez-podpisu");
 
             List<JpkReportRecord> sent = Records();
             Assert.Equal((JpkStatus.Sent, AuthorizationType.AuthProfile), (sent[1].InternalState, sent[1].Authorization));

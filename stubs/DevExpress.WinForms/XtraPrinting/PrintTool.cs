@@ -19,7 +19,6 @@ namespace DevExpress.XtraPrinting
         public void ShowPreviewDialog()
         {
             CreateDocument();
-            PreviewForm.PrintingSystem = PrintingSystem;
             OnBeforeShowPreview();
             PreviewForm.ShowDialog();
         }
