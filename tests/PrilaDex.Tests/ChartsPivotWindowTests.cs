@@ -112,6 +112,35 @@ namespace PrilaDex.Tests
             return All(Form).OfType<ToolStrip>().SelectMany(s => s.Items.Cast<ToolStripItem>()).First(i => i.Text == text);
         }
 
+        /// <summary>An entry of the pivot grid's popup menu (the window's own), as a context menu shows it.</summary>
+        public ToolStripItem PivotMenu(string text)
+        {
+            var menu = (DevExpress.XtraBars.PopupMenu)typeof(PivotGridWithChartControl)
+                .GetField("popMenuPivot", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(Form.Controls.OfType<PivotGridWithChartControl>().Single());
+            new DevExpress.XtraBars.BarManager().SetPopupContextMenu(Grid, menu);
+            Grid.ContextMenuStrip.Show(Grid, System.Drawing.Point.Empty);
+            return Grid.ContextMenuStrip.Items.Cast<ToolStripItem>().First(i => i.Text == text);
+        }
+
+        /// <summary>An entry of a menu, found through its sub-menus as they open.</summary>
+        public static ToolStripItem Entry(ToolStripItem menu, params string[] path)
+        {
+            foreach (var text in path)
+            {
+                var opened = (ToolStripDropDownItem)menu;
+                opened.ShowDropDown();
+                menu = opened.DropDownItems.Cast<ToolStripItem>().First(i => i.Text == text);
+                opened.HideDropDown();
+            }
+            return menu;
+        }
+
+        /// <summary>The grid's lines as shown, their cells joined by "|".</summary>
+        public List<string> Lines()
+        {
+            return Grid.Controls.OfType<DataGridView>().Single().Rows.Cast<DataGridViewRow>().Select(r => string.Join("|", r.Cells.Cast<DataGridViewCell>().Select(c => c.Value))).ToList();
+        }
+
         static IEnumerable<Control> All(Control control)
         {
             return control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
@@ -132,6 +161,7 @@ namespace PrilaDex.Tests
 
         public void Dispose()
         {
+            Grid.ContextMenuStrip?.Dispose();
             Form.Dispose();
             ChartsClientFacade.SaveChartDescriptionData -= save;
             ChartsClientFacade.UndoChangesChartDescriptionData -= undo;
@@ -169,6 +199,41 @@ namespace PrilaDex.Tests
                 Assert.Empty(ChartsListWindow.Answer(window.Form.Close, DialogResult.OK));
             }
             Assert.True(File.Exists(settings));
+        }
+
+        [Fact]
+        public void RowTotals_WithTwoRowFields_ATotalLinePerOuterValue_ChartedOnlyWhenSelectedAlone_ToggledFromThePivotMenu()
+        {
+            var layout = "<XtraSerializer><Fields>" + PivotChartWindow.Field("fRegion", "Region", "RowArea") + PivotChartWindow.Field("fProdukt", "Produkt", "RowArea")
+                + PivotChartWindow.Field("fPrzychod", "Przychód", "DataArea") + "</Fields></XtraSerializer>";
+            using (var window = new PivotChartWindow(PivotChartWindow.Description("Przychód", layout, "<ChartControl />"), User()))
+            {
+                // Zachód holds one product: the window shows totals for single values too
+                Assert.Equal(new[] { "Północ|Sok|100", "Północ|Woda|200", "Północ Suma||300", "Zachód|Woda|300", "Zachód Suma||300", "Suma końcowa||600" }, window.Lines());
+                Assert.Equal(PivotGridValueType.Total, window.Grid.Cells.GetCellInfo(0, 2).RowValueType);
+                Func<IEnumerable<string>> points = () => window.Chart.Series.SelectMany(s => s.Points.Select(p => p.Argument + " " + p.Values[0]));
+                window.Grid.Cells.MultiSelection.SetSelection(Enumerable.Range(0, 6).Select(y => new System.Drawing.Point(0, y)).ToArray());
+                Assert.Equal(new[] { "Północ | Sok 100", "Północ | Woda 200", "Zachód | Woda 300" }, points());
+                window.Grid.Cells.MultiSelection.SetSelection(new[] { new System.Drawing.Point(0, 2), new System.Drawing.Point(0, 4) });
+                Assert.Equal(new[] { "Północ Suma 300", "Zachód Suma 300" }, points());
+
+                PivotChartWindow.Entry(window.PivotMenu("Sumy"), "Suma cząstkowa wierszy").PerformClick();
+
+                Assert.Equal(new[] { "Północ|Sok|100", "Północ|Woda|200", "Zachód|Woda|300", "Suma końcowa||600" }, window.Lines());
+            }
+        }
+
+        [Fact]
+        public void ChartSums_TheManualSumsMenuShowsOnlyWhileAutomaticSumsAreOff()
+        {
+            using (var window = new PivotChartWindow(PivotChartWindow.RegionRevenue(), User()))
+            {
+                Assert.False(PivotChartWindow.Entry(window.Button("Wykres"), "Pobierz sumy").Available);
+
+                PivotChartWindow.Entry(window.Button("Wykres"), "Domyślne pobieranie sum").PerformClick();
+
+                Assert.True(PivotChartWindow.Entry(window.Button("Wykres"), "Pobierz sumy").Available);
+            }
         }
 
         [Fact]

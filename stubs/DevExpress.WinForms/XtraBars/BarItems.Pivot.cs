@@ -1,6 +1,6 @@
 // Stand-in for DevExpress.XtraBars (commercial DevExpress library), what the pivot window's bars hold: item links
-// (the object each bar, menu or sub-menu holds per item, handed to ItemClick), check buttons (a click toggles Down and
-// raises DownChanged, then ItemClick; Down set in code raises nothing), drop-down buttons (a split button whose list is
+// (the object each bar, menu or sub-menu holds per item, handed to ItemClick), check buttons (Down changed by a click or in
+// code raises DownChanged, a click then ItemClick), drop-down buttons (a split button whose list is
 // the linked popup menu), sub-menus, check items, edit items (a combo box editor on the bar, EditValue kept in both
 // directions), popup menus (opened at a point, as a control's context menu, or as a button's list; BeforePopup first),
 // a standalone bar's own dock control, and the ribbon names the designer keeps.
@@ -112,18 +112,14 @@ namespace DevExpress.XtraBars
         public BarItemPaintStyle PaintStyle { get; }
         internal ILinksOwner Owner { get; set; }
 
-        /// <summary>The link this entry makes in its bar or menu.</summary>
-        public BarItemLink Link
+        /// <summary>The link this entry makes in its bar or menu (made when the entry is added to one, so that the item knows its links).</summary>
+        public BarItemLink Link { get { return link ?? MakeLink(); } }
+
+        internal BarItemLink MakeLink()
         {
-            get
-            {
-                if (link == null)
-                {
-                    link = Item.CreateItemLink(Owner);
-                    link.BeginGroup = BeginGroup;
-                }
-                return link;
-            }
+            link = Item.CreateItemLink(Owner);
+            link.BeginGroup = BeginGroup;
+            return link;
         }
     }
 
@@ -141,6 +137,7 @@ namespace DevExpress.XtraBars
         {
             item.Owner = owner;
             base.InsertItem(index, item);
+            item.MakeLink();
         }
     }
 
@@ -239,12 +236,14 @@ namespace DevExpress.XtraBars
 
     public partial class BarBaseButtonItem : BarItem
     {
+        static bool raising;
         bool down;
 
+        /// <summary>A change raises DownChanged with the item's (first) link.</summary>
         public bool Down
         {
             get { return down; }
-            set { down = value; UpdateLinks(); }
+            set { SetDown(value, Links.FirstOrDefault()); }
         }
 
         public event ItemClickEventHandler DownChanged;
@@ -252,9 +251,20 @@ namespace DevExpress.XtraBars
         /// <summary>A user's click on a check button: Down toggles, DownChanged, then ItemClick.</summary>
         internal void Toggle(BarItemLink link)
         {
-            Down = !Down;
-            DownChanged?.Invoke(this, new ItemClickEventArgs(this, link));
+            SetDown(!down, link);
             PerformClick(link);
+        }
+
+        /// <summary>Down set by a DownChanged handler (a menu keeping one of its items down) raises no DownChanged again.</summary>
+        void SetDown(bool value, BarItemLink link)
+        {
+            if (down == value) return;
+            down = value;
+            UpdateLinks();
+            if (raising) return;
+            raising = true;
+            try { DownChanged?.Invoke(this, new ItemClickEventArgs(this, link)); }
+            finally { raising = false; }
         }
 
         internal override void UpdateView(ToolStripItem view)

@@ -3,7 +3,8 @@
 // series per column-field value, and draws them plainly, one line per point: the argument, a bar as long as the value,
 // and the label (CustomDrawSeriesPoint); the legend lists the series (CustomDrawSeries). Resting the mouse on a point
 // raises CustomDrawCrosshair and shows its label. The series template holds the view type (the diagram follows it: XY,
-// XY 3D, simple, simple 3D), the labels and their options; the layout (SaveToStream, LoadFromStream) is XML of it.
+// XY 3D, simple, simple 3D), the labels and their options; the layout (SaveToStream, LoadFromStream) is XML of it. A
+// change of what is shown (the legend, the labels, the argument axis' labels) redraws the chart.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -27,6 +28,7 @@ namespace DevExpress.XtraCharts
         readonly List<Series> series = new List<Series>();
         readonly ToolTip crosshair = new ToolTip();
         SeriesPoint hovered;
+        Diagram diagram;
 
         public ChartControl()
         {
@@ -34,6 +36,7 @@ namespace DevExpress.XtraCharts
             BackColor = Color.White;
             SeriesTemplate = new SeriesBase(this);
             Diagram = new XYDiagram();
+            Legend.Changed = Invalidate;
         }
 
         [XtraSerializableProperty]
@@ -45,8 +48,17 @@ namespace DevExpress.XtraCharts
         [XtraSerializableProperty(XtraSerializationVisibility.Content)]
         public SeriesBase SeriesTemplate { get; }
 
+        /// <summary>The diagram; a change of its argument axis' labels redraws the chart.</summary>
         [XtraSerializableProperty(XtraSerializationVisibility.Content)]
-        public Diagram Diagram { get; internal set; }
+        public Diagram Diagram
+        {
+            get { return diagram; }
+            internal set
+            {
+                diagram = value;
+                if (value.ArgumentLabel != null) value.ArgumentLabel.Changed = Invalidate;
+            }
+        }
 
         [XtraSerializableProperty(XtraSerializationVisibility.Content)]
         public ChartOptionsPrint OptionsPrint { get; } = new ChartOptionsPrint();
@@ -145,7 +157,7 @@ namespace DevExpress.XtraCharts
             g.DrawString(ViewNames.Name(SeriesTemplate.View.ViewType), Font, Brushes.Gray, 4, 2);
             var all = Lines().ToList();
             if (all.Count == 0) return;
-            bool arguments = !(Diagram is IXYDiagram) || (Diagram as XYDiagram)?.AxisX.Label.Visible != false && (Diagram as XYDiagram3D)?.AxisX.Label.Visible != false;
+            bool arguments = Diagram.ArgumentLabel?.Visible != false;
             bool labels = SeriesTemplate.LabelsVisibility == DefaultBoolean.True;
             int legendWidth = Legend.Visible ? Math.Min(Width / 4, 200) : 0;
             int argumentWidth = arguments ? Math.Min(Width / 4, 160) : 0;
@@ -271,6 +283,7 @@ namespace DevExpress.XtraCharts
     public class SeriesBase
     {
         readonly ChartControl chart;
+        DefaultBoolean labelsVisibility = DefaultBoolean.Default;
 
         internal SeriesBase(ChartControl chart)
         {
@@ -279,7 +292,7 @@ namespace DevExpress.XtraCharts
 
         public SeriesViewBase View { get; private set; } = new SeriesViewBase(ViewType.Bar);
         public ScaleType ArgumentScaleType { get; set; } = ScaleType.Auto;
-        public DefaultBoolean LabelsVisibility { get; set; } = DefaultBoolean.Default;
+        public DefaultBoolean LabelsVisibility { get { return labelsVisibility; } set { labelsVisibility = value; chart?.Invalidate(); } }
         public bool SynchronizePointOptions { get; set; } = true;
         public SeriesLabelBase Label { get; set; } = new SideBySideBarSeriesLabel();
 
@@ -367,9 +380,13 @@ namespace DevExpress.XtraCharts
         public NumericFormat Format { get; set; }
     }
 
+    /// <summary>The legend; a change redraws the chart.</summary>
     public class Legend
     {
-        public bool Visible { get; set; } = true;
+        bool visible = true;
+        internal Action Changed;
+
+        public bool Visible { get { return visible; } set { visible = value; Changed?.Invoke(); } }
     }
 
     public class CrosshairOptions
@@ -388,6 +405,8 @@ namespace DevExpress.XtraCharts
 
     public abstract class Diagram
     {
+        /// <summary>The labels of the argument axis, where the diagram has one.</summary>
+        internal virtual AxisLabel ArgumentLabel { get { return null; } }
     }
 
     public class XYDiagram2D : Diagram
@@ -402,6 +421,7 @@ namespace DevExpress.XtraCharts
     {
         public Axis2D AxisX { get; } = new Axis2D();
         public Axis2D AxisY { get; } = new Axis2D();
+        internal override AxisLabel ArgumentLabel { get { return AxisX.Label; } }
     }
 
     public class Diagram3D : Diagram
@@ -415,6 +435,7 @@ namespace DevExpress.XtraCharts
     {
         public Axis3D AxisX { get; } = new Axis3D();
         public Axis3D AxisY { get; } = new Axis3D();
+        internal override AxisLabel ArgumentLabel { get { return AxisX.Label; } }
     }
 
     public class SimpleDiagram : Diagram
@@ -440,7 +461,10 @@ namespace DevExpress.XtraCharts
 
     public class AxisLabel
     {
-        public bool Visible { get; set; } = true;
+        bool visible = true;
+        internal Action Changed;
+
+        public bool Visible { get { return visible; } set { visible = value; Changed?.Invoke(); } }
     }
 
     public delegate void BoundDataChangedEventHandler(object sender, EventArgs e);

@@ -1,7 +1,8 @@
 // Stand-in for DevExpress.XtraPivotGrid.PivotGridControl (commercial DevExpress library). The grid pivots the rows of its
 // data source that its filters let through: the values of the row fields (in area order, sorted, with CustomFieldSort;
 // the first cut to its first N values, TopValueCount) make the lines, those of the column fields the columns, each
-// with a grand total line or column where the options show it (always where the area holds no field). A data cell is
+// with a total line or column after each value of an outer field and a grand total line or column where the options
+// show them (the grand total always where the area holds no field). A data cell is
 // the Sum of its data field over the rows of its line and column (its drill-down source), which CustomSummary may
 // replace. The events a pivot raises for its values are raised: CustomGroupInterval and FieldValueDisplayText for field
 // values, CustomSummary, CustomCellDisplayText and CustomDrawCell for data cells, whose format conditions colour them.
@@ -245,7 +246,7 @@ namespace DevExpress.XtraPivotGrid
 
         #region The pivot shown
 
-        const string GrandTotalText = "Suma końcowa";
+        const string GrandTotalText = "Suma końcowa", TotalText = "Suma";
 
         internal static readonly IComparer<object> ValueComparer = Comparer<object>.Create((a, b) =>
         {
@@ -299,8 +300,9 @@ namespace DevExpress.XtraPivotGrid
         }
 
         /// <summary>The lines (or columns) that the values of the fields make of the rows, sorted, the first field cut to its
-        /// first TopValueCount values; then the grand total over them, when asked or when there is no field.</summary>
-        List<PivotLine> Group(List<PivotGridField> fields, List<DataRow> rows, Dictionary<DataRow, int> index, bool grandTotal)
+        /// first TopValueCount values, with the totals of the outer fields' values when asked; then the grand total over
+        /// them, when asked or when there is no field.</summary>
+        List<PivotLine> Group(List<PivotGridField> fields, List<DataRow> rows, Dictionary<DataRow, int> index, bool totals, bool grandTotal)
         {
             var keyed = rows.Select(r => Tuple.Create(r, fields.Select(f => GroupValue(r, f)).ToArray())).OrderBy(k => k, Comparer<Tuple<DataRow, object[]>>.Create((a, b) =>
             {
@@ -325,8 +327,24 @@ namespace DevExpress.XtraPivotGrid
             }
             var made = fields.Count == 0 ? new List<PivotLine>() : keyed.GroupBy(k => string.Join("\u0001", k.Item2.Select(v => Convert.ToString(v))))
                 .Select(g => new PivotLine(g.First().Item2, g.First().Item2.Select((v, i) => FieldText(v, fields[i])).ToArray(), g.Select(k => k.Item1), PivotGridValueType.Value)).ToList();
+            if (totals) made = WithTotals(made, 0, fields.Count).ToList();
             if (grandTotal || fields.Count == 0) made.Add(new PivotLine(new object[0], new[] { GrandTotalText }, keyed.Select(k => k.Item1), PivotGridValueType.GrandTotal));
             return made;
+        }
+
+        /// <summary>The lines of a group, from the field at level on: after the lines of each value of an outer field, its total
+        /// line (the value's text and "Suma", the Sum over its rows); for a value holding a single inner value, only when asked.</summary>
+        IEnumerable<PivotLine> WithTotals(List<PivotLine> group, int level, int count)
+        {
+            if (level >= count - 1) return group;
+            return group.GroupBy(l => Convert.ToString(l.Values[level])).SelectMany(g =>
+            {
+                var inner = WithTotals(g.ToList(), level + 1, count);
+                if (!OptionsView.ShowTotalsForSingleValues && g.Select(l => Convert.ToString(l.Values[level + 1])).Distinct().Count() == 1) return inner;
+                var first = g.First();
+                return inner.Concat(new[] { new PivotLine(first.Values.Take(level + 1).ToArray(), first.Texts.Take(level).Concat(new[] { first.Texts[level] + " " + TotalText }).ToArray(),
+                    g.SelectMany(l => l.Rows), PivotGridValueType.Total) });
+            });
         }
 
         /// <summary>Pivots the data again; the data cells selected stay selected.</summary>
@@ -341,8 +359,8 @@ namespace DevExpress.XtraPivotGrid
             var all = table == null ? new List<DataRow>() : table.Rows.Cast<DataRow>().ToList();
             var index = all.Select((r, i) => new { r, i }).ToDictionary(p => p.r, p => p.i);
             var rows = all.Where(Shows).ToList();
-            lines = Group(rowFields, rows, index, OptionsView.ShowRowGrandTotals);
-            columns = Group(columnFields, rows, index, OptionsView.ShowColumnGrandTotals);
+            lines = Group(rowFields, rows, index, OptionsView.ShowRowTotals, OptionsView.ShowRowGrandTotals);
+            columns = Group(columnFields, rows, index, OptionsView.ShowColumnTotals, OptionsView.ShowColumnGrandTotals);
             int n = dataFields.Count, width = columns.Count * n;
             values = new object[lines.Count, width];
             texts = new string[lines.Count, dataStart + width];
@@ -439,21 +457,23 @@ namespace DevExpress.XtraPivotGrid
         }
 
         /// <summary>The points of a bound chart, column by column: per data cell with a value (the selected ones, all when
-        /// none is), leaving out grand totals unless the chart options provide them (or their area holds no field), the
+        /// none is), leaving out totals and grand totals unless the chart options provide them (or their area holds no field), the
         /// series of its column-field values (and data field), the argument of its row-field values.</summary>
         internal List<PivotChartPoint> ChartPoints()
         {
             var selected = new HashSet<Point>(Cells.MultiSelection.SelectedCells);
             var options = OptionsChartDataSource;
             bool custom = options.DataProvideMode == PivotChartDataProvideMode.UseCustomSettings;
-            Func<PivotLine, int, bool, bool> provided = (line, fields, totals) => line.Type == PivotGridValueType.Value || fields == 0 || custom && totals;
+            Func<PivotLine, int, bool, bool, bool> provided = (line, fields, totals, grandTotals) =>
+                line.Type == PivotGridValueType.Value || fields == 0 || custom && (line.Type == PivotGridValueType.Total ? totals : grandTotals);
             var points = new List<PivotChartPoint>();
             for (int x = 0; x < values.GetLength(1); x++)
                 for (int y = 0; y < lines.Count; y++)
                 {
                     PivotLine line = lines[y], column = columns[x / dataFields.Count];
                     if (selected.Count > 0 && !selected.Contains(new Point(x, y)) || values[y, x] == null) continue;
-                    if (!provided(line, rowFields.Count, options.ProvideRowGrandTotals) || !provided(column, columnFields.Count, options.ProvideColumnGrandTotals)) continue;
+                    if (!provided(line, rowFields.Count, options.ProvideRowTotals, options.ProvideRowGrandTotals)
+                        || !provided(column, columnFields.Count, options.ProvideColumnTotals, options.ProvideColumnGrandTotals)) continue;
                     double number;
                     try { number = Convert.ToDouble(values[y, x]); }
                     catch (Exception) { continue; }
