@@ -115,9 +115,7 @@ namespace PrilaDex.Tests
         /// <summary>An entry of the pivot grid's popup menu (the window's own), as a context menu shows it.</summary>
         public ToolStripItem PivotMenu(string text)
         {
-            var menu = (DevExpress.XtraBars.PopupMenu)typeof(PivotGridWithChartControl)
-                .GetField("popMenuPivot", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(Form.Controls.OfType<PivotGridWithChartControl>().Single());
-            new DevExpress.XtraBars.BarManager().SetPopupContextMenu(Grid, menu);
+            new DevExpress.XtraBars.BarManager().SetPopupContextMenu(Grid, OwnField<DevExpress.XtraBars.PopupMenu>("popMenuPivot"));
             Grid.ContextMenuStrip.Show(Grid, System.Drawing.Point.Empty);
             return Grid.ContextMenuStrip.Items.Cast<ToolStripItem>().First(i => i.Text == text);
         }
@@ -149,14 +147,13 @@ namespace PrilaDex.Tests
         public bool Changed { get { return Form.Text.EndsWith(" *"); } }
 
         /// <summary>The link that prints the chart and the table together (the window's own field).</summary>
-        public DevExpress.XtraPrintingLinks.CompositeLink PrintLink
+        public DevExpress.XtraPrintingLinks.CompositeLink PrintLink { get { return OwnField<DevExpress.XtraPrintingLinks.CompositeLink>("eldelorCompositeLinkAll"); } }
+
+        /// <summary>A private field of the window's control.</summary>
+        T OwnField<T>(string name)
         {
-            get
-            {
-                var control = Form.Controls.OfType<PivotGridWithChartControl>().Single();
-                return (DevExpress.XtraPrintingLinks.CompositeLink)typeof(PivotGridWithChartControl)
-                    .GetField("eldelorCompositeLinkAll", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(control);
-            }
+            return (T)typeof(PivotGridWithChartControl).GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .GetValue(Form.Controls.OfType<PivotGridWithChartControl>().Single());
         }
 
         public void Dispose()
