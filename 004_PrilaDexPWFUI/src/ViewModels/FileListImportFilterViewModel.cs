@@ -26,6 +26,8 @@ namespace PrilaDex.PWF.UI.ViewModels
 
         private ISdFileFiltersRepository Repository { get; set; }
 
+        private Action restoreLoadedDates;
+
         public virtual IEnumerable<string> DocumentKinds => GetEnumDescriptions<DocumentKind>();
 
         public virtual IEnumerable<string> AcquireStates => GetEnumDescriptions<AcquireState>();
@@ -141,6 +143,17 @@ namespace PrilaDex.PWF.UI.ViewModels
         private void LoadFilter(SDFileRecordFilter filter)
         {
             RecordFilter = filter;
+            var docFrom = filter.RecordFrom.DocumentDate;
+            var docTo = filter.RecordTo.DocumentDate;
+            var fileFrom = filter.RecordFrom.FileCreationDate;
+            var fileTo = filter.RecordTo.FileCreationDate;
+            restoreLoadedDates = () =>
+            {
+                filter.RecordFrom.DocumentDate = docFrom;
+                filter.RecordTo.DocumentDate = docTo;
+                filter.RecordFrom.FileCreationDate = fileFrom;
+                filter.RecordTo.FileCreationDate = fileTo;
+            };
             // DateTime.MinValue and DateTime.MaxValue are the markers for "no bound", as written
             // by PrepareFilterAndReturnIfSuccess. An unbounded side is shown unchecked, with
             // today's date ready in the picker.
@@ -237,6 +250,7 @@ namespace PrilaDex.PWF.UI.ViewModels
         {
             // A null RecordFilter after the window closes tells the caller the dialog was
             // cancelled.
+            restoreLoadedDates?.Invoke();
             RecordFilter = null;
             CurrentWindowService.Close();
         }
