@@ -77,13 +77,27 @@ namespace PrilaDex.Common.Styles.Generic.Behaviors
         }
 
         /// <summary>
-        /// Detaches on unload so the grid's events stop calling into this behavior.
+        /// Detaches on unload so the grid's events stop calling into this behavior, and attaches
+        /// again when the grid is loaded.
         /// </summary>
         private void AssociatedObject_Unloaded(object sender, RoutedEventArgs e)
         {
             if (attached)
             {
+                TableView view = AssociatedObject;
                 this.Detach();
+                view.Loaded -= AssociatedObject_Loaded;
+                view.Loaded += AssociatedObject_Loaded;
+            }
+        }
+
+        private void AssociatedObject_Loaded(object sender, RoutedEventArgs e)
+        {
+            TableView view = (TableView)sender;
+            view.Loaded -= AssociatedObject_Loaded;
+            if (!attached)
+            {
+                this.Attach(view);
             }
         }
 
