@@ -31,7 +31,7 @@ namespace PrilaDex.Common.Styles.Generic.Behaviors
 
             // Subscribes when leaving an empty value and unsubscribes when going back to empty, so
             // non-empty to non-empty changes leave exactly one handler.
-            if (string.IsNullOrEmpty((e.OldValue as string)))
+            if (string.IsNullOrEmpty((e.OldValue as string)) && !string.IsNullOrEmpty((e.NewValue as string)))
             {
                 comboBoxEdit.CustomDisplayText += ComboBoxEdit_CustomDisplayText;
             }
