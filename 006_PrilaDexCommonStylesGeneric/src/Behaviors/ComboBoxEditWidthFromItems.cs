@@ -49,8 +49,8 @@ namespace PrilaDex.Common.Styles.Generic.Behaviors
     }
 
     /// <summary>
-    /// Items take priority over ItemsSource; an ItemsSource that is not an IEnumerable of reference
-    /// types leaves items null.
+    /// Items take priority over ItemsSource; an ItemsSource that is not enumerable leaves items
+    /// empty.
     /// </summary>
     private void SetWidthFromItems()
     {
@@ -63,7 +63,7 @@ namespace PrilaDex.Common.Styles.Generic.Behaviors
       else if (AssociatedObject.ItemsSource != null)
       {
         //ItemsSource
-        items = AssociatedObject.ItemsSource as IEnumerable<object>;
+        items = (AssociatedObject.ItemsSource as System.Collections.IEnumerable)?.Cast<object>() ?? items;
       }
 
       if (!items.Any())
