@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Input;
-using System.Windows.Interop;
 using System.Windows.Media;
 using DevExpress.Mvvm.UI.Interactivity;
 
@@ -22,8 +21,8 @@ namespace PrilaDex.Common.Styles.Generic.Behaviors
   {
     /// <summary>
     /// Set only by SetupWindow; until that runs, every handler that touches the window
-    /// (DialogResult, UseWaitCursor, Icon, ShowIcon, detaching) would dereference null, so the
-    /// dialog must call SetupWindow before any of those values change.
+    /// (DialogResult, UseWaitCursor, detaching) would dereference null, so the dialog must call
+    /// SetupWindow before any of those values change. Icon and ShowIcon are applied when it runs.
     /// </summary>
     private SageDialog sageDialog;
 
@@ -387,11 +386,11 @@ namespace PrilaDex.Common.Styles.Generic.Behaviors
       // Setting Window.DialogResult is only allowed on a window shown with ShowDialog, where it
       // also closes the window; a modeless window is closed directly instead and the result is not
       // stored.
-      if (ComponentDispatcher.IsThreadModal)
+      try
       {
         targetWindow.DialogResult = result;
       }
-      else
+      catch (InvalidOperationException)
       {
         targetWindow.Close();
       }
@@ -477,6 +476,10 @@ namespace PrilaDex.Common.Styles.Generic.Behaviors
     /// </summary>
     private void SetIcon()
     {
+      if (sageDialog == null)
+      {
+        return;
+      }
       if (ShowIcon == false)
       {
         sageDialog.Icon = null;
