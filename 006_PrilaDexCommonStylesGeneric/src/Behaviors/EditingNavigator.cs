@@ -35,11 +35,13 @@ namespace PrilaDex.Common.Styles.Generic.Behaviors
 		}
 
 		/// <summary>
-		/// Every change adds another Loaded and Unloaded handler; they are removed only when the
-		/// container unloads.
+		/// Each container holds one Loaded and one Unloaded handler; they stay attached across
+		/// unloads.
 		/// </summary>
 		private static void NavigationRulesChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
 		{
+			(d as FrameworkElement).Loaded -= RulesContainer_Loaded;
+			(d as FrameworkElement).Unloaded -= RulesContainer_Unloaded;
 			(d as FrameworkElement).Loaded += RulesContainer_Loaded;
 			(d as FrameworkElement).Unloaded += RulesContainer_Unloaded;
 		}
@@ -120,10 +122,8 @@ namespace PrilaDex.Common.Styles.Generic.Behaviors
 					elements = null;
 				}
 
-				// Detaching both handlers here means a container loaded again receives no
-				// navigation until NavigationRules changes.
-				element.Loaded -= RulesContainer_Loaded;
-				element.Unloaded -= RulesContainer_Unloaded;
+				// Both handlers stay attached so a container loaded again gets its rule
+				// subscriptions and initial focus again.
 			}
 		}
 		#endregion
