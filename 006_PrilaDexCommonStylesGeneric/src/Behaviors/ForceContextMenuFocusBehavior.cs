@@ -17,18 +17,19 @@ namespace PrilaDex.Common.Styles.Generic.Behaviors
 
 			this.AssociatedObject.IsVisibleChanged += AssociatedObject_IsVisibleChanged;
 			this.AssociatedObject.Unloaded += AssociatedObject_Unloaded;
+			this.AssociatedObject.Loaded += AssociatedObject_Loaded;
 
 			this.attached = true;
 		}
 
 		protected override void OnDetaching()
 		{
-			// The flag stops a second detach, after the Unloaded handler has already detached,
-			// from unsubscribing twice.
+			// The flag stops a second detach from unsubscribing twice.
 			if (this.attached)
 			{
 				this.AssociatedObject.IsVisibleChanged -= AssociatedObject_IsVisibleChanged;
 				this.AssociatedObject.Unloaded -= AssociatedObject_Unloaded;
+				this.AssociatedObject.Loaded -= AssociatedObject_Loaded;
 
 				this.attached = false;
 
@@ -39,7 +40,20 @@ namespace PrilaDex.Common.Styles.Generic.Behaviors
 		private void AssociatedObject_Unloaded(object sender, RoutedEventArgs e)
 		{
 			if (this.attached)
-				this.Detach();
+				this.AssociatedObject.IsVisibleChanged -= AssociatedObject_IsVisibleChanged;
+		}
+
+		private void AssociatedObject_Loaded(object sender, RoutedEventArgs e)
+		{
+			if (!this.attached)
+				return;
+			this.AssociatedObject.IsVisibleChanged -= AssociatedObject_IsVisibleChanged;
+			this.AssociatedObject.IsVisibleChanged += AssociatedObject_IsVisibleChanged;
+			if (this.AssociatedObject.IsVisible)
+			{
+				Keyboard.ClearFocus();
+				this.AssociatedObject.Focus();
+			}
 		}
 
 		private void AssociatedObject_IsVisibleChanged(object sender, DependencyPropertyChangedEventArgs e)
