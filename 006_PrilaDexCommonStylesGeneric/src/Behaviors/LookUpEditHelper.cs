@@ -100,7 +100,7 @@ namespace PrilaDex.Common.Styles.Generic.Behaviors
 
 			// The handler is added on a change away from empty and removed on a change to empty; a
 			// change from one non-empty text to another leaves it alone.
-			if (string.IsNullOrEmpty(e.OldValue as string))
+			if (string.IsNullOrEmpty(e.OldValue as string) && !string.IsNullOrEmpty(e.NewValue as string))
 			{
 				((BaseEdit)lookUpEdit).CustomDisplayText += LookUpEdit_CustomDisplayText;
 			}
