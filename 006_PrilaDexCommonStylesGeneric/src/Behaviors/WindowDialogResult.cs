@@ -57,7 +57,14 @@ namespace PrilaDex.Common.Styles.Generic.Behaviors
 			// window is closed instead.
 			if(ComponentDispatcher.IsThreadModal)
 			{
-				window.DialogResult = result;
+				try
+				{
+					window.DialogResult = result;
+				}
+				catch(InvalidOperationException)
+				{
+					window.Close();
+				}
 			}
 			else
 			{
