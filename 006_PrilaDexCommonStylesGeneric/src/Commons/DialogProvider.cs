@@ -48,7 +48,7 @@ namespace PrilaDex.Common.Styles.Generic.Commons {
 		{
 			// The first open SageDialog matching the condition is activated and returned; null
 			// when none matches.
-			var app = Application.Current.Windows.OfType<SageDialog>().FirstOrDefault(w => condition(w));
+			var app = Application.Current.Windows.OfType<SageDialog>().FirstOrDefault(w => w.IsLoaded && condition(w));
 			if (app is null)
 			{
 				return null;
@@ -91,6 +91,7 @@ namespace PrilaDex.Common.Styles.Generic.Commons {
 				var app = activateIfExistsFunc();
 				if (app is not null)
 				{
+					sageDialog.Close();
 					return app;
 				}
 			}
