@@ -146,18 +146,19 @@ namespace PrilaDex.Common.Styles.Generic.Commons
         {
             T result = default(T);
             WalkDown(start, true, (DependencyObject d) => {
-                // A node that is not both a Decorator and a ContentControl returns true and ends
-                // the walk at once.
-                if (d is Decorator && d is ContentControl)
+                // Only Decorator and ContentControl nodes are checked; other nodes are skipped and
+                // the walk goes on.
+                if (d is Decorator || d is ContentControl)
                 {
-                    return FindBehavior<T>(d) != null;
+                    result = FindBehavior<T>(d);
+                    return result != null;
                 }
                 else
                 {
-                    return true;
+                    return false;
                 }
             });
-            // result is never assigned, so this always returns the default of T.
+            // Holds the first behavior of type T found, or the default of T.
             return result;
         }
 
@@ -183,10 +184,10 @@ namespace PrilaDex.Common.Styles.Generic.Commons
 
             WalkDown(start, true, (DependencyObject d) =>
             {
-                // Nodes that are neither Decorator nor ContentControl end the walk with nothing
-                // found.
+                // Nodes that are neither Decorator nor ContentControl are skipped and the walk
+                // goes on.
                 if (!(d is Decorator) && !(d is ContentControl))
-                    return true;
+                    return false;
 
                 object value = d.GetValue(property);
 
