@@ -120,7 +120,10 @@ namespace PrilaDex.Common.Styles.Generic.Commons
             return dependencyObject?.Traverse<object>(o =>
             {
                 var collection = o as IEnumerable;
-                return collection == null ? Enumerable.Repeat(System.Windows.LogicalTreeHelper.GetChildren((DependencyObject)o), 1).OfType<object>() : collection.OfType<object>();
+                var element = o as DependencyObject;
+                if (collection == null && element == null)
+                    return Enumerable.Empty<object>();
+                return collection == null ? Enumerable.Repeat(System.Windows.LogicalTreeHelper.GetChildren(element), 1).OfType<object>() : collection.OfType<object>();
             }).OfType<DependencyObject>() ?? Enumerable.Empty<DependencyObject>();
         }
 
