@@ -5,8 +5,8 @@ using System.Windows.Input;
 namespace PrilaDex.Common.Styles.Generic.Converters
 {
     /// <summary>
-    /// Turns a mouse event on a GridControl into the current item, or null when the pointer is on
-    /// no data row.
+    /// Turns a mouse event on a GridControl into the item of the row under the pointer, or null
+    /// when the pointer is on no data row.
     /// </summary>
     public class MouseEventToGridControlRowItem : EventArgsConverterBase<MouseEventArgs>
     {
@@ -27,9 +27,8 @@ namespace PrilaDex.Common.Styles.Generic.Converters
                 return null;
             }
 
-            // Returns the focused item, not the row under the pointer, so the two may differ
-            // unless the click has already focused that row.
-            return grid.CurrentItem;
+            // Returns the item of the row under the pointer, whether or not it is focused.
+            return grid.GetRow(val);
         }
     }
 }
