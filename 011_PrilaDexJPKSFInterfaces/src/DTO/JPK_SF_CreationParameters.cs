@@ -73,6 +73,7 @@ namespace PrilaDex.JPK_SF.Interfaces.DTO
             this.DoNotProcessElements = new List<string>(src.DoNotProcessElements);
             this.ElementsThresholds = new List<MultipleElement>(src.ElementsThresholds);
             this.UseStandardFormulas = src.UseStandardFormulas;
+            this.Signed = src.Signed;
 
             this.Restored = src.Restored;
 
