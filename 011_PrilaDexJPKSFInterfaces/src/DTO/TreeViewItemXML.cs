@@ -132,8 +132,8 @@ namespace PrilaDex.JPK_SF.Interfaces.DTO
                 TreeViewItemXML parent = treeViewItemXml.Parent;
                 if (parent != null)
                 {
-                    // In the true branch a null sibling counts as ticked, so a parent whose
-                    // children are true or null becomes true.
+                    // In the true branch only a ticked sibling counts as ticked, so a parent whose
+                    // children are all true becomes true.
                     if (this.IsChecked == null || this.IsChecked == false)
                     {
                         parentChildrenTrueCount = parent.Childs.Where(x => x.IsChecked == true).Count();
@@ -141,7 +141,7 @@ namespace PrilaDex.JPK_SF.Interfaces.DTO
                     }
                     else
                     {
-                        parentChildrenTrueCount = parent.Childs.Where(x => x.IsChecked != false).Count();
+                        parentChildrenTrueCount = parent.Childs.Where(x => x.IsChecked == true).Count();
                         parentChildrenFalseCount = parent.Childs.Where(x => x.IsChecked == false).Count();
                     }
                     if (parentChildrenTrueCount == parent.Childs.Count)//przypadek gdzie nie istnieje element false                    
@@ -173,7 +173,7 @@ namespace PrilaDex.JPK_SF.Interfaces.DTO
                 }
                 else
                 {
-                    parentChildrenTrueCount = parent.Childs.Where(x => x.IsChecked != false).Count();
+                    parentChildrenTrueCount = parent.Childs.Where(x => x.IsChecked == true).Count();
                     parentChildrenFalseCount = parent.Childs.Where(x => x.IsChecked == false).Count();
                 }
                 if (parentChildrenTrueCount == parent.Childs.Count)
