@@ -26,6 +26,7 @@ namespace PrilaDex.PWF.ApplicationLayer
         private ILogRepository logRepository;
         private string moduleName;
         private SecurityService securityService;
+        private bool synchronizationMessageShown;
 
         /// <summary>
         /// Zdarzenie zmiany statusu pliku w tle
@@ -341,17 +342,23 @@ namespace PrilaDex.PWF.ApplicationLayer
                                            && x.State == (short)TaskState.InProgress 
                                            && (DateTime.Now - x.UpdateDate).TotalSeconds < 90 ))
                         {
-                            System.Windows.MessageBox.Show(
-                                "Trwa synchronizacja danych. Pobranie plików nie jest możliwe do czasu zakończenia synchronizacji.", "",
-                                System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Hand);
+                            if (!synchronizationMessageShown)
+                            {
+                                synchronizationMessageShown = true;
+                                System.Windows.MessageBox.Show(
+                                    "Trwa synchronizacja danych. Pobranie plików nie jest możliwe do czasu zakończenia synchronizacji.", "",
+                                    System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Hand);
+                            }
                             e.CanExecute = false;
                             return;
                         }
                     }
+                    synchronizationMessageShown = false;
                     e.CanExecute = true;
                 }
                 else
                 {
+                    synchronizationMessageShown = false;
                     e.CanExecute = true;
                 }
             }
@@ -950,6 +957,7 @@ namespace PrilaDex.PWF.ApplicationLayer
             var tempDirectory = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
             var attachmentsDirLocalFolder = string.Empty;
             var attachmentPathList = new List<Tuple<string, string>>();
+            var uploaded = false;
             try
             {
                 // Names follow the pattern FileName.Version. FileName "FV" at Version 3 gives
@@ -1018,6 +1026,7 @@ namespace PrilaDex.PWF.ApplicationLayer
                 cancellationToken.ThrowIfCancellationRequested();
                 if (drive.UploadFile(docFullPath, sdFileRecord))
                 {
+                    uploaded = true;
                     // The previous version is removed by queuing a drive delete, and only after a
                     // successful upload. A failure to queue is only logged.
                     if (!string.IsNullOrEmpty(previousDocFileName) && previousDocFileName != sdFileRecord.FileName)
@@ -1039,15 +1048,17 @@ namespace PrilaDex.PWF.ApplicationLayer
             }
             finally
             {
-                // This finally block deletes every source file that went into the archive, whether
-                // or not the upload succeeded. That includes the document .txt in the local
-                // folder, the .edp package exported to the temp path and each attachment. After
-                // that it removes the local attachments folder and the temp directory.
+                // This finally block deletes the source files that went into the archive. Files
+                // outside the local folder (the temp files) are always deleted; the document .txt in
+                // the local folder and each attachment are deleted only after a successful upload.
+                // After that it removes the local attachments folder (only after a successful
+                // upload) and the temp directory.
                 foreach (var path in attachmentPathList)
                 {
                     try
                     {
-                        if (File.Exists(path.Item1))
+                        if (File.Exists(path.Item1)
+                            && (uploaded || !path.Item1.StartsWith(Config.LocalFolder, StringComparison.OrdinalIgnoreCase)))
                         {
                             File.Delete(path.Item1);
                         }
@@ -1061,7 +1072,10 @@ namespace PrilaDex.PWF.ApplicationLayer
                 {
                     // If an exception occurs before the path was set, this is an empty string and
                     // Directory.Delete throws, which is logged.
-                    Directory.Delete(attachmentsDirLocalFolder, true);
+                    if (uploaded)
+                    {
+                        Directory.Delete(attachmentsDirLocalFolder, true);
+                    }
                 }
                 catch (Exception ex)
                 {
