@@ -604,6 +604,7 @@ namespace PrilaDex.PWF.ApplicationLayer
             }
             try
             {
+                var hadConfig = this.ConfigurationInfo != null;
                 // CreateConfig guarantees a configuration object before the expiration period is
                 // read from it.
                 CreateConfig();
@@ -612,15 +613,15 @@ namespace PrilaDex.PWF.ApplicationLayer
                 {
                     return false;
                 }
-                // The expiration period read before the XML load is carried over into the freshly
-                // loaded configuration, so the value held in memory wins over the one stored in
-                // the database record.
+                // When a configuration was already held, the expiration period read before the XML
+                // load is carried over into the freshly loaded configuration, so the value held in
+                // memory wins over the one stored in the database record.
                 var cleaningPeriod = ConfigurationInfo.SDriveConfig.FilesExpirationPeriod;
                 this.ConfigurationInfo = ConfigInfo.FromXML(cfgRecord.Configuration, this.seatTypeForSession);
 
                 // Only the period is restored after the reload; every other setting comes from the
                 // stored XML and replaces what was in memory.
-                if (ConfigurationInfo.SDriveConfig.FilesExpirationPeriod != cleaningPeriod)
+                if (hadConfig && ConfigurationInfo.SDriveConfig.FilesExpirationPeriod != cleaningPeriod)
                 {
                     ConfigurationInfo.SDriveConfig.FilesExpirationPeriod = cleaningPeriod;
                 }
@@ -796,7 +797,10 @@ namespace PrilaDex.PWF.ApplicationLayer
             // wait for them.
             if (Deinitializing != null)
             {
-                Deinitializing.BeginInvoke(null, new EventArgs(), null, null);
+                foreach (EventHandler handler in Deinitializing.GetInvocationList())
+                {
+                    handler.BeginInvoke(null, new EventArgs(), null, null);
+                }
             }
 
             // Timers stop first so no new work is queued while the task manager is stopped.
@@ -1134,6 +1138,7 @@ namespace PrilaDex.PWF.ApplicationLayer
         {
             // Each entry pairs the local record with its drive file; the download task needs both.
             var filesToDownload = new List<Tuple<SdFileRecord, IFile>>();
+            var filesWaitingForApproval = new List<Tuple<SdFileRecord, IFile>>();
             // Synchronize information, register new
             foreach (var fileOnDrive in filesOnSd)
             {
@@ -1172,6 +1177,7 @@ namespace PrilaDex.PWF.ApplicationLayer
                     if (internalState == InternalState.WaitingForApproval)
                     {
                         fileInDB.AcceptedVersion = fileInDB.Version;
+                        filesWaitingForApproval.Add(new Tuple<SdFileRecord, IFile>(fileInDB, fileOnDrive));
                     }
 
                     this.fileRepository.SaveRecord(fileInDB);
@@ -1224,6 +1230,7 @@ namespace PrilaDex.PWF.ApplicationLayer
                         if (internalState == InternalState.WaitingForApproval)
                         {
                             fileInDB.AcceptedVersion = fileInDB.Version;
+                            filesWaitingForApproval.Add(new Tuple<SdFileRecord, IFile>(fileInDB, fileOnDrive));
                         }
 
                         this.fileRepository.SaveRecord(fileInDB);
@@ -1264,7 +1271,7 @@ namespace PrilaDex.PWF.ApplicationLayer
             DownloadMissingFiles(cancelToken, filesToDownload);
 
             // Update files state if needed
-            foreach (var fileSync in filesToDownload.Where(t => t.Item1.InternalState == (short)InternalState.WaitingForApproval))
+            foreach (var fileSync in filesWaitingForApproval)
             {
                 cancelToken.ThrowIfCancellationRequested();
 
