@@ -20,11 +20,12 @@ namespace PrilaDex.JPK.Infrastructure
         public bool CanExecute(string folderPath)
         {
             var result = false;
+            var probePath = Path.Combine(folderPath, Path.GetRandomFileName());
 
             try
             {
-                // Overwrites any existing test.txt in the folder.
-                using (File.Create(Path.Combine(folderPath, "test.txt")))
+                // Uses a unique name so no existing file in the folder is touched.
+                using (File.Create(probePath))
                 {
                     result = true;
                 }
@@ -35,11 +36,10 @@ namespace PrilaDex.JPK.Infrastructure
             }
             finally
             {
-                // Runs even on failure, so the probe file is never left behind; it also removes a
-                // test.txt that was already there.
-                if (File.Exists(Path.Combine(folderPath, "test.txt")))
+                // Runs even on failure, so the probe file is never left behind.
+                if (File.Exists(probePath))
                 {
-                    File.Delete(Path.Combine(folderPath, "test.txt"));
+                    File.Delete(probePath);
                 }
             }
 
