@@ -278,6 +278,7 @@ namespace PrilaDex.Charts.UI
                 ser.Serialize(writer, ddxml, ns);
                 writer.Close();
 
+                redStream.Position = 0;
                 chde.XmlData = redStream;
 
                 // With no save handler attached, the method returns before EndCurrentEdit or
