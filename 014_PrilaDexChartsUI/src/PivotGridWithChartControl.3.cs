@@ -162,17 +162,17 @@ namespace PrilaDex.Charts.UI
                 SaveChartDataResult saveChartDescriptionDataSourceResult = saveChartDescriptionData(this,
                     new SaveChartDescriptionDataEventArgs(ChartDescription, saveOption));
 
-                // The save only counts as successful when UpdateWindowName is also subscribed.
-                // Without a subscriber the code falls into the failure branch and rolls back the
-                // name, Guid and flags, even if the data was saved.
-                if (saveChartDescriptionDataSourceResult.Status == BaseOperationStatus.Successfull && UpdateWindowName != null)
+                // The save counts as successful from its status alone. The window name is updated
+                // only when UpdateWindowName has a subscriber.
+                if (saveChartDescriptionDataSourceResult.Status == BaseOperationStatus.Successfull)
                 {
                     // Both change flags are cleared only after a successful save, so an unsaved
                     // edit is still reported as changed.
                     isChartChanged = false;
                     isPivotGridChanged = false;
 
-                    UpdateWindowName();
+                    if (UpdateWindowName != null)
+                        UpdateWindowName();
 
                     // A regular user who saved a copy of a built-in or read-only chart now owns an
                     // editable one. The drop-down button is switched from Save As to Save, and the
