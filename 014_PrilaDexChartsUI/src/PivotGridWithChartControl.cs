@@ -54,10 +54,10 @@ namespace PrilaDex.Charts.UI
             {
                 pivotGridIsChanged = value;
 
-                // The button is flipped when it disagrees with this flag or with the combined
-                // state of both flags. Whenever it flips, the window title is rebuilt so the
+                // The button is flipped when it disagrees with the combined state of both
+                // flags. Whenever it flips, the window title is rebuilt so the
                 // trailing "*" appears or disappears with it.
-                if (barBtnUndoChanges.Enabled != pivotGridIsChanged || barBtnUndoChanges.Enabled != (pivotGridIsChanged || isChartChanged))
+                if (barBtnUndoChanges.Enabled != (pivotGridIsChanged || isChartChanged))
                 {
                     // Only raised on a flip, so repeated sets of the same value do not rewrite the
                     // title.
@@ -78,7 +78,7 @@ namespace PrilaDex.Charts.UI
 
                 // Mirrors the pivot grid setter with the two flags swapped, so either flag can
                 // enable Undo and the title is refreshed whenever the button flips.
-                if (barBtnUndoChanges.Enabled != chartIsChanged || barBtnUndoChanges.Enabled != (chartIsChanged || isPivotGridChanged))
+                if (barBtnUndoChanges.Enabled != (chartIsChanged || isPivotGridChanged))
                 {
                     barBtnUndoChanges.Enabled = !barBtnUndoChanges.Enabled;
 
