@@ -79,6 +79,7 @@ namespace PrilaDex.Charts.UI
             base.CreateDocument(buildPagesInBackground);
 
             //Przywróć ustawienia eksportu
+            optionsStream.Position = 0;
             PrintingSystem.ExportOptions.RestoreFromStream(optionsStream);
         }
 
