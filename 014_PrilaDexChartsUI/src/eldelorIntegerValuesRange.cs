@@ -14,6 +14,7 @@ namespace PrilaDex.Charts.UI
     {
         private string name;
         private string autoName;
+        private Int32 valueFrom;
         private Int32 valueTo;
 
         public eldelorIntegerValuesRange()
@@ -44,7 +45,16 @@ namespace PrilaDex.Charts.UI
         }
 
         [XtraSerializableProperty]
-        public Int32 ValueFrom { get; set; }
+        public Int32 ValueFrom
+        {
+            get { return valueFrom; }
+            set
+            {
+                valueFrom = value;
+                PropertyChangedEventHandler handler = PropertyChanged;
+                if (handler != null) handler(this, new PropertyChangedEventArgs("ValueFrom"));
+            }
+        }
 
         [XtraSerializableProperty]
         public Int32 ValueTo
@@ -53,8 +63,7 @@ namespace PrilaDex.Charts.UI
             set
             {
                 valueTo = value;
-                // Only ValueTo raises PropertyChanged, so changing ValueFrom alone leaves the
-                // collection's automatic labels stale.
+                // Both bounds raise PropertyChanged, so the collection's automatic labels stay current.
                 PropertyChangedEventHandler handler = PropertyChanged;
                 if (handler != null) handler(this, new PropertyChangedEventArgs("ValueTo"));
             }
