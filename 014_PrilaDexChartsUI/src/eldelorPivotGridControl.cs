@@ -598,6 +598,8 @@ namespace PrilaDex.Charts.UI
         {    
             // This takes the text between the first "(" and the first ")" and splits it on commas.
             // For example, "Narzut(P,K,Z)" gives P, K and Z.
+            if (unboundFieldName.IndexOf(")") < unboundFieldName.IndexOf("("))
+                return new List<string>();
             return unboundFieldName.Substring(unboundFieldName.IndexOf("(") + 1, unboundFieldName.IndexOf(")") - unboundFieldName.IndexOf("(") - 1).Split(',').ToList<string>();
         }
 
