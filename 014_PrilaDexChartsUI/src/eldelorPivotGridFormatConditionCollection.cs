@@ -73,11 +73,12 @@ namespace PrilaDex.Charts.UI
         [DevExpress.Utils.Serializing.XtraSerializableProperty]
         public bool EnabledNegativeValues
         {
-            // This throws NullReferenceException until checkPredefinedFormatCondition has added
-            // the built-in rules, because the lookup returns null when a GUID is not found.
-            get { return getFormatStyleCondition(negativeValuesGuid).Enabled; }
+            // Until checkPredefinedFormatCondition has added the built-in rules the lookup
+            // returns null, and false (the rule's default state) is reported.
+            get { eldelorPivotGridStyleFormatCondition fc = getFormatStyleCondition(negativeValuesGuid); return fc != null && fc.Enabled; }
             set
             {
+                checkPredefinedFormatCondition();
                 // One switch turns on both the negative values rule and the null values rule.
                 getFormatStyleCondition(negativeValuesGuid).Enabled = value;
                 getFormatStyleCondition(nullValuesGuid).Enabled = value;
