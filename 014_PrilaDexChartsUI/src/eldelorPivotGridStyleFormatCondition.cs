@@ -16,10 +16,10 @@ namespace PrilaDex.Charts.UI
     public class eldelorPivotGridStyleFormatCondition : PivotGridStyleFormatCondition
     {
         /// <summary>
-        /// This flag is static, so Included is shared by every instance: setting it on one
-        /// condition sets it on all of them.
+        /// This flag is per instance, so Included applies only to this
+        /// condition.
         /// </summary>
-        private static bool included = true;
+        private bool included = true;
         private Guid guid;
 
         private bool enabled = false;
