@@ -206,6 +206,7 @@ namespace PrilaDex.Charts.UI
         {
             MemoryStream image = new MemoryStream();
             eldelorPreviewPivotGridControl.ExportToImage(image);
+            image.Position = 0;
             // GDI+ reads the image lazily from its stream, so the stream must stay open for as
             // long as the picture shows this image. It is left undisposed here for that reason.
             pictureEditPrintPreview.Image = Image.FromStream(image);
