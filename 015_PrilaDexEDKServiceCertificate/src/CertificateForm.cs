@@ -172,9 +172,8 @@ namespace PrilaDex.EDK.Service.Certificate
                 {
                     errorProvider.SetError(this.textBoxPassword, ex.Message);
                 }
-                // Clears only the field; ButtonDalej keeps whatever state the previous Ceretyfikat
-                // assignment gave it.
-                m_cert = null;
+                // Clears the certificate through Ceretyfikat, which also disables ButtonDalej.
+                this.Ceretyfikat = null;
             }
              catch (Exception e)
             {
