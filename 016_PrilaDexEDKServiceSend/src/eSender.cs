@@ -107,10 +107,10 @@ namespace PrilaDex.EDK.Service.Send
                     s_fCredit = new NetAuthenticateForm();
                 }
                 s_fCredit.labelLaczenie.Text = s_fCredit.Text = string.Format("Łączenie z {0}", wex.Response.ResponseUri);
-                // The dialog is skipped when the form already yields a credential, meaning the
-                // user-name field is non-empty. Cancel rethrows the original WebException, which
+                // The dialog is shown on every 407, so a rejected login can be corrected; the form
+                // keeps the last entry. Cancel rethrows the original WebException, which
                 // the send and UPO methods turn into an error result.
-                if (s_fCredit.Credential != null || s_fCredit.ShowDialog() == DialogResult.OK)
+                if (s_fCredit.ShowDialog() == DialogResult.OK)
                 {
                     GetCreditalsAll(wex.Response.ResponseUri, s_fCredit.Credential, ref cache);
                 }
@@ -146,8 +146,9 @@ namespace PrilaDex.EDK.Service.Send
                     catch (WebException wex)
                     {
                         // No response means the server was never reached, for example a DNS or
-                        // connection failure. No login can help, so the error is returned at once.
-                        if (wex.Response == null)
+                        // connection failure; any answer but 407 is an error of the server. No login
+                        // can help, so the error is returned at once.
+                        if (wex.Response == null || ((HttpWebResponse)wex.Response).StatusCode != HttpStatusCode.ProxyAuthenticationRequired)
                         {
                             result.Add(wex);
                             return result;
@@ -200,7 +201,7 @@ namespace PrilaDex.EDK.Service.Send
                     }
                     catch(WebException wex)
                     {
-                        if (wex.Response == null)
+                        if (wex.Response == null || ((HttpWebResponse)wex.Response).StatusCode != HttpStatusCode.ProxyAuthenticationRequired)
                         {
                             result.Add(wex);
                             return result;
@@ -259,7 +260,7 @@ namespace PrilaDex.EDK.Service.Send
                     }
                     catch (WebException wex)
                     {
-                        if (wex.Response == null)
+                        if (wex.Response == null || ((HttpWebResponse)wex.Response).StatusCode != HttpStatusCode.ProxyAuthenticationRequired)
                         {
                             result.Add(wex);
                             return result;

@@ -187,8 +187,10 @@ namespace PrilaDex.Tests
                     Assert.Equal("jan|tajne|FIRMA", credential.UserName + "|" + credential.Password + "|" + credential.Domain);
                 }
                 Assert.Equal(@"FIRMA\jan", Settings["netAutUserName"]);
-                // The login entered is kept: a second 407 asks nothing.
-                Assert.Equal("jan", WithDialogs(() => eSender.GetCreditalsExc(refused), form => { }, unexpected, f => false).GetCredential(new Uri(url + "proxy/"), "Basic").UserName);
+                // A second 407 asks again, with the login entered kept in the form, so a refused one can be corrected.
+                string asked = null;
+                Assert.Equal("jan", WithDialogs(() => eSender.GetCreditalsExc(refused), form => { asked = All(form).Single(c => c.Name == "textUzytkownik").Text; ClickOK(form); }, unexpected, f => f is NetAuthenticateForm).GetCredential(new Uri(url + "proxy/"), "Basic").UserName);
+                Assert.Equal(@"FIRMA\jan", asked);
                 Assert.Empty(unexpected);
             }
             finally
