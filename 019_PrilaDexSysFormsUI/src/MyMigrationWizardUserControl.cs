@@ -69,6 +69,7 @@ namespace PrilaDex.Sys.Forms.UI
                 using (XmlTextReader xml = new XmlTextReader(new System.IO.StringReader(sInputXml)))
                 {
                     xml.XmlResolver = null;
+                    xml.WhitespaceHandling = WhitespaceHandling.None;
                     while (xml.Read())
                     {
                         if (xml.NodeType.Equals(XmlNodeType.Element))
