@@ -77,9 +77,8 @@ namespace PrilaDex.EDK.Service.Main
             // Setting the DataSource here replaces idTypeItemBindingSource. ValueMember "Value"
             // maps each item to the IdentifierType bound to SAutorizationData.IdentifierType.
             cbIdType.DataSource = TaxIdType;
-            // Forcing the first item, NIP, can override a PESEL loaded from saved data once the
-            // binding pushes the selection back.
-            cbIdType.SelectedItem = TaxIdType[0];
+            // Select the item matching the identifier type already held by the bound data.
+            cbIdType.SelectedValue = ((SAutorizationData)sAutorizationDataBindingSource.DataSource).IdentifierType;
         }
 
         private bool _ValidateAutorizationData()
