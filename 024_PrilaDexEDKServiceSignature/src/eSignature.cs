@@ -132,13 +132,14 @@ namespace PrilaDex.EDK.Service.Signature
 
             AsymmetricSignatureFormatter rsaFormatter = null;
 
-            // The choice is keyed on the certificate's own signature algorithm OID, which is the
-            // algorithm the issuer used. The subject key type is not read here.
-            string keyType = certificate.SignatureAlgorithm.Value;
+            // The choice is keyed on the OID of the subject's public key algorithm, so it follows
+            // the type of the key that signs.
+            string keyType = certificate.PublicKey.Oid.Value;
 
             switch (keyType)
             {
                 //RSA
+                case @"1.2.840.113549.1.1.1":
                 case @"1.2.840.113549.1.1.5":
                 case @"1.3.14.3.2.29":
                 case @"1.2.840.113549.1.1.2":
@@ -160,6 +161,7 @@ namespace PrilaDex.EDK.Service.Signature
                     rsaFormatter.SetHashAlgorithm("SHA256");//Wymagane wyznaczenie sumy kontrolej przed przypisaniem
                     break;
                 //DSA
+                case @"1.2.840.10040.4.1":
                 case @"1.2.840.10040.4.3":
                 case @"1.3.14.3.2.13":
                     rsaFormatter = new DSASignatureFormatter(certificate.PrivateKey);
