@@ -211,10 +211,10 @@ namespace PrilaDex.JPK.ViewLayer.Services
                     baseExportParams.DateType = model.SelectedDateType.Key;
                     var currenciesFromEwP = attendant.GetCurrencies(baseExportParams);
                     bool cond = baseExportParams.Type == ReportType.FAS || baseExportParams.Type == ReportType.FAZ;
-                    bool isMultiCurrency = false;
+                    bool isMultiCurrency = currenciesFromEwP.Count() == 0;
                     MessageBoxResult decisionEWP = MessageBoxResult.No;
-                    // Because cond holds for both types in this case, at most one set is added,
-                    // always with an empty currency, and none when no currencies are returned.
+                    // Because cond holds for both types in this case, exactly one set is added,
+                    // always with an empty currency.
                     for (int i = 0; i < currenciesFromEwP.Count() || isMultiCurrency; i++)
                     {
                         //Mozliwy brak danych wiec jest pytanie 
