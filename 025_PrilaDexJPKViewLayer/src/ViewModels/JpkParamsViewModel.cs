@@ -330,8 +330,10 @@ namespace PrilaDex.JPK.ViewLayer.ViewModels
                     if (selectedReportType.Key == ReportType.FASRA || selectedReportType.Key == ReportType.JPK_VAT
                         || selectedReportType.Key == ReportType.JPK_NST || selectedReportType.Key == ReportType.JPK_ST)
                     {
-                        StartDate = startSelectedDatePeriod.StartDate;
-                        EndDate = endSelectedDatePeriod.EndDate;
+                        if (startSelectedDatePeriod != null)
+                            StartDate = startSelectedDatePeriod.StartDate;
+                        if (endSelectedDatePeriod != null)
+                            EndDate = endSelectedDatePeriod.EndDate;
                     }
 
                     // The same dictionary is refilled in place. Report types other than FAS and
@@ -1127,12 +1129,12 @@ namespace PrilaDex.JPK.ViewLayer.ViewModels
                 {
                     if (IncludeEvidenceData)
                     {
-                        if (this.IsItDurationOfMppLegalChange(StartSelectedDatePeriod.StartDate) && !this.omitMPP)
+                        if (this.IsItDurationOfMppLegalChange(startDate) && !this.omitMPP)
                         {
                             if (DXMessageBox.Show(WarningMPP, "Jednolity Plik Kontrolny", MessageBoxButton.YesNo, MessageBoxImage.Exclamation) == MessageBoxResult.No)
                                 isValid = false;
                         }
-                        else if (!this.IsItDurationOfMppLegalChange(StartSelectedDatePeriod.StartDate) && this.omitMPP)
+                        else if (!this.IsItDurationOfMppLegalChange(startDate) && this.omitMPP)
                         {
                             if (DXMessageBox.Show(WarningNoMPP, "Jednolity Plik Kontrolny", MessageBoxButton.YesNo, MessageBoxImage.Exclamation) == MessageBoxResult.No)
                                 isValid = false;
@@ -1143,10 +1145,10 @@ namespace PrilaDex.JPK.ViewLayer.ViewModels
 
             // Asks only when still valid. A report with the same period, type and sequence needs
             // confirmation to be generated again.
-            if (isValid && parametersAttendant.CheckExistsSequence(startDate, selectedReportType.Key, sequence.Value, reportTypeToShow.Has(ReportTypeToShow.Creator)))
+            if (isValid && parametersAttendant.CheckExistsSequence(startDate, selectedReportType.Key, sequence.GetValueOrDefault(), reportTypeToShow.Has(ReportTypeToShow.Creator)))
             {
                 if (DXMessageBox.Show($"Raport {selectedReportType.Key.GetXslPrefix()} za okres sprawozdawczy "
-                    + startDate.ToString("yyyy-MM") + $"\no numerze kolejnym {sequence.Value} już istnieje.\n\nCzy kontynuować generowanie raportu o tym samym numerze?", "Jednolity Plik Kontrolny", MessageBoxButton.YesNo, MessageBoxImage.Exclamation) == MessageBoxResult.No)
+                    + startDate.ToString("yyyy-MM") + $"\no numerze kolejnym {sequence.GetValueOrDefault()} już istnieje.\n\nCzy kontynuować generowanie raportu o tym samym numerze?", "Jednolity Plik Kontrolny", MessageBoxButton.YesNo, MessageBoxImage.Exclamation) == MessageBoxResult.No)
                     isValid = false;
             }
 
@@ -1442,11 +1444,12 @@ namespace PrilaDex.JPK.ViewLayer.ViewModels
                                     }
                                 }
 
+                                var probePath = System.IO.Path.Combine(directoryPath, System.IO.Path.GetRandomFileName());
                                 try
                                 {
                                     // Probes write permission by creating a file. The finally
                                     // block removes it even when the check fails.
-                                    using (var strm = File.Create(System.IO.Path.Combine(directoryPath, "test.txt"))) { }
+                                    using (var strm = File.Create(probePath)) { }
                                 }
                                 catch (UnauthorizedAccessException)
                                 {
@@ -1458,8 +1461,8 @@ namespace PrilaDex.JPK.ViewLayer.ViewModels
                                 }
                                 finally
                                 {
-                                    if (System.IO.File.Exists(System.IO.Path.Combine(directoryPath, "test.txt")))
-                                        System.IO.File.Delete(System.IO.Path.Combine(directoryPath, "test.txt"));
+                                    if (System.IO.File.Exists(probePath))
+                                        System.IO.File.Delete(probePath);
                                 }
                             }
                             return null;
