@@ -37,7 +37,14 @@ namespace PrilaDex.EDK.Service.File
             {
                 int dataLength = (int)fs.Length;
                 byte[] dataBuffer = new byte[dataLength];
-                fs.Read(dataBuffer, 0, dataLength);
+                int offset = 0;
+                while (offset < dataLength)
+                {
+                    int read = fs.Read(dataBuffer, offset, dataLength - offset);
+                    if (read == 0)
+                        break;
+                    offset += read;
+                }
 
                 return dataBuffer;
             }
