@@ -23,6 +23,8 @@ namespace PrilaDex.EDK.Crypto
 
 		private static ServiceData serviceData;
 
+		private static readonly object initLock = new object();
+
 		public static Cryptoki[] Cryptokis
 		{
 			get
@@ -77,9 +79,8 @@ namespace PrilaDex.EDK.Crypto
 
 		public static int Initialize()
 		{
-			// Serializes initialization on the shared BoolLock, so it must stay the same object
-			// while locked, yet the body assigns a new one.
-			lock (Initialized)
+			// Serializes initialization on a dedicated lock object that is never replaced.
+			lock (initLock)
 			{
 				if ((bool)Initialized)
 				{
@@ -122,7 +123,7 @@ namespace PrilaDex.EDK.Crypto
 
 		public static int Deinitialize()
 		{
-			lock (Initialized)
+			lock (initLock)
 			{
 				if (!(bool)Initialized)
 				{
@@ -354,6 +355,12 @@ namespace PrilaDex.EDK.Crypto
 
 		public static int GetAllSlots(out Slot[] slots)
 		{
+			slots = null;
+			int num;
+			if ((num = Initialize()) != 0)
+			{
+				return num;
+			}
 			return GetSlots(Cryptokis, out slots);
 		}
 
