@@ -2,6 +2,7 @@ using System;
 using System.Runtime.InteropServices;
 using System.Runtime.CompilerServices;
 using System.Globalization;
+using System.Text;
 using PrilaDex.EDK.Crypto;
 using System.Security;
 
@@ -82,16 +83,16 @@ namespace PrilaDex.EDK.Crypto
             public byte[] day;
 
             /// <summary>
-            /// BitConverter gives the int year 4 bytes and each short cast 2 bytes, which matches
+            /// The year is written as 4 ASCII digits and the month and day as 2 each, which matches
             /// the SizeConst lengths. The marshaller rejects an embedded array whose length differs
-            /// from SizeConst, so dropping a cast breaks marshaling. Month 12 becomes {0x0C, 0x00}
-            /// on a little-endian machine.
+            /// from SizeConst, so changing a digit width breaks marshaling. Month 12 becomes
+            /// {0x31, 0x32}.
             /// </summary>
             internal CK_DATE(DateTime date)
             {
-                year = BitConverter.GetBytes(date.Year);
-                month = BitConverter.GetBytes((short)date.Month);
-                day = BitConverter.GetBytes((short)date.Day);
+                year = Encoding.ASCII.GetBytes(date.Year.ToString("D4", CultureInfo.InvariantCulture));
+                month = Encoding.ASCII.GetBytes(date.Month.ToString("D2", CultureInfo.InvariantCulture));
+                day = Encoding.ASCII.GetBytes(date.Day.ToString("D2", CultureInfo.InvariantCulture));
             }
         }
 
@@ -493,7 +494,7 @@ namespace PrilaDex.EDK.Crypto
         internal delegate uint C_SignInit_Delegate(uint hSession, ref CK_MECHANISM pMechanism, uint hKey);
         internal delegate uint C_SignUpdate_Delegate(uint hSession, byte[] pPart, uint ulPartLen);
         internal delegate uint C_Verify_Delegate(uint hSession, byte[] pData, uint ulDataLen, byte[] pSignature, uint pulSignatureLen);
-        internal delegate uint C_VerifyFinal_Delegate( uint hSession, byte[] pSignature, ref uint pulSignatureLen);
+        internal delegate uint C_VerifyFinal_Delegate( uint hSession, byte[] pSignature, uint pulSignatureLen);
 
         internal delegate uint C_VerifyInit_Delegate(uint hSession, ref CK_MECHANISM pMechanism, uint hKey);
         internal delegate uint C_VerifyUpdate_Delegate(uint hSession, byte[] pPart, uint ulPartLen);
