@@ -90,12 +90,26 @@ namespace PrilaDex.EDK.Crypto
 						if (pin == null)
 						{
 							if ((pin = FCryptokiUI.EnterPin(token, CryptokiRes.EnterPin, owner)) == null)
+							{
+								session.Close();
+								session = null;
 								return (int)PKCS11.CK_RV.CKR_PIN_INVALID;
+							}
 						}
 						if ((result = session.Login(UserType.User, pin)) != 0)
+						{
+							session.Close();
+							session = null;
 							return result;
+						}
 						if ((result = session.FindObjects()) != 0)
+						{
+							if (session.IsLoggedIn)
+								session.Logout();
+							session.Close();
+							session = null;
 							return result;
+						}
 					}
 					uint privateKeyHandle = 0u;
 					foreach (CryptokiObject obj in session.Objects)
