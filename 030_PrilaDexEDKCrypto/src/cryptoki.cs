@@ -506,7 +506,7 @@ namespace PrilaDex.EDK.Crypto
 		internal void C_Verify(uint sessionHandle, byte[] data, byte[] signature)
 		{
 			if (data == null || data.Length == 0 || signature == null || signature.Length == 0)
-				return;
+				throw new ArgumentException("Data and signature must not be empty.");
 			object[] pars		= new object[] { sessionHandle, data, (uint) data.Length, signature, (uint) signature.Length };
 			uint result			= DllUtility.InvokeFunction<uint>(PKCS11DllHandle, PKCS11Res.fun_C_Verify, typeof(C_Verify_Delegate), ref pars);
 			C_Verify(result);
@@ -528,10 +528,13 @@ namespace PrilaDex.EDK.Crypto
 			encryptedData		= null;
 			if (data == null || data.Length == 0)
 				return;
-			IntPtr pEncData		= System.Runtime.InteropServices.Marshal.AllocHGlobal(512);
-			uint pulEncDataLen	= 512;
-			object[] pars		= new object[] { sessionHandle, data, (uint) data.Length, pEncData, pulEncDataLen };
+			object[] pars		= new object[] { sessionHandle, data, (uint) data.Length, IntPtr.Zero, 0u };
 			uint result			= DllUtility.InvokeFunction<uint>(PKCS11DllHandle, PKCS11Res.fun_C_Encrypt, typeof(C_Encrypt_Delegate), ref pars);
+			C_Verify(result);
+			uint pulEncDataLen	= (uint) pars[4];
+			IntPtr pEncData		= System.Runtime.InteropServices.Marshal.AllocHGlobal((int) pulEncDataLen);
+			pars				= new object[] { sessionHandle, data, (uint) data.Length, pEncData, pulEncDataLen };
+			result				= DllUtility.InvokeFunction<uint>(PKCS11DllHandle, PKCS11Res.fun_C_Encrypt, typeof(C_Encrypt_Delegate), ref pars);
 			C_Verify(result);
 			pulEncDataLen		= (uint) pars[4];
 			if (pulEncDataLen > 0)
@@ -561,10 +564,13 @@ namespace PrilaDex.EDK.Crypto
 			data				= null;
 			if (encryptedData == null || encryptedData.Length == 0)
 				return;
-			IntPtr pEncData		= System.Runtime.InteropServices.Marshal.AllocHGlobal(512);
-			uint pulEncDataLen	= 512;
-			object[] pars		= new object[] { sessionHandle, encryptedData, (uint) encryptedData.Length, pEncData, pulEncDataLen };
+			object[] pars		= new object[] { sessionHandle, encryptedData, (uint) encryptedData.Length, IntPtr.Zero, 0u };
 			uint result			= DllUtility.InvokeFunction<uint>(PKCS11DllHandle, PKCS11Res.fun_C_Decrypt, typeof(C_Decrypt_Delegate), ref pars);
+			C_Verify(result);
+			uint pulEncDataLen	= (uint) pars[4];
+			IntPtr pEncData		= System.Runtime.InteropServices.Marshal.AllocHGlobal((int) pulEncDataLen);
+			pars				= new object[] { sessionHandle, encryptedData, (uint) encryptedData.Length, pEncData, pulEncDataLen };
+			result				= DllUtility.InvokeFunction<uint>(PKCS11DllHandle, PKCS11Res.fun_C_Decrypt, typeof(C_Decrypt_Delegate), ref pars);
 			C_Verify(result);
 			pulEncDataLen		= (uint) pars[4];
 			if (pulEncDataLen > 0)
