@@ -225,7 +225,7 @@ namespace PrilaDex.EDK.UI.ViewModels
         private void OnOpenFolder(GridControl obj)
         {
             IDeclaration declaration;
-            if (obj.SelectedItems != null)
+            if (obj.SelectedItems != null && obj.GetFocusedRow() != null)
             {
                 // Acts on the focused row, not the whole selection, so only one folder is opened
                 // even when several rows are selected.
@@ -270,10 +270,10 @@ namespace PrilaDex.EDK.UI.ViewModels
                     {
                         var credentials = FileHelper.GetPathCredentials((item.Declaration as DeclarationInFiles).GetDeclarationGateFolder());
 
-                        // A declaration is skipped when its gate folder is writable but not
-                        // readable. Every other combination is accepted into
+                        // A declaration is skipped when its gate folder is not writable.
+                        // Every other combination is accepted into
                         // validatedDeclarations.
-                        if (!credentials.CanRead && credentials.CanWrite)
+                        if (!credentials.CanWrite)
                         {
                             // With several items selected, the user may continue past the failing
                             // item or abort the rest. With one item, a plain error is shown.
