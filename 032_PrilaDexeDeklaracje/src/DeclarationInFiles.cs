@@ -550,10 +550,9 @@ namespace PrilaDex.eDeklaracje
                                     autorizationData.DateOfBirth = Convert.ToDateTime(node.InnerText);
                                     break;
                                 case "Kwota":
-                                    // Dots are swapped for commas before parsing with the current
-                                    // culture, so the amount parses only where the comma is the
-                                    // decimal separator; elsewhere the value is misread or throws.
-                                    autorizationData.AmountOfIncome = Convert.ToDouble(node.InnerText.Replace(".", ","));
+                                    // Commas are swapped for dots before parsing with the invariant
+                                    // culture, so the amount reads the same on every machine.
+                                    autorizationData.AmountOfIncome = Convert.ToDouble(node.InnerText.Replace(",", "."), System.Globalization.CultureInfo.InvariantCulture);
                                     break;
                             }
                         }
