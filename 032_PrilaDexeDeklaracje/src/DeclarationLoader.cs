@@ -27,8 +27,8 @@ namespace PrilaDex.eDeklaracje {
 
         public IDeclaration[] Declarations
         {
-            // Returns a copy, so callers cannot change the loaded list. The value stays null until
-            // a load finds at least one file.
+            // Returns a copy, so callers cannot change the loaded list. The value is null until
+            // a load finds at least one file, and again after a load that finds none or fails.
             get { return declarations == null ? null : declarations.ToArray(); }
         }
         /// <summary>
@@ -44,10 +44,10 @@ namespace PrilaDex.eDeklaracje {
             /* pobranie ze słownika listy nieaktywnych ścieżek dla danego modułu i rejestru */
             HashSet<string> inactiv = new HashSet<string>(settings.DeclarationsPathArchivalList.Where(k => k.Active == 0).Select(k => k.Path), StringComparer.InvariantCultureIgnoreCase);
 
-            // Prefix match: an inactive folder C:\Decl hides both C:\Decl\2020 and C:\Decl2. This
+            // Folder match: an inactive folder C:\Decl hides C:\Decl and C:\Decl\2020, but not C:\Decl2. This
             // call changes the set the cache returns, not a copy of it.
             foreach (string p in inactiv)
-                paths.RemoveWhere(p2 => p2.StartsWith(p, StringComparison.InvariantCultureIgnoreCase));
+                paths.RemoveWhere(p2 => p2.Equals(p, StringComparison.InvariantCultureIgnoreCase) || UniquePathLoader.IsBelow(p2, p));
 
             return paths;
         }
@@ -138,8 +138,11 @@ namespace PrilaDex.eDeklaracje {
                     // previous Declarations.
                     declarations = list;
                 }
+                else
+                    declarations = null;
             }
             catch (Exception e) {
+                declarations = null;
                 MessageBox.Show(e.Message, Resources.LoadingDeclarations, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             finally

@@ -60,7 +60,10 @@ namespace PrilaDex.JPK.ApplicationLayer.Domain
             return new HashSet<string>(list.Where(p => !list.Any(a => IsBelow(p, a))), StringComparer.InvariantCultureIgnoreCase);
         }
 
-        static bool IsBelow(string path, string ancestor)
+        /// <summary>
+        /// True when path lies in a folder under ancestor, not when it merely starts with its name.
+        /// </summary>
+        public static bool IsBelow(string path, string ancestor)
         {
             string a = ancestor.TrimEnd('\\', '/');
             return path.Length > a.Length + 1 && path.StartsWith(a, StringComparison.InvariantCultureIgnoreCase)
