@@ -222,7 +222,7 @@ namespace PrilaDex.eDeklaracje
 						// The cast assumes every declaration here is a DeclarationInFiles; any
 						// other type throws and ends the whole batch in the catch.
 						PathCredentials credentials = FileHelper.GetPathCredentials(((DeclarationInFiles)declaration).GetDeclarationGateFolder());
-						if (!credentials.CanRead && credentials.CanWrite)
+						if (!credentials.CanWrite)
 						{
 							if(declarations.Length > 1)
 							{
