@@ -259,9 +259,9 @@ namespace PrilaDex.eDeklaracje
         {
             
             IDeclarationsSettings ret = Load();
-            // This is a plain prefix test, so a sibling whose name starts with the main folder's
-            // name also matches.
-            if (newPath.StartsWith(ret.DeclarationsPath, StringComparison.InvariantCultureIgnoreCase))
+            // The prefix must end at a folder boundary, so a sibling whose name starts with the
+            // main folder's name does not match.
+            if (JPK.ApplicationLayer.Domain.UniquePathLoader.IsBelow(newPath, ret.DeclarationsPath))
             {
                 newPath = ret.DeclarationsPath; // replace with master folder to avoid dubbing next together with ArchivalPath folder
             }
