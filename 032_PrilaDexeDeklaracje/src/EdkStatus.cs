@@ -91,7 +91,7 @@ namespace PrilaDex.eDeklaracje
                 internalDeclarationStatus = i;
                 repository = module = string.Empty;
                 // Repository and module are taken only when the last piece is a known module name;
-                // otherwise they stay empty, yet the last two pieces are still left out of the
+                // otherwise they stay empty and the last two pieces remain part of the
                 // description.
                 if (modules.Any(k => k.Equals(elements[elements.Length - 1])))
                 {
@@ -99,7 +99,7 @@ namespace PrilaDex.eDeklaracje
                     module = elements[elements.Length - 1];
                 }
                 statusDescription = elements[2];
-                for (int k = 3; k < elements.Length - 2; k++)
+                for (int k = 3; k < elements.Length - (module.Length > 0 ? 2 : 0); k++)
                 {
                     statusDescription += ";" + elements[k];
                 }
