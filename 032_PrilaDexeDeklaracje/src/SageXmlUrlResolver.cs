@@ -93,7 +93,11 @@ namespace PrilaDex.eDeklaracje
 					catch (WebException wx)
 					{
 						if (wx.Response != null && ((HttpWebResponse)wx.Response).StatusCode == HttpStatusCode.ProxyAuthenticationRequired)
+						{
 							objRet = GetAutoriseProxyStream(absoluteUri);
+							if (objRet == null)
+								throw wx;
+						}
 						else
 							throw wx;
 					}
