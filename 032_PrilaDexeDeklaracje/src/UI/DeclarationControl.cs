@@ -268,6 +268,8 @@ namespace PrilaDex.eDeklaracje.UI
 				return;
 			}
 
+			controls[0].Visible = true;
+
 			Control c = null;
 
 			if (taxPayer is NaturalPerson)
@@ -287,11 +289,30 @@ namespace PrilaDex.eDeklaracje.UI
 			if (c != null)
 			{
 				GroupBox group = controls[0] as GroupBox;
+				for (int i = group.Controls.Count - 1; i >= 0; i--)
+					if (group.Controls[i] is NaturalPersonControl || group.Controls[i] is LegalEntityControl)
+						group.Controls[i].Dispose();
 				group.Controls.Add(c);
 				// The extra 25 pixels leave room for the group box caption above the child
 				// control.
 				group.ClientSize = new Size(c.MinimumSize.Width, c.MinimumSize.Height + 25);
 			}
+		}
+
+		private readonly Dictionary<WebBrowser, IDeclaration> previewSources = new Dictionary<WebBrowser, IDeclaration>();
+
+		private bool NeedsPreview(WebBrowser browser)
+		{
+			IDeclaration source;
+			return string.IsNullOrEmpty(browser.DocumentText) ||
+				this.previewSources.TryGetValue(browser, out source) == false ||
+				source != this.Declaration;
+		}
+
+		private void SetPreview(WebBrowser browser, string html)
+		{
+			browser.DocumentText = html;
+			this.previewSources[browser] = this.Declaration;
 		}
 
 		private void ShowCertificate_Click(object sender, EventArgs e)
@@ -484,36 +505,36 @@ namespace PrilaDex.eDeklaracje.UI
 				if (this.tabControl1.SelectedTab == this.pageDeclarationXml)
 				{
 					string declaration;
-					if (string.IsNullOrEmpty(this.wbDeclaration.DocumentText) &&
+					if (this.NeedsPreview(this.wbDeclaration) &&
 						this.Declaration.GetDeclaration(out declaration).Success == true &&
 						string.IsNullOrEmpty(declaration) == false)
-						this.wbDeclaration.DocumentText = this.GetHtmlFromXml(declaration, Resources.xml);
+						this.SetPreview(this.wbDeclaration, this.GetHtmlFromXml(declaration, Resources.xml));
 				}
 				else if (this.tabControl1.SelectedTab == this.pageDeclaration)
 				{
 					string declaration;
-					if (string.IsNullOrEmpty(this.wbDeclarationXsl.DocumentText) &&
+					if (this.NeedsPreview(this.wbDeclarationXsl) &&
 						this.Declaration.GetDeclaration(out declaration).Success == true &&
 						string.IsNullOrEmpty(declaration) == false)
-						this.wbDeclarationXsl.DocumentText = this.GetHtmlFromXml(declaration);
+						this.SetPreview(this.wbDeclarationXsl, this.GetHtmlFromXml(declaration));
 				}
 				else if (this.tabControl1.SelectedTab == this.pageUpoXml)
 				{
 					string upo;
-					if (string.IsNullOrEmpty(this.wbUPO.DocumentText) &&
+					if (this.NeedsPreview(this.wbUPO) &&
 						this.Declaration.GetUPO(out upo).Success == true &&
 						string.IsNullOrEmpty(upo) == false)
-						this.wbUPO.DocumentText =
-							this.GetHtmlFromXml(upo, Resources.xml);
+						this.SetPreview(this.wbUPO,
+							this.GetHtmlFromXml(upo, Resources.xml));
 				}
 				else if (this.tabControl1.SelectedTab == this.pageUpo)
 				{
 					string upo;
-					if (string.IsNullOrEmpty(this.wbUPO1.DocumentText) &&
+					if (this.NeedsPreview(this.wbUPO1) &&
 						this.Declaration.GetUPO(out upo).Success == true &&
 						string.IsNullOrEmpty(upo) == false)
-						this.wbUPO1.DocumentText =
-							this.GetHtmlFromXml(upo, Resources.upo);
+						this.SetPreview(this.wbUPO1,
+							this.GetHtmlFromXml(upo, Resources.upo));
 				}
 			}
 		}
