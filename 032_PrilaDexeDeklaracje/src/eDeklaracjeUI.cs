@@ -133,12 +133,10 @@ namespace PrilaDex.eDeklaracje {
                         return result;
                     try {
                         Initializing = true;
-                        // Reloads the setting to choose which handler to detach. If the setting
-                        // changed after Initialize, the attached handler is not the one removed.
-                        if (DeclarationsSettings.Load().DontShowDeclarationsAtSigning > 0)
-                            eSignature.ShowDeclaration -= eSignature_ConfirmDeclarationSeen;
-                        else
-                            eSignature.ShowDeclaration -= eSignature_ShowDeclaration;
+                        // Detaches both handlers, since the setting may have changed after
+                        // Initialize and only one of them is attached.
+                        eSignature.ShowDeclaration -= eSignature_ConfirmDeclarationSeen;
+                        eSignature.ShowDeclaration -= eSignature_ShowDeclaration;
 
                         Initialized = false;
                     }
