@@ -92,10 +92,21 @@ namespace PrilaDex.Common.Styles.Generic.Behaviors
         {
             if (attached)
             {
-                // Detaching on Unloaded releases the handlers, but the behavior is not attached
-                // again if the element is later loaded again.
+                // Detaching on Unloaded releases the handlers; the behavior is attached again
+                // when the element is loaded again.
+                ((FrameworkElement)sender).Loaded += AssociatedObject_Reloaded;
                 base.Detach();
             }
+        }
+
+        /// <summary>
+        /// Attaches again when the element is loaded again after an unload.
+        /// </summary>
+        private void AssociatedObject_Reloaded(object sender, RoutedEventArgs e)
+        {
+            ((FrameworkElement)sender).Loaded -= AssociatedObject_Reloaded;
+            if (!attached)
+                Attach((DependencyObject)sender);
         }
 
         /// <summary>

@@ -38,14 +38,25 @@ namespace PrilaDex.Common.Styles.Generic.Behaviors
 
 		/// <summary>
 		/// Detaches on unload, so the handlers do not keep the behavior attached to a grid that has
-		/// left the tree.
+		/// left the tree; it attaches again when the grid is loaded again.
 		/// </summary>
 		private void AssociatedObject_Unloaded(object sender, System.Windows.RoutedEventArgs e)
 		{
 			if(this.attached)
 			{
+				((Grid)sender).Loaded += AssociatedObject_Reloaded;
 				this.Detach();
 			}
+		}
+
+		/// <summary>
+		/// Attaches again when the element is loaded again after an unload.
+		/// </summary>
+		private void AssociatedObject_Reloaded(object sender, System.Windows.RoutedEventArgs e)
+		{
+			((Grid)sender).Loaded -= AssociatedObject_Reloaded;
+			if(!this.attached)
+				this.Attach((Grid)sender);
 		}
 
 		/// <summary>
