@@ -96,13 +96,13 @@ namespace PrilaDex.JPK.ApplicationLayer.Domain
 
         /// <summary>
         /// Records a folder that a report was written to. A folder under the main folder is
-        /// recorded as the main folder (plain prefix compare, case ignored); a known folder is made
+        /// recorded as the main folder (case ignored); a known folder is made
         /// active again instead of being added twice.
         /// </summary>
         public void AddNewArchivalPath(string newPath)
         {
             SendJpkSettings settings = ReadSettings();
-            if (newPath.StartsWith(settings.DocumentsPath, StringComparison.InvariantCultureIgnoreCase))
+            if (UniquePathLoader.IsBelow(newPath, settings.DocumentsPath))
                 newPath = settings.DocumentsPath;
 
             ArchivalPath path = settings.DocumentsPathsArchivalList.FirstOrDefault(a => string.Compare(newPath, a.Path, StringComparison.InvariantCultureIgnoreCase) == 0);
