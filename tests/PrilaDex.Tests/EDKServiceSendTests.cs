@@ -137,6 +137,31 @@ namespace PrilaDex.Tests
         }
 
         [Fact]
+        public void AGatewayErrorOtherThan407_EndsTheSend_WithoutAnotherTry()
+        {
+            var gate = new HttpListener();
+            gate.Prefixes.Add(url + "busy/");
+            gate.Start();
+            int calls = 0;
+            AsyncCallback answer = null;
+            // Answers 503; after three requests it stops listening, so a sender that kept trying meets a refused connection.
+            answer = r => { var c = gate.EndGetContext(r); bool more = ++calls < 3; c.Response.StatusCode = 503; c.Response.Close(); if (more) gate.BeginGetContext(answer, null); else gate.Stop(); };
+            gate.BeginGetContext(answer, null);
+            Settings["gateUrl"] = url + "busy/";
+            try
+            {
+                SResult sent = Sent(new eSender(Signed()).Send());
+
+                Assert.True(sent.Error);
+                Assert.Equal(1, calls);
+            }
+            finally
+            {
+                gate.Close();
+            }
+        }
+
+        [Fact]
         public void Sender_StartsAtTheTestGate_AtTheAddressInTheSettings_AndChangesNoGateWithoutALicence()
         {
             // A fresh program: its settings give gateUrl before Sender is first used.

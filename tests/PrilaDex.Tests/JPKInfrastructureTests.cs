@@ -236,8 +236,10 @@ namespace PrilaDex.Tests
         public void CanExecute_ProbesWhetherFilesCanBeWrittenInAFolder()
         {
             var service = new CanExecuteService();
+            File.WriteAllText(Path.Combine(docs, "test.txt"), "notatka");
             Assert.True(service.CanExecute(docs));
-            Assert.Empty(Directory.GetFileSystemEntries(docs));
+            Assert.Equal(new[] { Path.Combine(docs, "test.txt") }, Directory.GetFileSystemEntries(docs));
+            Assert.Equal("notatka", File.ReadAllText(Path.Combine(docs, "test.txt")));
             Assert.False(service.CanExecute("/proc"));
             Assert.False(service.CanExecute(Path.Combine(root, "gone")));
         }
@@ -250,6 +252,7 @@ namespace PrilaDex.Tests
 
             settingsService.AddNewArchivalPath(Path.Combine(docs, "R1", "FK"));
             settingsService.AddNewArchivalPath(Path.Combine(root, "a"));
+            settingsService.AddNewArchivalPath(docs + "2");
             SendJpkSettings settings = settingsService.ReadSettings();
             settings.DocumentsPathsArchivalList.Single(p => p.Path == docs).Active = 0;
             settings.DocumentsPathsArchivalList.Add(new ArchivalPath { Path = Path.Combine(root, "a", "2020"), Active = 1 });
@@ -262,7 +265,7 @@ namespace PrilaDex.Tests
 
             settings = settingsService.ReadSettings();
             Assert.Equal(AuthorizationType.AuthProfile, settings.Authorization);
-            Assert.Equal(new[] { "1 " + Path.Combine(root, "a"), "1 " + docs, "0 " + Path.Combine(root, "b") }.OrderBy(p => p, StringComparer.Ordinal),
+            Assert.Equal(new[] { "1 " + Path.Combine(root, "a"), "1 " + docs, "1 " + docs + "2", "0 " + Path.Combine(root, "b") }.OrderBy(p => p, StringComparer.Ordinal),
                 settings.DocumentsPathsArchivalList.Select(p => p.Active + " " + p.Path).OrderBy(p => p, StringComparer.Ordinal));
         }
     }

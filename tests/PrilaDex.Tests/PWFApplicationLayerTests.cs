@@ -136,6 +136,30 @@ namespace PrilaDex.Tests
         }
 
         [Fact]
+        public void ADocumentTheDriveRefuses_StaysInTheExchangeFolderWithItsAttachment()
+        {
+            using (var sender = new Session(Folder("sender"), true))
+            {
+                // Company Alfa's archive holds 10 kB; the package of this document is larger.
+                var bytes = new byte[20000];
+                new Random(8).NextBytes(bytes);
+                var text = Path.Combine(sender.Exchange, "FV_8.1.txt");
+                File.WriteAllText(text, Convert.ToBase64String(bytes));
+                var attachment = Path.Combine(sender.Exchange, "FV_8.1.txt_Files", "skan.pdf");
+                Directory.CreateDirectory(Path.GetDirectoryName(attachment));
+                File.WriteAllText(attachment, "skan");
+                sender.Files.SaveRecord(new SdFileRecord { CompanyId = 1, FileName = "FV_8", RealName = "FV_8.1", Version = 1, DocumentNumber = "FV/8",
+                    InternalState = (short)InternalState.ToBeImported, State = (short)InternalState.ToBeImported });
+                sender.Pwf.DocumentService.ExportFileWithAttachments("FV_8", new string[0]);
+                sender.Wait();
+
+                Assert.NotEqual((short)InternalState.Uploaded, sender.Files.GetRecord(1, "FV_8").InternalState);
+                Assert.True(File.Exists(text));
+                Assert.True(File.Exists(attachment));
+            }
+        }
+
+        [Fact]
         public void SecurityService_RefusesAnUnconfiguredSession_AndAUserWithoutTheDrivesRights()
         {
             using (var unconfigured = new Session(Folder("none"), false, user: null))

@@ -196,6 +196,22 @@ namespace PrilaDex.Tests
         }
 
         [Fact]
+        public void ADeclarationSignedWithAuthorisationData_ReadsItsAmountBack()
+        {
+            string file = Confirmed("PIT-37", out string gate);
+            File.WriteAllText(Path.Combine(gate, "PIT-37.xml.signed"), File.ReadAllText(file).Replace("</Deklaracja>",
+                "<podp:DaneAutoryzujace xmlns:podp='http://e-deklaracje.mf.gov.pl/Repozytorium/Definicje/Podpis/'><podp:NIP>5260000005</podp:NIP>" +
+                "<podp:ImiePierwsze>Jan</podp:ImiePierwsze><podp:Nazwisko>Kowalski</podp:Nazwisko><podp:DataUrodzenia>1980-03-07</podp:DataUrodzenia>" +
+                "<podp:Kwota>1234.56</podp:Kwota></podp:DaneAutoryzujace></Deklaracja>"));
+            Assert.True(eDeklaracjeUI.AttachDeclaration(file, gate, Repo, Module, out string id).Success);
+
+            var declaration = new DeclarationInFiles();
+            Assert.True(declaration.GetInfo(id, Repo, Module).Success);
+            Assert.True(declaration.GetAutorizationData(out SAutorizationData data).Success);
+            Assert.Equal(1234.56, data.AmountOfIncome);
+        }
+
+        [Fact]
         public void AttachDeclaration_CarriesItsHistory_TheUpoIncluded()
         {
             string file = Confirmed("VAT-UE", out string gate);
