@@ -160,6 +160,18 @@ namespace PrilaDex.Tests
         }
 
         [Fact]
+        public void ASession_KeepsTheExpirationPeriodOfItsStoredConfiguration()
+        {
+            Directory.CreateDirectory(Folder("period"));
+            var config = new ConfigInfo(SeatTypes.Inherit);
+            config.SDriveConfig.FilesExpirationPeriod = 90;
+            new PwfConfigRepository(Folder("period")).SaveRecord(new PwfConfigRecord { CompanyId = 1, Configuration = ConfigInfo.ToXML(config) });
+
+            using (var session = new Session(Folder("period"), false, user: null))
+                Assert.Equal(90, session.Pwf.ConfigurationInfo.SDriveConfig.FilesExpirationPeriod);
+        }
+
+        [Fact]
         public void SecurityService_RefusesAnUnconfiguredSession_AndAUserWithoutTheDrivesRights()
         {
             using (var unconfigured = new Session(Folder("none"), false, user: null))
