@@ -88,7 +88,7 @@ namespace PrilaDex.Tests
             }
         }
 
-        /// <summary>The form's card button (issue 9): the token and its certificate are listed, and the
+        /// <summary>The form's card button: the token and its certificate are listed, and the
         /// one chosen is returned, still tied to the card.</summary>
         [Fact]
         public void GetCertificate_CardButton_ListsTheTokensCertificate_AndReturnsItOnTheCard()
