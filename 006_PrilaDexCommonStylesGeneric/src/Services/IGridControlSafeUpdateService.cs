@@ -5,6 +5,7 @@ namespace PrilaDex.Common.Styles.Generic.Services
     /// <summary>
     /// Lets a view model pause and resume grid redraws while changing the bound data from a
     /// background thread.
+    /// Brackets grid changes; each BeginUpdate is expected to be paired with EndUpdate.
     /// </summary>
     public interface IGridControlSafeUpdateService
     {
