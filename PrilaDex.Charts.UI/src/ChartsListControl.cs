@@ -257,8 +257,7 @@ namespace PrilaDex.Charts.UI
                 // never sends filter data.
                 ddxml.Version = 1.0;
                 ddxml.AppFilter = new AppFilter();
-                string ssss = "";
-                ddxml.AppFilter.Data = ssss;
+                ddxml.AppFilter.Data = "";
                 ddxml.AppFilter.TextDescription = "";
 
                 ChartDataEventArgs chde = new ChartDataEventArgs(cht.Id);

@@ -138,15 +138,15 @@ namespace PrilaDex.EDK.Crypto
 					Initializing = true;
 					if (Cryptokis != null)
 					{
-						int num;
+						int result;
 						Cryptoki[] cryptokis = Cryptokis;
 						foreach (Cryptoki cryptoki in cryptokis)
 						{
 							// Stops at the first library that fails to deinitialize; the array and
 							// the flag then stay set, so a later call tries again from the start.
-							if ((num = cryptoki.Deinitialize()) != 0)
+							if ((result = cryptoki.Deinitialize()) != 0)
 							{
-								return num;
+								return result;
 							}
 						}
 						Cryptokis = null;
@@ -309,12 +309,12 @@ namespace PrilaDex.EDK.Crypto
 		public static int GetSlots(Cryptoki[] cryptokis, out Slot[] slots)
 		{
 			slots = null;
-			int num = 0;
+			int result = 0;
 			// Every public query initializes lazily first, so callers need not call Initialize
 			// themselves.
-			if ((num = Initialize()) != 0)
+			if ((result = Initialize()) != 0)
 			{
-				return num;
+				return result;
 			}
 			try
 			{
@@ -323,12 +323,11 @@ namespace PrilaDex.EDK.Crypto
 					return 0;
 				}
 				List<Slot> list = new List<Slot>();
-				Cryptoki[] array = cryptokis;
-				foreach (Cryptoki cryptoki in array)
+				foreach (Cryptoki cryptoki in cryptokis)
 				{
-					if ((num = cryptoki.GetSlots()) != 0)
+					if ((result = cryptoki.GetSlots()) != 0)
 					{
-						return num;
+						return result;
 					}
 					// Slots from all libraries are merged into one array; slots stays null when
 					// none are found.
@@ -356,10 +355,10 @@ namespace PrilaDex.EDK.Crypto
 		public static int GetAllSlots(out Slot[] slots)
 		{
 			slots = null;
-			int num;
-			if ((num = Initialize()) != 0)
+			int result;
+			if ((result = Initialize()) != 0)
 			{
-				return num;
+				return result;
 			}
 			return GetSlots(Cryptokis, out slots);
 		}
@@ -380,10 +379,10 @@ namespace PrilaDex.EDK.Crypto
 		public static int GetTokens(Slot[] slots, out Dictionary<string, Token[]> tokens, bool withoutUnrecognizedTokens)
 		{
 			tokens = null;
-			int num = 0;
-			if ((num = Initialize()) != 0)
+			int result = 0;
+			if ((result = Initialize()) != 0)
 			{
-				return num;
+				return result;
 			}
 			try
 			{
@@ -398,18 +397,18 @@ namespace PrilaDex.EDK.Crypto
 					// still add their description with an empty list.
 					if (slot.TokenPresent)
 					{
-						if ((num = slot.GetToken()) != 0)
+						if ((result = slot.GetToken()) != 0)
 						{
-							return num;
+							return result;
 						}
 					}
 					// Slots are grouped by description, so slots with the same description from
 					// different libraries share one entry.
 					if (dictionary.ContainsKey(slot.Info.SlotDescription))
 					{
-						if (slot.TokenPresent && dictionary.TryGetValue(slot.Info.SlotDescription, out var value))
+						if (slot.TokenPresent && dictionary.TryGetValue(slot.Info.SlotDescription, out var slotTokens))
 						{
-							value.Add(slot.Token);
+							slotTokens.Add(slot.Token);
 						}
 					}
 					else
@@ -430,12 +429,12 @@ namespace PrilaDex.EDK.Crypto
 					}
 					foreach (string key in dictionary.Keys)
 					{
-						if (dictionary.TryGetValue(key, out var value2))
+						if (dictionary.TryGetValue(key, out var group))
 						{
-							List<Token> list2 = value2.FindAll(UnrecognizedTokens);
-							if (list2 != null && list2.Count != value2.Count)
+							List<Token> unrecognized = group.FindAll(UnrecognizedTokens);
+							if (unrecognized != null && unrecognized.Count != group.Count)
 							{
-								value2.RemoveAll(UnrecognizedTokens);
+								group.RemoveAll(UnrecognizedTokens);
 							}
 						}
 					}
@@ -469,24 +468,24 @@ namespace PrilaDex.EDK.Crypto
 		public static int GetAllTokens(out Dictionary<string, Token[]> tokens, bool withoutUnrecognizedTokens)
 		{
 			tokens = null;
-			int num = 0;
-			if ((num = Initialize()) != 0)
+			int result = 0;
+			if ((result = Initialize()) != 0)
 			{
-				return num;
+				return result;
 			}
 			try
 			{
-				if ((num = GetSlots(Cryptokis, out var slots)) != 0)
+				if ((result = GetSlots(Cryptokis, out var slots)) != 0)
 				{
-					return num;
+					return result;
 				}
-				if ((num = GetTokens(slots, out var tokens2, withoutUnrecognizedTokens)) != 0)
+				if ((result = GetTokens(slots, out var foundTokens, withoutUnrecognizedTokens)) != 0)
 				{
-					return num;
+					return result;
 				}
-				if (tokens2 != null)
+				if (foundTokens != null)
 				{
-					tokens = tokens2;
+					tokens = foundTokens;
 				}
 			}
 			catch (Exception ex)
@@ -508,10 +507,10 @@ namespace PrilaDex.EDK.Crypto
 		public static int SignData(Token token, MechanismType algorithm, byte[] data, out byte[] signature)
 		{
 			signature = null;
-			int num = 0;
-			if ((num = Initialize()) != 0)
+			int result = 0;
+			if ((result = Initialize()) != 0)
 			{
-				return num;
+				return result;
 			}
 			Session session = null;
 			try
@@ -522,24 +521,24 @@ namespace PrilaDex.EDK.Crypto
 					// requested mechanism.
 					return 3;
 				}
-				if (token.Mechanisms == null && (num = token.GetAllMechanisms()) != 0)
+				if (token.Mechanisms == null && (result = token.GetAllMechanisms()) != 0)
 				{
-					return num;
+					return result;
 				}
 				Mechanism mechanism = token.FindMechanism(algorithm);
 				if (mechanism == null)
 				{
 					return 112;
 				}
-				if ((num = token.OpenSession(rw: true, out session)) != 0)
+				if ((result = token.OpenSession(rw: true, out session)) != 0)
 				{
-					return num;
+					return result;
 				}
 				// Without login or a key, this path returns a digest in signature, not a
 				// private-key signature.
-				if ((num = session.Digest(mechanism, data, out signature)) != 0)
+				if ((result = session.Digest(mechanism, data, out signature)) != 0)
 				{
-					return num;
+					return result;
 				}
 			}
 			catch (Exception ex)
@@ -563,10 +562,10 @@ namespace PrilaDex.EDK.Crypto
 		public static int SignHash(Token token, byte[] privateKeyId, MechanismType algorithm, string pin, byte[] data, out byte[] signature)
 		{
 			signature = null;
-			int num = 0;
-			if ((num = Initialize()) != 0)
+			int result = 0;
+			if ((result = Initialize()) != 0)
 			{
-				return num;
+				return result;
 			}
 			Session session = null;
 			try
@@ -575,26 +574,26 @@ namespace PrilaDex.EDK.Crypto
 				{
 					return 3;
 				}
-				if (token.Mechanisms == null && (num = token.GetAllMechanisms()) != 0)
+				if (token.Mechanisms == null && (result = token.GetAllMechanisms()) != 0)
 				{
-					return num;
+					return result;
 				}
 				Mechanism mechanism = token.FindMechanism(algorithm);
 				if (mechanism == null)
 				{
 					return 112;
 				}
-				if ((num = token.OpenSession(rw: true, out session)) != 0)
+				if ((result = token.OpenSession(rw: true, out session)) != 0)
 				{
-					return num;
+					return result;
 				}
-				if ((num = session.Login(UserType.User, pin)) != 0)
+				if ((result = session.Login(UserType.User, pin)) != 0)
 				{
-					return num;
+					return result;
 				}
-				if ((num = session.FindObjects()) != 0)
+				if ((result = session.FindObjects()) != 0)
 				{
-					return num;
+					return result;
 				}
 				// Handle 0 is passed on when no private key matches privateKeyId; the library then
 				// reports the error.
@@ -612,9 +611,9 @@ namespace PrilaDex.EDK.Crypto
 						_ = (cryptokiObject as PublicKey).ObjectHandle;
 					}
 				}
-				if ((num = session.Sign(mechanism, hKey, data, out signature)) != 0)
+				if ((result = session.Sign(mechanism, hKey, data, out signature)) != 0)
 				{
-					return num;
+					return result;
 				}
 			}
 			catch (Exception ex)
