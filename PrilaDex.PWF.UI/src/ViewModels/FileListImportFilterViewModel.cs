@@ -194,7 +194,7 @@ namespace PrilaDex.PWF.UI.ViewModels
             SelectedDocKind = RecordFilter.CommonDocumentKind == 0 ? null : EnumConverter.GetDescriptionFromInt<DocumentKind>(RecordFilter.CommonDocumentKind);
             SelectedDocStatus = RecordFilter.CommonState == 0 ? null : EnumConverter.GetDescriptionFromInt<DocumentState>(RecordFilter.CommonState);
             SelectedCardIndexState = RecordFilter.CommonCardIndex == (int)CardIndexState.None ? null : EnumConverter.GetDescriptionFromInt<CardIndexState>(RecordFilter.CommonCardIndex);
-            SelectedAcquireState = RecordFilter.CommonAcquireState == 0 ? null : EnumConverter.GetDescriptionFromInt<AcquireState>((short)(int)RecordFilter.CommonAcquireState);
+            SelectedAcquireState = RecordFilter.CommonAcquireState == 0 ? null : EnumConverter.GetDescriptionFromInt<AcquireState>((short)RecordFilter.CommonAcquireState);
             // An existing filter keeps its name, because the name identifies it when saved.
             FilterNameChangingEnabled = false;
             HeaderText = "EDYTUJ FILTR";
