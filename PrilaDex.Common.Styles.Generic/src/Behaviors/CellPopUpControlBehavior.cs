@@ -84,20 +84,7 @@ namespace PrilaDex.Common.Styles.Generic.Behaviors
         {
             if (attached)
             {
-                TableView view = AssociatedObject;
-                this.Detach();
-                view.Loaded -= AssociatedObject_Loaded;
-                view.Loaded += AssociatedObject_Loaded;
-            }
-        }
-
-        private void AssociatedObject_Loaded(object sender, RoutedEventArgs e)
-        {
-            TableView view = (TableView)sender;
-            view.Loaded -= AssociatedObject_Loaded;
-            if (!attached)
-            {
-                this.Attach(view);
+                this.DetachUntilLoaded(AssociatedObject);
             }
         }
 

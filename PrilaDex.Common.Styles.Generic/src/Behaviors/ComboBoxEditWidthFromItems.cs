@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
+using PrilaDex.Common.Styles.Generic.Commons;
 
 namespace PrilaDex.Common.Styles.Generic.Behaviors
 {
@@ -39,19 +40,8 @@ namespace PrilaDex.Common.Styles.Generic.Behaviors
     {
       if (attached)
       {
-        ((FrameworkElement)sender).Loaded += AssociatedObject_Reloaded;
-        this.Detach();
+        this.DetachUntilLoaded((FrameworkElement)sender);
       }
-    }
-
-    /// <summary>
-    /// Attaches again when the element is loaded again after an unload.
-    /// </summary>
-    private void AssociatedObject_Reloaded(object sender, RoutedEventArgs e)
-    {
-      ((FrameworkElement)sender).Loaded -= AssociatedObject_Reloaded;
-      if (!this.attached)
-        this.Attach((DependencyObject)sender);
     }
 
     private void AssociatedObject_Loaded(object sender, RoutedEventArgs e)

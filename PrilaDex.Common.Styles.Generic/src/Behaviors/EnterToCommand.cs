@@ -4,6 +4,7 @@ using System.Windows.Input;
 using DevExpress.Mvvm.UI.Interactivity;
 using DevExpress.Xpf.Editors;
 using PrilaDex.Common.Styles.Generic.AttachedProperties;
+using PrilaDex.Common.Styles.Generic.Commons;
 
 namespace PrilaDex.Common.Styles.Generic.Behaviors
 {
@@ -94,19 +95,8 @@ namespace PrilaDex.Common.Styles.Generic.Behaviors
             {
                 // Detaching on Unloaded releases the handlers; the behavior is attached again
                 // when the element is loaded again.
-                ((FrameworkElement)sender).Loaded += AssociatedObject_Reloaded;
-                base.Detach();
+                this.DetachUntilLoaded((FrameworkElement)sender);
             }
-        }
-
-        /// <summary>
-        /// Attaches again when the element is loaded again after an unload.
-        /// </summary>
-        private void AssociatedObject_Reloaded(object sender, RoutedEventArgs e)
-        {
-            ((FrameworkElement)sender).Loaded -= AssociatedObject_Reloaded;
-            if (!attached)
-                Attach((DependencyObject)sender);
         }
 
         /// <summary>

@@ -85,19 +85,8 @@ namespace PrilaDex.Common.Styles.Generic.Behaviors
         {
             if (attached)
             {
-                ((FrameworkElement)sender).Loaded += AssociatedObject_Reloaded;
-                base.Detach();
+                this.DetachUntilLoaded((FrameworkElement)sender);
             }
-        }
-
-        /// <summary>
-        /// Attaches again when the element is loaded again after an unload.
-        /// </summary>
-        private void AssociatedObject_Reloaded(object sender, RoutedEventArgs e)
-        {
-            ((FrameworkElement)sender).Loaded -= AssociatedObject_Reloaded;
-            if (!attached)
-                Attach((DependencyObject)sender);
         }
 
         /// <summary>

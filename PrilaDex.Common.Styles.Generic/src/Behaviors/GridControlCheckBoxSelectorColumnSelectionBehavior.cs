@@ -4,6 +4,7 @@ using System;
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Data;
+using PrilaDex.Common.Styles.Generic.Commons;
 
 namespace PrilaDex.Common.Styles.Generic.Behaviors
 {
@@ -45,19 +46,8 @@ namespace PrilaDex.Common.Styles.Generic.Behaviors
     {
       if (attached)
       {
-        ((FrameworkElement)sender).Loaded += AssociatedObject_Reloaded;
-        this.Detach();
+        this.DetachUntilLoaded((FrameworkElement)sender);
       }
-    }
-
-    /// <summary>
-    /// Attaches again when the element is loaded again after an unload.
-    /// </summary>
-    private void AssociatedObject_Reloaded(object sender, RoutedEventArgs e)
-    {
-      ((FrameworkElement)sender).Loaded -= AssociatedObject_Reloaded;
-      if (!this.attached)
-        this.Attach((DependencyObject)sender);
     }
 
     /// <summary>

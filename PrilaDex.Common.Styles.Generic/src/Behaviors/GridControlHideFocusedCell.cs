@@ -2,6 +2,7 @@ using System.Windows;
 using DevExpress.Mvvm.UI.Interactivity;
 using DevExpress.Xpf.Editors;
 using DevExpress.Xpf.Grid;
+using PrilaDex.Common.Styles.Generic.Commons;
 
 namespace PrilaDex.Common.Styles.Generic.Behaviors
 {
@@ -82,19 +83,8 @@ namespace PrilaDex.Common.Styles.Generic.Behaviors
         {
             if (attached)
             {
-                ((FrameworkElement)sender).Loaded += AssociatedObject_Reloaded;
-                base.Detach();
+                this.DetachUntilLoaded((FrameworkElement)sender);
             }
-        }
-
-        /// <summary>
-        /// Attaches again when the element is loaded again after an unload.
-        /// </summary>
-        private void AssociatedObject_Reloaded(object sender, RoutedEventArgs e)
-        {
-            ((FrameworkElement)sender).Loaded -= AssociatedObject_Reloaded;
-            if (!attached)
-                Attach((DependencyObject)sender);
         }
 
     private void AssociatedObject_ShownEditor(object sender, EditorEventArgs e)

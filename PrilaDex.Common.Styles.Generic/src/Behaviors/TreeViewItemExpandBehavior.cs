@@ -44,19 +44,8 @@ namespace PrilaDex.Common.Styles.Generic.Behaviors
 		{
 			if(this.attached)
 			{
-				((Grid)sender).Loaded += AssociatedObject_Reloaded;
-				this.Detach();
+				this.DetachUntilLoaded((Grid)sender);
 			}
-		}
-
-		/// <summary>
-		/// Attaches again when the element is loaded again after an unload.
-		/// </summary>
-		private void AssociatedObject_Reloaded(object sender, System.Windows.RoutedEventArgs e)
-		{
-			((Grid)sender).Loaded -= AssociatedObject_Reloaded;
-			if(!this.attached)
-				this.Attach((Grid)sender);
 		}
 
 		/// <summary>
