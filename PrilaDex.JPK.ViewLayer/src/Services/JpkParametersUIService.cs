@@ -211,18 +211,18 @@ namespace PrilaDex.JPK.ViewLayer.Services
                     baseExportParams.DateType = model.SelectedDateType.Key;
                     var currenciesFromEwP = attendant.GetCurrencies(baseExportParams);
                     bool cond = baseExportParams.Type == ReportType.FAS || baseExportParams.Type == ReportType.FAZ;
-                    bool isMultiCurrency = currenciesFromEwP.Count() == 0;
+                    bool noData = currenciesFromEwP.Count() == 0;
                     MessageBoxResult decisionEWP = MessageBoxResult.No;
                     // Because cond holds for both types in this case, exactly one set is added,
                     // always with an empty currency.
-                    for (int i = 0; i < currenciesFromEwP.Count() || isMultiCurrency; i++)
+                    for (int i = 0; i < currenciesFromEwP.Count() || noData; i++)
                     {
                         //Mozliwy brak danych wiec jest pytanie 
-                        if (isMultiCurrency)
+                        if (noData)
                         {
                             decisionEWP = MessageBox.Show("W wybranym okresie nie zarejestrowano danych.\nCzy utworzyć raport JPK bez danych ?", "Sage Lorvomex Handel", MessageBoxButton.YesNo);
                         }
-                        string currency = isMultiCurrency ? string.Empty : currenciesFromEwP.ElementAt(i);
+                        string currency = noData ? string.Empty : currenciesFromEwP.ElementAt(i);
                         exportParamsList.Add(new JpkExportParams
                         {
                             Type = baseExportParams.Type,
@@ -234,7 +234,7 @@ namespace PrilaDex.JPK.ViewLayer.Services
                             ControlType = baseExportParams.ControlType,
                             Waluta = cond == true ? "" : currency,
                             DateType = baseExportParams.DateType,
-                            Magazyn = isMultiCurrency == true ? (decisionEWP == MessageBoxResult.Yes ? "NoDataYES" : "NoDataNO" ) : string.Empty
+                            Magazyn = noData == true ? (decisionEWP == MessageBoxResult.Yes ? "NoDataYES" : "NoDataNO" ) : string.Empty
                         });
                         //Konczymy petle na warunek cond
                         if (cond == true) break;
