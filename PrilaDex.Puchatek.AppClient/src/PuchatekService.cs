@@ -1442,7 +1442,8 @@ namespace PrilaDex.Puchatek.AppClient
             {
                 var response = request.EndGetResponse(asyncResult) as HttpWebResponse;
                 // The download size is taken from Content-Length and narrowed to Int32. The loop
-                // below stops once that many bytes have been copied.
+                // below stops once that many bytes have been copied, or as a connection error when
+                // the connection closes before.
                 var total = (Int32)response.ContentLength;
                 var totalRead = 0;
                 Int32 read;
@@ -1461,6 +1462,10 @@ namespace PrilaDex.Puchatek.AppClient
                         if (!cancelled)
                         {
                             read = response_stream.Read(buffer, 0, buffer.Length);
+                            if (read == 0)
+                            {
+                                throw new WebException("The connection closed before the content was received.", WebExceptionStatus.ConnectionClosed);
+                            }
                             contentOutputStream.Write(buffer, 0, read);
                             totalRead += read;
 
@@ -2988,6 +2993,7 @@ namespace PrilaDex.Puchatek.AppClient
                     {
                         stream.Write(content, 0, content.Length);
                     }
+                    return true;
                 }
             }
             return false;

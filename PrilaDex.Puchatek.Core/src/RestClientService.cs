@@ -203,15 +203,15 @@ namespace PrilaDex.Puchatek.Core
             if (request.Proxy != null && proxyCredential != null)
                 request.Proxy.Credentials = proxyCredential;
 
-            // Returning false cancels the call and gives null, and the caller must handle that.
-            if (!fillStreamAction(request))
-                return null;
-
-            // The X-CALLER header is added after the body stream is written; changing headers
-            // after GetRequestStream may throw in HttpWebRequest.
+            // The X-CALLER header is added before the body stream is written: HttpWebRequest
+            // refuses header changes after GetRequestStream.
             var apiKey = GetApiKey();
             if (!string.IsNullOrEmpty(apiKey))
                 request.Headers.Add("X-CALLER", apiKey);
+
+            // Returning false cancels the call and gives null, and the caller must handle that.
+            if (!fillStreamAction(request))
+                return null;
 
             var sw = new Stopwatch();
             HttpWebResponse response = null;

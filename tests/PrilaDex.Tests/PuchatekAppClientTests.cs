@@ -72,7 +72,7 @@ namespace PrilaDex.Tests
             Directory.Delete(folder, true);
         }
 
-        class MemoryConfig : ICallbackHandler
+        internal class MemoryConfig : ICallbackHandler
         {
             IDictionary<string, string> config;
             public IDictionary<string, string> LoadConfig() => config;
@@ -205,6 +205,37 @@ namespace PrilaDex.Tests
         }
 
         [Fact]
+        public void Download_AConnectionClosedBeforeTheContentsLength_EndsAsAConnectionError()
+        {
+            using (var cloud = new CloudStandIn())
+            {
+                var sent = CloudStandIn.SendToBeta(cloud.Alfa(), "faktura.pdf", new byte[100]);
+                // The recipient's session, configured and authorised, goes on with a server that sends 10 of the 100 bytes.
+                var config = new CloudStandIn.MemoryConfig();
+                var beta = PuchatekService.Create(cloud.Url, config);
+                beta.SetAuthenticationCredentials("b@beta.example", CloudServer.Server.Sha256("pb"));
+                Assert.Equal(sent.UUID, beta.GetAvailableDocuments(false).Result.Single().UUID);
+                var cut = new TcpListener(IPAddress.Loopback, 0);
+                cut.Start();
+                new Thread(() =>
+                {
+                    using (var client = cut.AcceptTcpClient())
+                    {
+                        var stream = client.GetStream();
+                        stream.Read(new byte[4096], 0, 4096);
+                        var answer = Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: 100\r\n\r\n0123456789");
+                        stream.Write(answer, 0, answer.Length);
+                    }
+                }) { IsBackground = true }.Start();
+                var session = PuchatekService.Create("http://127.0.0.1:" + ((IPEndPoint)cut.LocalEndpoint).Port, config);
+                session.SetAuthenticationCredentials("b@beta.example", CloudServer.Server.Sha256("pb"));
+
+                Assert.Equal("CONNECTION_ERROR", CloudStandIn.Download(session, sent.UUID, new MemoryStream()).ErrorCode);
+                cut.Stop();
+            }
+        }
+
+        [Fact]
         public void Decisions_AcceptArchiveAndCancel_ChangeWhatEachSideSees()
         {
             using (var cloud = new CloudStandIn())
@@ -243,6 +274,10 @@ namespace PrilaDex.Tests
                 Assert.True(beta.CheckIfFileExists("umowa.txt"));
                 Assert.Equal(content, beta.GetFileContent(item.ArchiveUUID));
                 Assert.Equal(content, beta.GetFileContent("umowa.txt"));
+                string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
+                Assert.True(beta.GetFile(item, folder));
+                Assert.Equal(content, File.ReadAllBytes(Path.Combine(folder, "umowa.txt")));
+                Directory.Delete(folder, true);
                 Assert.True(beta.UpdateLabels(new List<Guid> { item.ArchiveUUID }, new List<string> { "archiwalne" }));
                 Assert.Equal("archiwalne", beta.GetArchiveItems(new ArchiveRequest { FileName = "umowa.txt" }).Data.Single().TagLabels.Single().Name);
 
