@@ -148,6 +148,14 @@ namespace PrilaDex.JPK.Infrastructure
                 .FirstOrDefault();
             if (jpkRecord != null)
             {
+                // The receipt and state files sit in a subfolder that may not exist yet, and
+                // StreamWriter would throw without it.
+                var directoryPath = Path.GetDirectoryName(jpkRecord.GetStateFilePath());
+                if (!Directory.Exists(directoryPath))
+                {
+                    Directory.CreateDirectory(directoryPath);
+                }
+
                 // An empty or null receipt leaves any existing receipt file untouched.
                 if (!string.IsNullOrEmpty(upo))
                 {
@@ -162,12 +170,15 @@ namespace PrilaDex.JPK.Infrastructure
                 var jpkStatus = (JpkStatus)state;
 
                 var statusFilePath = jpkRecord.GetStateFilePath();
-                // A new state file holds only the state; an existing one is edited in place so its
-                // other fields survive.
+                // A new state file holds the state with the client's module and repository, which
+                // the list is filtered by; an existing one is edited in place so its other fields
+                // survive.
                 if (!File.Exists(statusFilePath))
                 {
                     var jpkReportState = new JpkReportState();
                     jpkReportState.InternalState = jpkStatus;
+                    jpkReportState.Repository = ClientContext.Repository;
+                    jpkReportState.Module = ClientContext.Module;
 
                     var ser = new XmlSerializer(typeof(JpkReportState));
                     using (var writer = new StreamWriter(statusFilePath))

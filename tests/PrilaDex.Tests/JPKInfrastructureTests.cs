@@ -183,6 +183,24 @@ namespace PrilaDex.Tests
         }
 
         [Fact]
+        public void AReportWithNoStateFileYet_TakesItsUpoAndState_AndStaysListedUnderTheModule()
+        {
+            string fk = Path.Combine(docs, "R1", "FK");
+            Settings();
+            // Registered with no control type: neither a state file nor its Bramka folder is written.
+            var jpkRepository = new JpkFileRepository(settingsService, new ClientContext("FK", "R1"));
+            jpkRepository.SaveRecord(JpkVat(fk, "new", "2018-01-01", 0, "1111111111"), ControlType.ControlTypeUndefined);
+            Assert.False(Directory.Exists(Path.Combine(fk, "Bramka")));
+
+            // The first file the repository read has id 0.
+            jpkRepository.UpdateState(0, (short)JpkStatus.Accepted, "<Potwierdzenie/>");
+
+            JpkReportRecord listed = List("FK", "R1", out jpkRepository).Single();
+            Assert.Equal((JpkStatus.Accepted, "FK", "R1"), (listed.InternalState, listed.Module, listed.Repository));
+            Assert.Equal("<Potwierdzenie/>", jpkRepository.GetUpo(listed.Id));
+        }
+
+        [Fact]
         public void ASendQueuedOverAnHour_FailsOnReload_InItsOwnStateFile()
         {
             string fk = Path.Combine(docs, "R1", "FK");
