@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Security.Cryptography.X509Certificates;
 
 using PrilaDex.EDK.Definition;
 using PrilaDex.JPK.ApplicationLayer.Domain;
@@ -262,6 +264,31 @@ namespace PrilaDex.eDeklaracje
 				{
 					if (string.IsNullOrEmpty(declaration.Code)) return false;
 					if (string.Compare(declarationType, declaration.Code, ignoreCase) != 0) return false;
+				}
+
+				// Either the taxpayer's or the remitter's name may match, as for the tax ID.
+				if (!string.IsNullOrEmpty(taxPayerName))
+				{
+					string tpname1 = declaration.TaxPayer != null ? declaration.TaxPayer.Name : null;
+					string trname1 = declaration.TaxRemitter != null ? declaration.TaxRemitter.Name : null;
+					if (string.Compare(taxPayerName, tpname1, ignoreCase) != 0 && string.Compare(taxPayerName, trname1, ignoreCase) != 0) return false;
+				}
+
+				// The signer is the certificate subject's CN, or the name in the authorisation data,
+				// as the declaration's details show it.
+				if (!string.IsNullOrEmpty(signedBy))
+				{
+					string signer = null;
+					X509Certificate2 certificate;
+					SAutorizationData autorization;
+					if (declaration.GetCertificate(out certificate).Success && certificate != null)
+					{
+						Dictionary<string, string> subject = DeclarationInFiles.SplitX500DistinguishedName(certificate.Subject);
+						if (subject != null && subject.ContainsKey("CN")) signer = subject["CN"];
+					}
+					else if (declaration.GetAutorizationData(out autorization).Success && autorization != null)
+						signer = autorization.FName + " " + autorization.LName;
+					if (string.Compare(signedBy, signer, ignoreCase) != 0) return false;
 				}
 			}
 			catch(Exception ex)

@@ -92,6 +92,27 @@ namespace PrilaDex.Tests
         }
 
         [Fact]
+        public void AFilterByTaxpayerName_OrBySigner_KeepsOnlyTheirDeclarations()
+        {
+            Add("PIT-37", Person);
+            Add("VAT-7", Company);
+            // Signed elsewhere with the authorisation data of Anna Nowak, and attached with its side files.
+            string file = Declaration("PIT-11", Person);
+            string gate = Directory.CreateDirectory(Path.Combine(files, "Bramka")).FullName;
+            File.WriteAllText(Path.Combine(gate, "PIT-11.xml.signed"), File.ReadAllText(file).Replace("</Deklaracja>",
+                "<podp:DaneAutoryzujace xmlns:podp='http://e-deklaracje.mf.gov.pl/Repozytorium/Definicje/Podpis/'><podp:NIP>5260000005</podp:NIP>" +
+                "<podp:ImiePierwsze>Anna</podp:ImiePierwsze><podp:Nazwisko>Nowak</podp:Nazwisko><podp:DataUrodzenia>1980-03-07</podp:DataUrodzenia>" +
+                "<podp:Kwota>100</podp:Kwota></podp:DaneAutoryzujace></Deklaracja>"));
+            Assert.True(eDeklaracjeUI.AttachDeclaration(file, gate, Repo, Module, out _).Success);
+            WaitForStore(3);
+            var loader = new DeclarationLoader();
+            WithDialogs(() => { loader.LoadDeclarations(new ClientContext(Module, Repo), out _, out _, out _); return 0; }, null, new List<string>(), f => false);
+
+            Assert.Equal(new[] { "VAT-7" }, loader.Declarations.Where(new DeclarationFilter { TaxPayerName = "firma sp. z o.o." }.Match).Select(d => d.Name));
+            Assert.Equal(new[] { "PIT-11" }, loader.Declarations.Where(new DeclarationFilter { SignedBy = "Anna Nowak" }.Match).Select(d => d.Name));
+        }
+
+        [Fact]
         public void ShowDeclaration_ShowsTheTaxpayerAndTheState()
         {
             // Signed, sent and confirmed elsewhere: attached with its side files.
