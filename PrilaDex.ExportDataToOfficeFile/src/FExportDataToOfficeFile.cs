@@ -140,10 +140,15 @@ namespace PrilaDex.ExportDataToOfficeFile
             XtraReport report = new XtraReport();
             PrintingSystem printingSystem = new PrintingSystem();
             printingSystem.Links.AddRange(links);
-            PrintableComponentLink pc = new PrintableComponentLink(printingSystem);
-            // Only the pages are copied into the new report's printing system, so this overload
-            // ends up in the report export path with its file path and preview handling.
-            report.PrintingSystem.Pages.AddRange(pc.PrintingSystem.Pages);
+            // Each link prints its component into the shared printing system anew, so its pages
+            // are copied into the new report's printing system before the next link prints. This
+            // overload then ends up in the report export path with its file path and preview
+            // handling, which keeps a report that already has pages as it is.
+            foreach (PrintableComponentLink pc in links)
+            {
+                pc.CreateDocument();
+                report.PrintingSystem.Pages.AddRange(pc.PrintingSystem.Pages);
+            }
             ExportDataToOfficeFile(report, exportParams);
         }
 
@@ -203,7 +208,9 @@ namespace PrilaDex.ExportDataToOfficeFile
                             break;
 
                         default:
-                            break;
+                            // The parameters carry options for the five formats above only; another
+                            // type is refused rather than writing nothing.
+                            throw new NotSupportedException(String.Format("Export to {0} is not supported.", exportParams.FileType));
                     }
                 else
                     GridControl.ShowPrintPreview();
@@ -214,7 +221,10 @@ namespace PrilaDex.ExportDataToOfficeFile
         {
             try
             {
-                exportReport.CreateDocument();
+                // A report whose pages were already made (or copied in from links) is exported as
+                // it is; CreateDocument would rebuild it from its bands.
+                if (exportReport.PrintingSystem.Pages.Count == 0)
+                    exportReport.CreateDocument();
                 if (!exportParams.ShowPrintPreview)
                 {
                     switch (exportParams.FileType)
@@ -239,7 +249,9 @@ namespace PrilaDex.ExportDataToOfficeFile
                             exportReport.ExportToXlsx(String.Format("{0}.xlsx", exportParams.FilePath), exportParams.XlsxExportOptions);
                             break;
                         default:
-                            break;
+                            // The parameters carry options for the five formats above only; another
+                            // type is refused rather than writing nothing.
+                            throw new NotSupportedException(String.Format("Export to {0} is not supported.", exportParams.FileType));
                     }
                 }
                 else

@@ -7,6 +7,8 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using DevExpress.Utils;
+using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraPrinting;
 using DevExpress.XtraReports.UI;
 using MiniExcelLibs;
@@ -95,11 +97,25 @@ namespace PrilaDex.Tests
         }
 
         [Fact]
-        public void FormatsNoSwitchHandles_WriteNothing()
+        public void FormatsNoSwitchHandles_AreRefused_AndWriteNothing()
         {
             foreach (var type in new[] { OfficeFileType.MHT, OfficeFileType.Text, OfficeFileType.XLS })
-                Export(type);
+                Assert.Throws<NotSupportedException>(() => Export(type));
             Assert.Empty(Directory.GetFiles(dir));
+        }
+
+        [Fact]
+        public void PrintableLinks_AreExported_WithTheirGridsRows()
+        {
+            var grid = new GridControl { DataSource = Invoices(), BindingContext = new BindingContext() };
+            var view = new GridView(grid);
+            view.PopulateColumns();
+            grid.MainView = view;
+            FExportDataToOfficeFile.ExportDataToOfficeFile(new[] { new PrintableComponentLink { Component = grid } },
+                new CExportDataToOfficeFile { FilePath = Path.Combine(dir, "faktury"), FileType = OfficeFileType.CSV });
+            string[] lines = File.ReadAllLines(Path.Combine(dir, "faktury.csv"));
+            Assert.Equal(3, lines.Length);
+            Assert.StartsWith("FV 2/2024", lines[2]);
         }
 
         [Fact]

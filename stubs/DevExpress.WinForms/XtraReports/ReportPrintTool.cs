@@ -18,10 +18,10 @@ namespace DevExpress.XtraReports.UI
 
         public bool AutoShowParametersPanel { get; set; } = true;
 
-        /// <summary>The report's document is created anew each time the preview opens.</summary>
+        /// <summary>The report's document is created when the preview opens, unless the report already has pages.</summary>
         internal override void CreateDocument()
         {
-            report.CreateDocument();
+            if (report.PrintingSystemBase.Pages.Count == 0) report.CreateDocument();
         }
 
         internal override void OnBeforeShowPreview()
