@@ -350,7 +350,7 @@ namespace PrilaDex.EDK.Crypto
         /// value, while PKCS#11 reports failures through the return value.
         /// </summary>
         [DllImport(PKCS11Dll, SetLastError = true)]
-        internal static extern uint C_Initialize(IntPtr ExtHandle, ref CK_C_INITIALIZE_ARGS pArgs);
+        internal static extern uint C_Initialize(ref CK_C_INITIALIZE_ARGS pArgs);
 
         [DllImport(PKCS11Dll, SetLastError = true)]
         internal static extern uint C_Finalize();

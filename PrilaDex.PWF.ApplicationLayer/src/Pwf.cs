@@ -1834,9 +1834,10 @@ namespace PrilaDex.PWF.ApplicationLayer
                 }
             }
 
-            // The control is built from the configuration and this object; configInfo filled above
-            // is not passed to it.
-            return new PrilaDex.PWF.UI.UserControls.SmfConfiguration(new SageMessageBoxServiceBase(), this.ConfigurationInfo, this);
+            // The control is built from the configuration and this object; of configInfo filled
+            // above only its editability is passed on, a control that is not editable being
+            // disabled.
+            return new PrilaDex.PWF.UI.UserControls.SmfConfiguration(new SageMessageBoxServiceBase(), this.ConfigurationInfo, this) { IsEnabled = configInfo.Editable };
         }
 
         private void DoActionWithConnectionValidation(Action action, bool forceAuthorization = false)

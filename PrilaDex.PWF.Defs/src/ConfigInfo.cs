@@ -138,17 +138,33 @@ namespace PrilaDex.PWF.Defs
                 throw new Exception(string.Format("Brak uprawnień do folderu wymiany plików z usługą Connect '{0}'.", LocalFolder));
             }
 
-            // Takes explicit and inherited rules for every account, not just those of the current
-            // user.
-            var rules = acl.GetAccessRules(true, true, typeof(NTAccount));
+            // Takes the explicit and inherited rules of the current user and of the user's groups.
+            var rules = acl.GetAccessRules(true, true, typeof(SecurityIdentifier));
+            var user = WindowsIdentity.GetCurrent();
+            bool allowed = false;
             foreach (FileSystemAccessRule rule in rules)
             {
-                // The first Allow rule that has all Write bits passes the check; Deny rules are
-                // never looked at.
+                if (rule.IdentityReference != user.User && !user.Groups.Contains(rule.IdentityReference))
+                {
+                    continue;
+                }
+
+                // A Deny rule with any Write bit fails the check; otherwise an Allow rule that has
+                // all Write bits passes it.
+                if ((rule.FileSystemRights & FileSystemRights.Write) != 0 && (rule.AccessControlType == AccessControlType.Deny))
+                {
+                    allowed = false;
+                    break;
+                }
                 if ((rule.FileSystemRights & FileSystemRights.Write) == FileSystemRights.Write && (rule.AccessControlType == AccessControlType.Allow))
                 {
-                    return;
+                    allowed = true;
                 }
+            }
+
+            if (allowed)
+            {
+                return;
             }
 
             throw new Exception(string.Format("Brak uprawnień do folderu wymiany plików z usługą Connect '{0}'.", LocalFolder));

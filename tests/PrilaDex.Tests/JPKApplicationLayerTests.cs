@@ -10,6 +10,7 @@ using PrilaDex.JPK.ApplicationLayer.Serializers.Models;
 using PrilaDex.JPK.ApplicationLayer.Services;
 using PrilaDex.JPK.Infrastructure;
 using PrilaDex.JPK_SF.Interfaces.DTO;
+using PrilaDex.JPK_SF.Interfaces.Helpers;
 using Xunit;
 
 namespace PrilaDex.Tests
@@ -98,6 +99,17 @@ namespace PrilaDex.Tests
             });
             Assert.Equal(4, branches.Count);
             Assert.True(branches.SetEquals(new[] { @"C:\Decl", @"C:\Decl2", @"D:\Arch\", "/home/u/decl" }));
+        }
+
+        [Fact]
+        public void ElementChoices_OfAnotherSchemaParent_StayApart()
+        {
+            var choices = new[]
+            {
+                new ElementChoice("Podmiot1", "Osoba", "OsobaFizyczna", "tns:JPK"), new ElementChoice("Podmiot1", "Osoba", "OsobaFizyczna", "etd:JPK"),
+                new ElementChoice("Podmiot1", "Osoba", "OsobaFizyczna", "tns:JPK")
+            };
+            Assert.Equal(new[] { "tns:JPK", "etd:JPK" }, choices.Distinct(new JPK_SF_CreParamElementChoiceComparer()).Select(c => c.SchemaParent));
         }
 
         [Fact]

@@ -19,10 +19,6 @@ namespace PrilaDex.Common.Styles.Generic.Behaviors
 		public static bool GetUseLookUpCustomDisplayText(DependencyObject obj) =>
 			(bool)(obj.GetValue(UseLookUpCustomDisplayTextProperty));
 
-		/// <summary>
-		/// This setter's name does not match the property name, so XAML attribute syntax for
-		/// UseLookUpCustomDisplayText finds no setter.
-		/// </summary>
 		public static void SetUseLookUpCustomDisplayText(DependencyObject obj, bool value) =>
 			obj.SetValue(UseLookUpCustomDisplayTextProperty, value);
 

@@ -4,8 +4,8 @@ using PrilaDex.JPK_SF.Interfaces.DTO;
 namespace PrilaDex.JPK_SF.Interfaces.Helpers
 {
     /// <summary>
-    /// Two choices are equal when Choice, Group and Parent all match, so a list can be deduplicated
-    /// by content instead of by reference.
+    /// Two choices are equal when Choice, Group, Parent and SchemaParent all match, so a list can be
+    /// deduplicated by content instead of by reference.
     /// </summary>
     public class JPK_SF_CreParamElementChoiceComparer : IEqualityComparer<ElementChoice>
     {
@@ -17,7 +17,7 @@ namespace PrilaDex.JPK_SF.Interfaces.Helpers
             if (x == null || y == null)
                 return false;
 
-            return object.Equals(x.Choice, y.Choice) && object.Equals(x.Group, y.Group) && object.Equals(x.Parent, y.Parent);
+            return object.Equals(x.Choice, y.Choice) && object.Equals(x.Group, y.Group) && object.Equals(x.Parent, y.Parent) && object.Equals(x.SchemaParent, y.SchemaParent);
         }
 
         public int GetHashCode(ElementChoice elementChoice)

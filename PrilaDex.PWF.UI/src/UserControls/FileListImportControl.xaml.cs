@@ -594,11 +594,10 @@ namespace PrilaDex.PWF.UI.UserControls
         private static DateTime GetLastDayOfWeek(DateTime day)
         {
             var firstDayOfWeek = DateTimeFormatInfo.CurrentInfo.FirstDayOfWeek;
-            for (DateTime result = day.Date; ; result = result.AddDays(1))
+            for (DateTime result = day.Date.AddDays(1); ; result = result.AddDays(1))
             {
-                // Moves forward to the next first day of the week and steps one day back; if today
-                // is already that day it returns yesterday, so the week computed from it is the
-                // previous one.
+                // Moves forward from tomorrow to the next first day of the week and steps one day
+                // back, so a day that is the first of its week gets that week's last day.
                 if (result.DayOfWeek == firstDayOfWeek)
                     return result.AddDays(-1);
             }
@@ -780,8 +779,16 @@ namespace PrilaDex.PWF.UI.UserControls
                 }
             }).ContinueWith((t) =>
             {
+                // A load that failed ends the loading panel, so the commands are enabled again,
+                // and its exception is logged.
+                this.Dispatcher.BeginInvoke(new Action(delegate ()
+                {
+                    this.fileGridControl.ShowLoadingPanel = false;
+                    this.ddbFilterNames.IsEnabled = !this.fileGridControl.ShowLoadingPanel;
+                }));
                 t.Exception.Handle((x) =>
                 {
+                    logRepository.SaveException(x);
                     return true;
                 });
             }, TaskContinuationOptions.OnlyOnFaulted);
