@@ -148,9 +148,10 @@ namespace PrilaDex.JPK.Infrastructure
                 .FirstOrDefault();
             if (jpkRecord != null)
             {
+                var statusFilePath = jpkRecord.GetStateFilePath();
                 // The receipt and state files sit in a subfolder that may not exist yet, and
                 // StreamWriter would throw without it.
-                var directoryPath = Path.GetDirectoryName(jpkRecord.GetStateFilePath());
+                var directoryPath = Path.GetDirectoryName(statusFilePath);
                 if (!Directory.Exists(directoryPath))
                 {
                     Directory.CreateDirectory(directoryPath);
@@ -169,7 +170,6 @@ namespace PrilaDex.JPK.Infrastructure
                 // number.
                 var jpkStatus = (JpkStatus)state;
 
-                var statusFilePath = jpkRecord.GetStateFilePath();
                 // A new state file holds the state with the client's module and repository, which
                 // the list is filtered by; an existing one is edited in place so its other fields
                 // survive.

@@ -55,10 +55,11 @@ namespace PrilaDex.Tests
             Start();
         }
 
-        /// <summary>The client as the host makes it: its endpoint, a configuration store, the login with the SHA-2 of its password.</summary>
-        public IPuchatekService Client(string login, string password)
+        /// <summary>The client as the host makes it: its endpoint (the stand-in's, or the one given), a configuration store (a new one,
+        /// or the one given), the login with the SHA-2 of its password.</summary>
+        public IPuchatekService Client(string login, string password, ICallbackHandler config = null, string url = null)
         {
-            var client = PuchatekService.Create(Url, new MemoryConfig());
+            var client = PuchatekService.Create(url ?? Url, config ?? new MemoryConfig());
             client.SetAuthenticationCredentials(login, CloudServer.Server.Sha256(password));
             return client;
         }
@@ -212,8 +213,7 @@ namespace PrilaDex.Tests
                 var sent = CloudStandIn.SendToBeta(cloud.Alfa(), "faktura.pdf", new byte[100]);
                 // The recipient's session, configured and authorised, goes on with a server that sends 10 of the 100 bytes.
                 var config = new CloudStandIn.MemoryConfig();
-                var beta = PuchatekService.Create(cloud.Url, config);
-                beta.SetAuthenticationCredentials("b@beta.example", CloudServer.Server.Sha256("pb"));
+                var beta = cloud.Client("b@beta.example", "pb", config);
                 Assert.Equal(sent.UUID, beta.GetAvailableDocuments(false).Result.Single().UUID);
                 var cut = new TcpListener(IPAddress.Loopback, 0);
                 cut.Start();
@@ -227,8 +227,7 @@ namespace PrilaDex.Tests
                         stream.Write(answer, 0, answer.Length);
                     }
                 }) { IsBackground = true }.Start();
-                var session = PuchatekService.Create("http://127.0.0.1:" + ((IPEndPoint)cut.LocalEndpoint).Port, config);
-                session.SetAuthenticationCredentials("b@beta.example", CloudServer.Server.Sha256("pb"));
+                var session = cloud.Client("b@beta.example", "pb", config, "http://127.0.0.1:" + ((IPEndPoint)cut.LocalEndpoint).Port);
 
                 Assert.Equal("CONNECTION_ERROR", CloudStandIn.Download(session, sent.UUID, new MemoryStream()).ErrorCode);
                 cut.Stop();
