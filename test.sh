@@ -10,7 +10,9 @@ dotnet build PrilaDex.sln -nologo -v q || { echo "build failed"; exit 1; }
 log=$(mktemp)
 # Mono's registry private to this run: the tests write HKLM keys, and /etc/mono/registry is shared by every run on the machine.
 export MONO_REGISTRY_PATH=$(mktemp -d)
-MONO_IOMAP=all xvfb-run -a dotnet test tests/PrilaDex.Tests/PrilaDex.Tests.csproj --no-build -nologo "$@" 2>&1 | tee "$log"
+# A test that makes no progress for 10 minutes ends the run as aborted, naming the test that was running.
+MONO_IOMAP=all xvfb-run -a dotnet test tests/PrilaDex.Tests/PrilaDex.Tests.csproj --no-build -nologo \
+  --blame-hang-timeout 10m --blame-hang-dump-type none "$@" 2>&1 | tee "$log"
 rc=${PIPESTATUS[0]}
 line=$(grep -E '(Passed|Failed)! +- +Failed: +[0-9]+, Passed: +[0-9]+, Skipped: +[0-9]+' "$log" | tail -n 1)
 aborted=$(grep -c 'Test Run Aborted' "$log")
